@@ -1,0 +1,8 @@
+/// <summary>
+/// 0 means no chest.
+/// </summary>
+public enum ECHESTS_STATUS
+{
+    E_CS_NONE   = 0,
+    E_CS_HAS    = 1,
+}

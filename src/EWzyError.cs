@@ -1,0 +1,17 @@
+/// <summary>
+/// Codes 2700 to 2710. E_WE_NONE is the non-error code.
+/// </summary>
+enum EWzyError
+{
+    E_WE_NONE = 2700,
+    E_WE_CHALLENGER_DIRTY,
+    E_WE_RIVAL_DIRTY,
+    E_WE_LOCK_FAILED,
+    E_WE_HAS_CHEST_UNLOCKING,
+    E_WE_LIVENESS_NOT_ENOUGH,
+    E_WE_FLOWEROREGG_NOT_ENOUGH,
+    E_WE_NOT_IN_SEND_TIME,
+    E_WE_GOLD_NOT_ENOUGH,
+    E_WE_LOCK_FAILED_SELF,
+    E_WE_IS_SETTLING,
+}

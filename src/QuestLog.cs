@@ -1,0 +1,645 @@
+using DataTable;
+using ZalleVik;
+using System;
+using UnityEngine;
+
+public class QuestLog : UIItemData
+{
+
+    private bool m_bFailed = false;             //任务失败
+    private bool m_bCanBeFinish = false;        //任务完成条件达成
+
+    public uint m_ring = 0;                     //任务环数  
+    public uint m_mobcount = 0;                 //已完成数量    
+
+    public uint m_questItemCount = 0;
+
+    public uint m_uQuestTypeFlag = 0;
+
+    public int m_left_time = -1;     //任务限制时间 -1表示不限时间
+
+    public uint m_slot = 0;
+
+    public uint time = 0;
+
+    public ulong m_time_start = 0;
+
+    public SIDUID m_nExtParam1 = SIDUID.zero;
+
+
+    public bool m_bShare = false;
+
+    public bool m_isTextParsed = false;
+
+    public QuestPrototype m_questProto = null;          //任务原型数据
+    public QuestTypeRule m_questFlagRule = null;        //任务标志类型规表
+    public string QuestName;                            //任务名 
+    public string QuestRequestObjectiveName = "";       //任务的完成对象名称        
+
+    public QUEST_TYPE m_questType = QUEST_TYPE.MAIN_QUEST;  //任务类型
+
+    private int sortValue = 0;
+
+    public bool Init(NetPacket recvPacket)
+    {
+        m_isTextParsed = false;
+        m_questItemCount = 0;
+        uint id;
+        // Fields are read in the exact order the server writes them. Any change here must match
+        // the packet layout.
+        recvPacket.Read(out id);        // 任务ID
+
+        if (!QuestPrototype.mTemplateList.TryGetValue(id, out m_questProto))
+        {
+            // An unknown id returns after reading only the id, so the rest of this quest's data is
+            // still unread in the packet.
+            return false;
+        }
+        QuestTypeRule.mTemplateList.TryGetValue(m_questProto.questType, out m_questFlagRule);
+        m_questType = (QUEST_TYPE)m_questProto.questType;
+
+        recvPacket.Read(out m_slot);        // 任务顺序
+        recvPacket.Read(out m_left_time);   // 任务限制时间 -1表示不限时间
+
+        byte can_finish = 0;
+        recvPacket.Read(out can_finish); //任务标记状态
+
+        recvPacket.Read(out m_bFailed);     //任务是否失败
+
+        recvPacket.Read(out m_ring);        //任务环数
+        recvPacket.Read(out m_time_start);  //任务开始时间 
+        recvPacket.Read(out m_nExtParam1);  //扩展字段 
+        recvPacket.Read(out m_mobcount);    //已完成数量
+
+        // This is assigned after m_mobcount is read, so a true value replaces the packet count
+        // with condition_num.
+        CanBeFinished = can_finish == 1 ? true : false;
+
+        StringQuest mStringQuest;
+        if (StringQuest.mTemplateList.TryGetValue(m_questProto.Id, out mStringQuest))
+        {
+            QuestName = mStringQuest.strName;
+        }
+
+        QuestRequestObjectiveName = String.Empty;
+
+        return true;
+    }
+
+    public void RecalcSortValue()
+    {
+
+        // A slot at or above the realm-finished flag adds 100000 to the current sortValue and
+        // returns here, so the type bonuses, the auto-quest bonus and the completion bonus are all
+        // skipped.
+        if (m_slot >= RealmPrototype.REALM_FINISHED_FLAG)
+        {
+            sortValue += 100000;
+            return;
+        }
+
+        // The base set here is subtracted again near the end, so it cancels out. What remains is
+        // the bonus total minus the raw questType, a small tie-breaker within each bonus tier.
+        sortValue = (int)GetQuestType();
+
+        if (Hero.MyHero.AutoQuestPrototype != null)
+        {
+            // A quest sharing the auto quest's type gets 120000, except type 12. The inner
+            // period-quest test repeats the outer type check, so both branches end up adding the
+            // same amount.
+            if (m_questProto.questType == Hero.MyHero.AutoQuestPrototype.questType && m_questProto.questType != 12u)
+            {
+                if (m_questFlagRule != null && m_questFlagRule.IsPeriodQuest())     //环任务
+                {
+                    if (Hero.MyHero.AutoQuestPrototype.questType == m_questProto.questType)
+                    {
+                        sortValue += 120000;
+                    }
+                }
+                else
+                {
+                    sortValue += 120000;
+                }
+            }
+
+            // This stacks with the type bonus above, so the auto quest itself gets 240000 over its
+            // tier bonus.
+            if (m_questProto.Id == Hero.MyHero.AutoQuestPrototype.Id)
+            {
+                sortValue += 120000;
+            }
+
+        }
+
+        if (m_questProto.questType == 18)
+        {
+            sortValue += 400000;
+        }
+        else if (m_questProto.questType == 1)
+        {
+            sortValue += 100000;
+        }
+        else if (m_questProto.questType == 14)
+        {
+            sortValue += 80000;
+        }
+        else if (m_questProto.questType == 13)
+        {
+            sortValue += 60000;
+        }
+        else if (m_questProto.questType == 17)
+        {
+            sortValue += 40000;
+        }
+
+        if (this.CanBeFinished)
+        {
+            sortValue += 1000;
+        }
+
+
+        // Worked example: questType 1, can be finished, not the auto quest. 100000 + 1000 - 1 =
+        // 100999.
+        sortValue -= (int)GetQuestType();
+        sortValue -= (int)m_questProto.questType;
+    }
+
+    public void setSortValue(int value)
+    {
+        sortValue = value;
+    }
+
+    public static int SortShowData(UIItemData a, UIItemData b)
+    {
+        QuestLog v = (QuestLog)a;
+        QuestLog u = (QuestLog)b;
+        // The sign is negated so larger sortValue comes first. Both arguments must be QuestLog
+        // instances or the casts throw.
+        return -(v.sortValue - u.sortValue);
+    }
+
+
+    public bool Fialed
+    {
+        set { m_bFailed = value; }
+        get { return m_bFailed; }
+    }
+
+    public bool CanBeFinished
+    {
+        set 
+        {
+            // It only acts on a change, so QUEST_BECANFINISHED fires once per false-to-true
+            // transition, not on every update.
+            if (m_bCanBeFinish == value)
+            {
+                return;
+            }
+            m_bCanBeFinish = value;
+            if (value)
+            {
+                // Once the quest can be finished, the counter is forced to the goal so progress
+                // text reads as complete, e.g. 5/5.
+                m_mobcount = m_questProto.condition_num;
+                MPEventManager.Instance.AddNewEvent(MPETypes.QUEST_BECANFINISHED, m_questProto.Id);
+            }
+
+        }
+
+
+        get
+        {
+            // A failed quest never reports finishable, whatever the server flag says.
+            if (m_bFailed == true)
+            {
+                return false;
+            }
+            return m_bCanBeFinish;
+        }
+    }
+
+    public uint GetTargetCount()
+    {
+        if (m_questProto == null)
+        {
+            return 0;
+        }
+        // For questType 17 the goal count comes from the UID of the extension field, not from the
+        // prototype.
+        if (m_questProto.questType == 17u) return m_nExtParam1.UID;
+        return m_questProto.condition_num;
+    }
+
+    public void LoadQuestItems(NetPacket recvPacket)
+    {
+    }
+
+    public void SetProto(QuestPrototype questProto)
+    {
+        m_questProto = questProto;
+        m_questType = (QUEST_TYPE)m_questProto.questType;
+        QuestTypeRule.mTemplateList.TryGetValue(m_questProto.questType, out m_questFlagRule);
+        StringQuest mStringQuest;
+        if (StringQuest.mTemplateList.TryGetValue(m_questProto.Id, out mStringQuest))
+        {
+            QuestName = mStringQuest.strName;
+        }
+    }
+
+    public void SetSlot(uint i) { m_slot = i; }
+    public uint GetSlot() { return m_slot; }
+
+    public void Destroy()
+    {
+        Hero.MyHero.RemoveQuestLog(m_slot, false);
+    }
+
+    public void OnQuestUpdate(NetPacket recvPacket)
+    {
+        if (Hero.MyHero == null)
+        {
+            return;
+        }
+
+        bool canbeFinish = false;
+        // The count is read before the flag. A true flag on a transition then overwrites the count
+        // through the CanBeFinished setter.
+        recvPacket.Read(out m_mobcount);
+        recvPacket.Read(out canbeFinish);
+
+        CanBeFinished = canbeFinish;
+
+        MPEventManager.Instance.AddNewEvent(MPETypes.QUEST_UPDATE, m_questProto.Id);
+        AppGame.Instance.RefreshEnterMapNPCs();
+
+        // While the tracked auto quest with condition type 3 is still unfinished, auto-navigation
+        // toward its target is restarted after each update.
+        if(!CanBeFinished && m_questProto.condition_type == 3  && Hero.MyHero.AutoQuestPrototype != null && Hero.MyHero.AutoQuestPrototype.Id == m_questProto.Id)
+        {
+            Hero.MyHero.GoToQuester(Hero.MyHero.AutoQuestPrototype.Id,false);
+        }
+
+
+    }
+
+    public string GetQuestTargetStr(int TargetNum)
+    {
+        return "you are electricity, you are light, you are my only myth!";
+    }
+
+    public uint GetQuestId()
+    {
+        if(m_questProto == null)
+        {
+            return 0;
+        }
+        return m_questProto.Id;
+    }
+
+    public QUEST_TYPE GetQuestType()
+    {
+        return m_questType;
+    }
+
+    public static string GetQuestStatus(QuestPrototype questProto)
+    {
+        QuestLog questLog = Hero.MyHero.GetQuestLogByEntry(questProto.Id);
+
+        // An empty string means the hero has no log for this quest. A null return at the end means
+        // the condition type has no text branch.
+        if (questLog == null)
+        {
+            return String.Empty;
+        }
+        StringQuest stringQuest = new StringQuest();
+        
+        // A non-empty descTarget in the string table takes priority over the built-in per-type
+        // texts below. Most types then append a progress suffix of count over target.
+        if ( StringQuest.mTemplateList.TryGetValue(questProto.Id, out stringQuest) &&  !String.IsNullOrEmpty(stringQuest.descTarget))
+        {
+            switch((QUEST_CONDITION_TYPE)questProto.condition_type)
+            {
+                case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_FIND_PEOPLE:
+                case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_PLAY_CUTSCENE:
+                case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_JIGSAW:
+                case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_INTERACTIVE:
+                case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_DRINKNPC:
+                case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_DAILOG:
+                case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_LEVELUP:
+                    return stringQuest.descTarget;
+                default:
+                    string str = stringQuest.descTarget + StringBuilderManager.Format(DataManager.GetStringLangById(400100424), questLog.m_mobcount, questLog.GetTargetCount());
+                    return str;
+            }
+        }
+
+        
+
+        switch ((QUEST_CONDITION_TYPE)questProto.condition_type)
+        {
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_SLAY:
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_SLAY_CALL_ENEMY:
+                //20000100 杀死{0}{1}/{2}
+                string str0 = DataManager.GetStringLangById(20000100);
+                return StringBuilderManager.Format(str0, DataManager.GetCreatureName(questProto.condition_id), questLog.m_mobcount, questLog.GetTargetCount());
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_CREATEEQUIP:
+                string str1 = DataManager.GetStringLangById(400100148);
+                return StringBuilderManager.Format(str1,questProto.condition_num, questLog.m_mobcount, questLog.GetTargetCount());
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_GEM_MOUNT:
+                string str2 = DataManager.GetStringLangById(400100150);
+                return StringBuilderManager.Format(str2, questProto.condition_num, questLog.m_mobcount, questLog.GetTargetCount());
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_GEM_COMPOSE:
+                string str3 = DataManager.GetStringLangById(400100153);
+                return StringBuilderManager.Format(str3, questProto.condition_num, questLog.m_mobcount, questLog.GetTargetCount());
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_LEVELUP_PARTNER:
+                string str4 = DataManager.GetStringLangById(400100162);
+                return StringBuilderManager.Format(str4, questProto.condition_num, questLog.m_mobcount, questLog.GetTargetCount());
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_PARTNER_LEARN_SKILL:
+                string str5 = DataManager.GetStringLangById(400100166);
+                // For these types the target shown is condition_num directly, not GetTargetCount,
+                // so the type-17 override does not apply.
+                return StringBuilderManager.Format(str5, questProto.condition_num,questLog.m_mobcount, questProto.condition_num);
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_JOIN_GANG:
+                string str6 = DataManager.GetStringLangById(400100164);
+                return str6;
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_SKILL_LEVELUPTIMES:
+                string str7 = DataManager.GetStringLangById(400200214);  //提升{0}技能{1}次
+                return StringBuilderManager.Format(str7, questLog.m_mobcount, questProto.condition_num);       
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_SKILL_LEVELUP:
+                string str8 = DataManager.GetStringLangById(400200215);  //提升{0}到{1}级
+                return StringBuilderManager.Format(str8, DataManager.GetSpellName(questProto.condition_ext), questProto.condition_num);  
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_SUBMIT_MONEY:
+                string str9 =  DataManager.GetStringLangById(400100167);      
+                return StringBuilderManager.Format(str9, questProto.condition_ext, DataManager.GetCurrencyTypeName((CurrencyType)questProto.condition_id));
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_LOOT:
+                //20000101 获得{0}{1}/{2}
+                string str10 = DataManager.GetStringLangById(20000101);
+                return StringBuilderManager.Format(str10, DataManager.GetItemName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_DAILOG:
+                //20000102 对话 {0}
+                string str11 = DataManager.GetStringLangById(20000102);
+                return StringBuilderManager.Format(str11, DataManager.GetNpcName(questProto.condition_id));
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_PLAY_CUTSCENE:
+                //20000102 对话 {0}
+                string str12 = DataManager.GetStringLangById(20000102);
+                return StringBuilderManager.Format(str12, "场景对话");
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_ANSWER:
+                //20000103 与{0}对话{1}次/{2}次 
+                string str13 = DataManager.GetStringLangById(20000103);
+                return StringBuilderManager.Format(str13, DataManager.GetNpcName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_JIGSAW:
+                //拼图 {0}/{1}
+                string str14 = DataManager.GetStringLangById(400100032);
+                return StringBuilderManager.Format(str14, questLog.m_mobcount, questProto.condition_num);
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_FIGERGUESS:
+                //猜拳{0}猜拳{1}次/{2}次
+                string str15 = DataManager.GetStringLangById(400100037);
+                return StringBuilderManager.Format(str15, DataManager.GetNpcName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_CAST:
+                ItemPrototype itemPrototype = null;
+                string str16 = DataManager.GetSpellName(questProto.condition_id);
+                if (ItemPrototype.mTemplateList.TryGetValue(questProto.srcitem, out itemPrototype))
+                {
+                    str16 = DataManager.GetStringLangById(itemPrototype.nameId);
+                }
+                //20000104 使用{0} {1}/{2}
+                string str17 = DataManager.GetStringLangById(20000104);
+                return StringBuilderManager.Format(str17, str16, questLog.m_mobcount, questProto.condition_num);
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_BUY:
+                //20000105 购买{0} {1}/{2}
+                string str18 = DataManager.GetStringLangById(20000105);
+                // Buy progress uses m_questItemCount rather than m_mobcount. That counter is reset
+                // to zero in Init.
+                return StringBuilderManager.Format(str18, DataManager.GetItemName(questProto.condition_id),questLog.m_questItemCount,questProto.condition_num);
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_ESCORT:
+                BiaoJuProtoType biaojuProto;
+                string name =null;
+                if (BiaoJuProtoType.mTemplateList.TryGetValue(questProto.condition_id, out biaojuProto))
+                {
+                    name = DataManager.GetStringLangById(biaojuProto._nameId);
+                    //20000106 护送{0} {1}/{2}
+                    string str19 = DataManager.GetStringLangById(20000106);
+                    return StringBuilderManager.Format(str19, name, questLog.m_mobcount, questProto.condition_num);
+                }
+                return String.Empty;
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_SEND_ITEM:
+                //20000107 完成递送  {0}/{1} 
+                string str20 = DataManager.GetStringLangById(20000107);
+                return StringBuilderManager.Format(str20, questLog.m_mobcount, questProto.condition_num);
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_KILL_GETITEM:
+                //20000108 杀死{0}可以获得{1}  {2}/{3}
+                string str21 = DataManager.GetStringLangById(20000108);
+                return StringBuilderManager.Format(str21, DataManager.GetCreatureName(questProto.condition_ext), DataManager.GetItemName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_PASS_MAPINSTANCE:
+                //20000109 通过 {0} {1}/{2}
+                string str22 = DataManager.GetStringLangById(20000109);
+                return StringBuilderManager.Format(str22, DataManager.GetMapName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_LEARNSPELL:
+                //20000110 学习{0}{1}/{2}
+                string str23 = DataManager.GetStringLangById(20000110);
+                return StringBuilderManager.Format(str23, DataManager.GetMapName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_LEVELUP:
+                //20000111 练级 角色达到{0}级
+                string str24 = DataManager.GetStringLangById(20000111);
+                return StringBuilderManager.Format(str24, questProto.condition_id);
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_EXPLORE:
+                //20000112 探索区域 {0} {1}/{2}
+                string str25 = DataManager.GetStringLangById(20000112);
+                return StringBuilderManager.Format(str25, DataManager.GetStringLangById(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_GUARD:
+                //20000113 挑战{0}成功{1}/{2} 
+                string str26 = DataManager.GetStringLangById(20000113);
+                return StringBuilderManager.Format(str26, DataManager.GetMapTargetBossName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_STENGTHEQUIP:
+                if (questProto.condition_id == 1)
+                {  
+                    string str27 = DataManager.GetStringLangById(20000114);
+                    return StringBuilderManager.Format(str27, questProto.condition_num, questLog.m_mobcount, questProto.condition_num);
+                }
+                else if (questProto.condition_id == 2)
+                {
+                    string str27 = DataManager.GetStringLangById(400100160);
+                    return StringBuilderManager.Format(str27, questProto.condition_num, questLog.m_mobcount, questProto.condition_num);
+                }
+                return String.Empty;
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_HASGEM:
+                //20000115 开启{0}孔 {1}/{2}
+                string str28 = DataManager.GetStringLangById(20000115);
+                return StringBuilderManager.Format(str28, questProto.condition_id, questLog.m_mobcount, questProto.condition_num);
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_LEVELUPGANG:
+                //20000116 帮派建设 达到{0} {1}/{2}
+                string str29 = DataManager.GetStringLangById(20000116);
+                return StringBuilderManager.Format(str29, questProto.condition_id, questLog.m_mobcount, questProto.condition_num);
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_LEVELTALISMAN:
+                //20000117 洗髓{0}星 {1}/{2}
+                string str30 = DataManager.GetStringLangById(20000117);
+                return StringBuilderManager.Format(str30, questProto.condition_id, questLog.m_mobcount, questProto.condition_num);
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_ADDFRIEND:
+                //20000118 添加{0}个好友 {1}/{2}
+                string str31 = DataManager.GetStringLangById(20000118);
+                return StringBuilderManager.Format(str31, questProto.condition_num, questLog.m_mobcount,questProto.condition_num);
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_LEVELUPTALENT:
+                string str32 = DataManager.GetStringLangById(400000857);
+                return StringBuilderManager.Format(str32, questProto.condition_id, questLog.m_mobcount, questProto.condition_num);
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_LEVELSUBTALISMAN:
+                string str33 = DataManager.GetStringLangById(400000858);
+                return StringBuilderManager.Format(str33, questProto.condition_id, questLog.m_mobcount, questProto.condition_num);
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_GET_ITEM:
+                string str34 = DataManager.GetStringLangById(400001021);
+                return StringBuilderManager.Format(str34, DataManager.GetItemName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_GET_ITEM_IN_LIST:
+                string str35 = DataManager.GetStringLangById(400001021);
+                QuestConditionItemList conditionItemList = null;
+                if (QuestConditionItemList.mTemplateList.TryGetValue(questProto.condition_id, out conditionItemList))
+                {
+                    // Only the first item of the list is named in the text.
+                    return StringBuilderManager.Format(str35, DataManager.GetItemName(conditionItemList.items[0]), questLog.m_mobcount, questProto.condition_num);
+                }
+                // If the list is missing, the raw format string is returned with its placeholders
+                // unfilled.
+                return str35;
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_FIND_PEOPLE:
+                string str36 = DataManager.GetStringLangById(20000600);
+                return StringBuilderManager.Format(str36, DataManager.GetNpcName(questProto.NavNpcId));
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_JOIN_ACTIVITY:
+                string str37 = DataManager.GetStringLangById(20000384);
+                Activity activity = ActivityMgr.Instance.GetActivity(questProto.condition_id);
+                string name2 = activity == null ? string.Empty : activity.Name;
+                return StringBuilderManager.Format(str37, name2, questLog.m_mobcount, questProto.condition_num);
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_QUICK_TRANS:
+                string str38 = DataManager.GetStringLangById(20000385);
+                return StringBuilderManager.Format(str38, questLog.m_mobcount, questProto.condition_num);
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_BOSS_TREASURE:
+                string str39 = DataManager.GetStringLangById(20000386);
+                return StringBuilderManager.Format(str39, questLog.m_mobcount, questProto.condition_num);
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_GANG_DONATE:
+                string str40 = DataManager.GetStringLangById(20000387);
+                return StringBuilderManager.Format(str40, questLog.m_mobcount, questProto.condition_num);
+            case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_ANGEL_LEVELUP:
+                string str41 = DataManager.GetStringLangById(20000388);
+                return StringBuilderManager.Format(str41, questLog.m_mobcount, questProto.condition_num);
+        }
+        return null;
+    }
+
+    public static string GetQuestStatusIcon(QuestStatusAddType questStatusAndType)
+    {
+        switch (questStatusAndType.questStatus)
+        {
+            case QUEST_STATUS.QMGR_QUEST_AVAILABLE:
+                return "btn_bg";
+            case QUEST_STATUS.QMGR_QUEST_FINISHED:
+                return "btn_check";
+            case QUEST_STATUS.QMGR_QUEST_NOT_FINISHED:
+                return "btn_check4";
+        }
+        return String.Empty;
+    }
+
+    public static uint CalcQuestCount(uint beginQuestId, uint endQuestId)
+    {
+        // The count includes both ends: begin equal to end gives 1, and a chain A to B to C gives
+        // 3. A missing prototype before reaching the end gives 0.
+        uint nCount = 1;
+        while (beginQuestId != endQuestId)
+        {
+            QuestPrototype questProto = null;
+            if (!QuestPrototype.mTemplateList.TryGetValue(beginQuestId, out questProto)) return 0;
+            beginQuestId = questProto.next_quest_id;
+            ++nCount;
+        }
+
+        return nCount;
+    }
+
+    public bool IsNeedPickItem(uint itemId)
+    {
+        if (m_questProto.condition_type == 10u
+            && m_questProto.condition_id == itemId && !CanBeFinished)
+        {
+            return true;
+        }
+        return false;
+    }
+
+    public QuestTypeRule GetQuestFlagRule()
+    {
+        // questType 0 means the quest has no type rule, so null is returned without a lookup.
+        if (m_questProto.questType != 0)
+        {
+            QuestTypeRule o;
+            QuestTypeRule.mTemplateList.TryGetValue(m_questProto.questType, out o);
+            return o;
+        }
+        return null;
+    }
+
+    public uint GetQuestFlagId() { return m_questProto.questType; }
+
+    public bool GetPeriodQuest(ref uint nowCount, ref uint allCount)
+    {
+        if (m_questFlagRule == null || !m_questFlagRule.IsPeriodQuest()) return false;
+
+        allCount = m_questFlagRule.ringMod;
+        // m_ring is zero-based and is shown one-based: ring 0 with ringMod 10 reads as 1 of 10.
+        nowCount = m_ring + 1;
+        return true;
+       
+    }
+
+    public string GetRingStr()
+    {
+        QuestTypeRule rule = GetQuestFlagRule();
+        if (rule != null && rule.ringMod != 0)
+        {
+            // The ring counter is hidden once the goal count is reached.
+            if (m_mobcount >= m_questProto.condition_num) return String.Empty;
+            return StringBuilderManager.Format("({0}/{1})", m_ring + 1, rule.ringMod);
+        }
+        return String.Empty;
+    }
+
+
+    public bool IsSameQuestType(QuestPrototype other)
+    {
+        uint flagThis = GetQuestFlagId();
+        uint flagOther = other.questType;
+        
+        // A flag of 0 never groups quests, so untyped quests match only on the same id.
+        if(flagThis != 0 && flagOther == flagThis) return true;
+        if (m_questProto.Id == other.Id) return true;
+        
+        return false;
+    }
+
+    public bool IsNeedShowCastBar()
+    {
+        // The cast bar is never needed once the quest is finishable or has failed. These checks
+        // come before the condition-type checks.
+        if (CanBeFinished || Fialed) return false;
+        if (m_slot == 60) return false; // 公会任务特殊处理 
+
+        if (m_questProto.condition_type == 1u && m_questProto.srcitem != 0)
+        {
+            return true;
+        }
+        if (m_questProto.condition_type == 2u
+            || m_questProto.condition_type == 13u)
+        {
+            return true;
+        }
+        return false;
+    }
+
+    public bool IsCanShowCastbar()
+    {
+        if (!IsNeedShowCastBar()) return false;
+        // Quests flagged to be done in another gang get no cast bar while the hero is inside a
+        // gang map instance.
+        if (m_questProto.IsDoInOtherGang && Hero.MyHero.IsInGangMapInstance())
+        {
+            return false;
+        }
+        return true; 
+    }
+}

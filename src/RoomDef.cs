@@ -1,0 +1,9 @@
+using Instance;
+using Protocol;
+
+    /// <summary>
+    /// Empty type with no members or behaviour.
+    /// </summary>
+    public class RoomDef
+    {
+    }

@@ -1,0 +1,9 @@
+internal enum StaticObjectOpenType
+{
+	/// <summary>
+	/// OpenInvalid is 0, the default value.
+	/// </summary>
+	OpenInvalid,
+	OpenPick,
+	OpenActive
+}
