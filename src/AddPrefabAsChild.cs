@@ -3,7 +3,6 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 
 #if UNITY_EDITOR
-using UnityEditor;
 #endif
 
 public class AddPrefabAsChild : MonoBehaviour {

@@ -4,14 +4,6 @@ using System.IO;
 using UnityEngine;
 using System.Timers;
 
-using StringList = System.Collections.Generic.List<string>;
-using IntList = System.Collections.Generic.List<int>;
-using FloatList = System.Collections.Generic.List<float>;
-using StringDict = System.Collections.Generic.Dictionary<string, string>;
-using IntDict = System.Collections.Generic.Dictionary<string, int>;
-using FloatDict = System.Collections.Generic.Dictionary<string, float>;
-using GraphMLAttributeList = System.Collections.Generic.Dictionary<string /*attributeID*/, GraphMLAttribute>;
-using AutomatActionList = System.Collections.Generic.Dictionary<string /*eventID*/, System.Delegate>;
 
 /// <summary>
 /// State machine for one script ID. Parsed data is cached per ID in a static table shared by all

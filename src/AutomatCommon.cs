@@ -2,11 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 
-using StringList = System.Collections.Generic.List<string>;
-using AutomatStateList = System.Collections.Generic.List<AutomatState>;
-using AutomatTransitionList = System.Collections.Generic.List<AutomatTransition>;
-using ExprList = System.Collections.Generic.List<_Expression>;
-using StateDict = System.Collections.Generic.Dictionary<string, int>;
 
 /// <summary>
 /// Arguments of one script function call. The handler is looked up by funcName in AutomatManager.

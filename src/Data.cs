@@ -1,8 +1,4 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
-using UnityEngine.SceneManagement;
-using UnityEngine.Events;
 using System.Security.Cryptography;
 
 enum RoyalRoadState

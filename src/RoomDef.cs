@@ -1,5 +1,3 @@
-using Instance;
-using Protocol;
 
     /// <summary>
     /// Empty type with no members or behaviour.

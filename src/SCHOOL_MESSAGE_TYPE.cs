@@ -1,7 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Windows;
-using UnityEngine.EventSystems;
 
 /// <summary>
 /// Values follow member order: BEGIN is 0, COUNT 1, END 2.

@@ -8,8 +8,6 @@ using BoolList = System.Collections.Generic.List<bool>;
 
 using FloatDict = System.Collections.Generic.Dictionary<System.String, System.Single>;
 using StringList = System.Collections.Generic.List<System.String>;
-using ObjectList = System.Collections.Generic.List<GameplayObject>;
-using ObjectDict = System.Collections.Generic.Dictionary<System.String, GameplayObject>;
 
 /// <summary>
 /// Accumulates scaled time: each Update adds Speed * dt. For example, a speed of 0.5 over a 0.2 s

@@ -1,4 +1,3 @@
-using Protocol;
 
 
 class SocialDef

@@ -1,7 +1,6 @@
 /*
  * 天赋的常量和结构
  */
-using Instance;
 using UnityEngine;
 
 /// <summary>

@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
-using Config;
-using UnityEngine.SceneManagement;
-using bbproto;
-using qtx3;
 
 /// <summary>
 /// Developer tool: draws the current scene's collision and navigation data read from the server

@@ -1,5 +1,4 @@
 using System.Runtime.InteropServices;
-using SPSDK;
 using System.Security.Cryptography;
 
 namespace TencentMobileGaming
