@@ -1,4 +1,5 @@
 using UnityEngine;
+using ZalleVik;
 
 /// <summary>
 /// The object Unity starts: holds the start settings and creates the game's parts.
@@ -17,7 +18,28 @@ public class AppStart : MonoBehaviour
     {
         Instance = this;
         gameObject.AddComponent<AppGame>();
+        DataManager.Init();
+        gameObject.AddComponent<MPEventManager>();
+        CreateUILayer();
         Debug.Log("AppStart: awake, server " + Server_IP);
+    }
+
+    /// <summary>The UI root with its camera, the form manager and the main layer.</summary>
+    private void CreateUILayer()
+    {
+        GameObject uiRoot = new GameObject("UI Root");
+        uiRoot.layer = LayerMask.NameToLayer("UI");
+        uiRoot.AddComponent<UIRoot>();
+        GameObject cameraObject = new GameObject("Camera");
+        cameraObject.layer = uiRoot.layer;
+        cameraObject.transform.parent = uiRoot.transform;
+        Camera uiCamera = cameraObject.AddComponent<Camera>();
+        uiCamera.orthographic = true;
+        uiCamera.orthographicSize = 1f;
+        uiCamera.cullingMask = 1 << uiRoot.layer;
+        FormManager formManager = uiRoot.AddComponent<FormManager>();
+        formManager.m_UiCamera = uiCamera;
+        uiRoot.AddComponent<UIMainLayer>();
     }
 
     void Start()

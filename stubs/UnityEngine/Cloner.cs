@@ -30,7 +30,7 @@ namespace UnityEngine
             foreach (KeyValuePair<Object, Object> pair in map)
                 if (pair.Key is Component from && !(from is Transform)) CopyFields(from, pair.Value, from.GetType(), map);
             if (parent != null) root.transform.SetParent(parent, false);
-            root.SetActive(src.activeSelf);
+            root.SetActive(src.m_IsAsset ? src.m_AssetActive : src.activeSelf);
             return root;
         }
 

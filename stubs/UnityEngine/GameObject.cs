@@ -5,12 +5,31 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+    /// <summary>The layers by name: Unity's built-in ones and the project's own.</summary>
+    public struct LayerMask
+    {
+        static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "GUILayer", "WaterLayer" };
+        public int value;
+        public static int NameToLayer(string layerName) { return Array.IndexOf(s_Names, layerName); }
+        public static string LayerToName(int layer) { return layer >= 0 && layer < s_Names.Length ? s_Names[layer] : ""; }
+        public static int GetMask(params string[] layerNames)
+        {
+            int mask = 0;
+            foreach (string n in layerNames) { int l = NameToLayer(n); if (l >= 0) mask |= 1 << l; }
+            return mask;
+        }
+        public static implicit operator int(LayerMask m) { return m.value; }
+        public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
+    }
+
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public sealed class GameObject : Object
     {
         internal readonly List<Component> m_Components = new List<Component>();
         internal bool m_ActiveSelf = true;
+        // A view loaded as an asset stays inactive; copies take this state.
+        internal bool m_IsAsset, m_AssetActive = true;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)

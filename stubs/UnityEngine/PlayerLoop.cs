@@ -72,6 +72,7 @@ namespace UnityEngine
             s_Invokes.Clear();
             s_DestroyQueue.Clear();
             s_TimedDestroy.Clear();
+            Resources.Clear();
             Time.ResetClock();
         }
 

@@ -1,0 +1,228 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// The game's data: loads the tables from Resources/Data (tab-separated, first line the field
+/// names) and answers the look-ups of names, strings and icons.
+/// </summary>
+public static class DataManager
+{
+    public const string DATA_PATH = "Data/";
+
+    private static Dictionary<uint, string> mLanguage = new Dictionary<uint, string>();
+    private static Dictionary<string, string> mNames = new Dictionary<string, string>();
+    private static Dictionary<uint, IconPrototype> mIcons = new Dictionary<uint, IconPrototype>();
+
+    private class LangRow
+    {
+        public uint id;
+        public string text;
+    }
+
+    private class NameRow
+    {
+        public string kind;
+        public uint id;
+        public string text;
+    }
+
+    private class IconPrototype
+    {
+        public uint id;
+        public string atlas;
+        public string sprite;
+    }
+
+    /// <summary>Loads every table the game reads.</summary>
+    public static void Init()
+    {
+        mLanguage.Clear();
+        foreach (LangRow row in LoadRows<LangRow>(ReadData("Language")))
+        {
+            mLanguage[row.id] = row.text;
+        }
+        mNames.Clear();
+        foreach (NameRow row in LoadRows<NameRow>(ReadData("Names")))
+        {
+            mNames[row.kind + ":" + row.id] = row.text;
+        }
+        mIcons = LoadTable<IconPrototype>(ReadData("Icon"));
+        ItemPrototype.mTemplateList = LoadTable<ItemPrototype>(ReadData("ItemPrototype"));
+    }
+
+    private static string ReadData(string name)
+    {
+        TextAsset asset = Resources.Load<TextAsset>(DATA_PATH + name);
+        if (asset == null)
+        {
+            Debug.LogError("DataManager: no table " + name);
+            return string.Empty;
+        }
+        return asset.text;
+    }
+
+    /// <summary>The rows of a table, keyed by the value of its first column.</summary>
+    public static Dictionary<uint, T> LoadTable<T>(string text) where T : new()
+    {
+        Dictionary<uint, T> table = new Dictionary<uint, T>();
+        string[] lines = text.Replace("\r", "").Split('\n');
+        if (lines.Length == 0 || lines[0].Length == 0)
+        {
+            return table;
+        }
+        FieldInfo key = typeof(T).GetField(lines[0].Split('\t')[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+        foreach (T row in LoadRows<T>(text))
+        {
+            table[Convert.ToUInt32(key.GetValue(row))] = row;
+        }
+        return table;
+    }
+
+    /// <summary>
+    /// Each line after the first as a new T whose fields are named by the first line; a field that
+    /// is an array takes a comma-separated list.
+    /// </summary>
+    public static List<T> LoadRows<T>(string text) where T : new()
+    {
+        List<T> rows = new List<T>();
+        string[] lines = text.Replace("\r", "").Split('\n');
+        if (lines.Length == 0 || lines[0].Length == 0)
+        {
+            return rows;
+        }
+        string[] names = lines[0].Split('\t');
+        FieldInfo[] fields = new FieldInfo[names.Length];
+        for (int i = 0; i < names.Length; i++)
+        {
+            fields[i] = typeof(T).GetField(names[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (fields[i] == null)
+            {
+                throw new ArgumentException(typeof(T).Name + " has no field " + names[i]);
+            }
+        }
+        for (int l = 1; l < lines.Length; l++)
+        {
+            if (lines[l].Length == 0)
+            {
+                continue;
+            }
+            string[] cells = lines[l].Split('\t');
+            T row = new T();
+            for (int i = 0; i < fields.Length && i < cells.Length; i++)
+            {
+                fields[i].SetValue(row, ParseCell(cells[i], fields[i].FieldType));
+            }
+            rows.Add(row);
+        }
+        return rows;
+    }
+
+    private static object ParseCell(string cell, Type type)
+    {
+        if (type == typeof(string))
+        {
+            return cell.Replace("\\n", "\n");
+        }
+        if (type.IsArray)
+        {
+            string[] parts = cell.Length == 0 ? new string[0] : cell.Split(',');
+            Array array = Array.CreateInstance(type.GetElementType(), parts.Length);
+            for (int i = 0; i < parts.Length; i++)
+            {
+                array.SetValue(ParseCell(parts[i], type.GetElementType()), i);
+            }
+            return array;
+        }
+        if (type.IsEnum)
+        {
+            return Enum.Parse(type, cell.Length == 0 ? "0" : cell);
+        }
+        if (type == typeof(bool))
+        {
+            return cell == "1" || cell.Equals("true", StringComparison.OrdinalIgnoreCase);
+        }
+        return Convert.ChangeType(cell.Length == 0 ? "0" : cell, type, CultureInfo.InvariantCulture);
+    }
+
+    public static string GetStringLangById(uint id)
+    {
+        string text;
+        return mLanguage.TryGetValue(id, out text) ? text : string.Empty;
+    }
+
+    private static string GetName(string kind, uint id)
+    {
+        string text;
+        return mNames.TryGetValue(kind + ":" + id, out text) ? text : string.Empty;
+    }
+
+    public static string GetCommandName(CommandName name)
+    {
+        return GetName("CommandName", (uint)name);
+    }
+
+    public static string GetCommonName(CommonName name)
+    {
+        return GetName("CommonName", (uint)name);
+    }
+
+    public static string GetCommomState(StateName state)
+    {
+        return GetName("StateName", (uint)state);
+    }
+
+    public static string GetCurrencyTypeName(CurrencyType type)
+    {
+        return GetName("CurrencyType", (uint)type);
+    }
+
+    public static string GetCurrencyIconName(CurrencyType type)
+    {
+        return GetName("CurrencyIcon", (uint)type);
+    }
+
+    /// <summary>The frame sprite of an item quality (its name doubles as the quality's colour tag).</summary>
+    public static string GetQualitySpriteName(uint quality)
+    {
+        return GetName("QualitySprite", quality);
+    }
+
+    public static ItemPrototype GetItemPrototype(uint itemId)
+    {
+        return ItemPrototype.GetEntry(itemId);
+    }
+
+    public static string GetItemName(uint itemId)
+    {
+        ItemPrototype proto = ItemPrototype.GetEntry(itemId);
+        return proto == null ? string.Empty : GetStringLangById(proto._nameId);
+    }
+
+    /// <summary>Shows icon iconId on the sprite; true sizes the sprite to its picture.</summary>
+    public static string GetIconPath(uint iconId, UISprite sprite, bool bMakePixelPerfect = false)
+    {
+        IconPrototype icon;
+        if (!mIcons.TryGetValue(iconId, out icon))
+        {
+            return string.Empty;
+        }
+        if (sprite != null)
+        {
+            sprite.spriteName = icon.sprite;
+            if (bMakePixelPerfect)
+            {
+                sprite.MakePixelPerfect();
+            }
+        }
+        return icon.sprite;
+    }
+
+    public static string GetItemIconPath(uint itemId, UISprite sprite, bool bMakePixelPerfect = false)
+    {
+        ItemPrototype proto = ItemPrototype.GetEntry(itemId);
+        return proto == null ? string.Empty : GetIconPath(proto.iconId, sprite, bMakePixelPerfect);
+    }
+}
