@@ -51,6 +51,7 @@ public static class DataManager
         }
         mIcons = LoadTable<IconPrototype>(ReadData("Icon"));
         ItemPrototype.mTemplateList = LoadTable<ItemPrototype>(ReadData("ItemPrototype"));
+        LevelRealmPrototype.mTemplateList = LoadTable<LevelRealmPrototype>(ReadData("LevelRealmPrototype"));
     }
 
     private static string ReadData(string name)
@@ -218,6 +219,28 @@ public static class DataManager
             }
         }
         return icon.sprite;
+    }
+
+    /// <summary>
+    /// A level as realm text: the text of the realm with the highest start at or below the level,
+    /// {0} filled with the layer within it; a level below every realm is shown as its number. Every
+    /// caller passes nType 0, the only display there is.
+    /// </summary>
+    public static string GetLevelRealmStringByLevel(uint level, int nType = 0)
+    {
+        LevelRealmPrototype realm = null;
+        foreach (LevelRealmPrototype row in LevelRealmPrototype.mTemplateList.Values)
+        {
+            if (row.level <= level && (realm == null || row.level > realm.level))
+            {
+                realm = row;
+            }
+        }
+        if (realm == null)
+        {
+            return level.ToString();
+        }
+        return StringBuilderManager.Format(realm.text, level - realm.level + 1);
     }
 
     public static string GetItemIconPath(uint itemId, UISprite sprite, bool bMakePixelPerfect = false)

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Linq;
 using System.Collections.Generic;
-using Protocol;
 
 /// <summary>
 /// Fills a server message template. A placeholder looks like {index(type)format}, e.g. {0(u32):N0},
