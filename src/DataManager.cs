@@ -51,6 +51,8 @@ public static class DataManager
         }
         mIcons = LoadTable<IconPrototype>(ReadData("Icon"));
         ItemPrototype.mTemplateList = LoadTable<ItemPrototype>(ReadData("ItemPrototype"));
+        ZalleVik.FormTabBaseItemData.mTemplateList = LoadTable<ZalleVik.FormTabItemData>(ReadData("FormTab"));
+        FunctionLockDef.mTemplateList = LoadTable<FunctionLockDef>(ReadData("FunctionLockDef"));
     }
 
     private static string ReadData(string name)

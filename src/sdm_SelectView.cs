@@ -1,8 +1,6 @@
-using Net;
 using System.Collections.Generic;
 using ZalleVik;
 using UnityEngine;
-using table;
 
 /// <summary>
 /// Popup that lists selectable items. The caller passes the items and a callback, and the title and
@@ -41,7 +39,7 @@ public class sdm_SelectView : MonoBehaviour
         callFunc = tempCallFunc;
         itemGrid.DataProvider = tempData;
         // Data is assigned before scrolling, so the scroll works on the new items.
-        itemGrid.AutoScrollWithContraint();
+        itemGrid.AutoScrollWithContraint(0);
 
         if (curViewType == SelectViewType.EquipView)
         {
@@ -76,7 +74,7 @@ public class sdm_SelectView : MonoBehaviour
             }
             
         }
-        else if (curViewType == SelectViewType.AllEquipView)
+        else if (curViewType == SelectViewType.WingView)
         {
             nameLbl.text = DataManager.GetStringLangById(30000431);
             if (tempData.Count == 0)

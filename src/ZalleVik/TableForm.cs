@@ -443,9 +443,7 @@ namespace ZalleVik
 
                     if (data.nFormId == (uint)mOpenView)
                     {
-                        // This is the index in mFormTabData, not in newData, so it can be off once
-                        // an earlier tab has been skipped.
-                        nCurrentIndex = i;
+                        nCurrentIndex = newData.Count;
                     }
 
                     newData.Add(data);

@@ -345,9 +345,7 @@ namespace ZalleVik
                 if (slots[i].gameObject.activeSelf && slots[i].CanSelect())
                 {
                     SelectItemSlot(slots[i]);
-                    // The loop position i is used as the scroll index. It matches data order only
-                    // while the component search order matches the nIndex order.
-                    AutoScrollWithContraint(i);
+                    AutoScrollWithContraint(slots[i].nIndex);
                     break;
                 }
             }
@@ -367,7 +365,7 @@ namespace ZalleVik
 
                     if (autoScroll)
                     {
-                        AutoScrollWithContraint(i);
+                        AutoScrollWithContraint(slots[i].nIndex);
                     }
 
                     break;
@@ -384,7 +382,7 @@ namespace ZalleVik
                 if (slots[i].gameObject.activeSelf && comparer(slots[i].GetItemData<UIItemData>(), itemData))
                 {
                     SelectItemSlot(slots[i]);
-                    AutoScrollWithContraint(i);
+                    AutoScrollWithContraint(slots[i].nIndex);
                     break;
                 }
             }
@@ -495,9 +493,8 @@ namespace ZalleVik
                 totalCount = DataProvider.Count;
             }
 
-            // The index is clamped to the count, not count-1, so an index past the end scrolls one
-            // line beyond the last item before RestrictWithinBounds pulls it back.
-            indexItem = (indexItem > totalCount ? totalCount : indexItem);
+            // An index past the end scrolls to the last item.
+            indexItem = (indexItem > totalCount - 1 ? totalCount - 1 : indexItem);
 
             int singleLineCount = maxPerLine == 0 ? 1 : maxPerLine;
             int line = indexItem / singleLineCount;
