@@ -29,6 +29,14 @@ public static class DataManager
         public string text;
     }
 
+    private class ErrorPromptRow
+    {
+        public uint code;
+        public uint langId;
+    }
+
+    private static Dictionary<uint, ErrorPromptRow> mErrorPrompts = new Dictionary<uint, ErrorPromptRow>();
+
     private class IconPrototype
     {
         public uint id;
@@ -50,6 +58,7 @@ public static class DataManager
             mNames[row.kind + ":" + row.id] = row.text;
         }
         mIcons = LoadTable<IconPrototype>(ReadData("Icon"));
+        mErrorPrompts = LoadTable<ErrorPromptRow>(ReadData("ErrorPrompt"));
         ItemPrototype.mTemplateList = LoadTable<ItemPrototype>(ReadData("ItemPrototype"));
         LevelRealmPrototype.mTemplateList = LoadTable<LevelRealmPrototype>(ReadData("LevelRealmPrototype"));
         ZalleVik.FormTabBaseItemData.mTemplateList = LoadTable<ZalleVik.FormTabItemData>(ReadData("FormTab"));
@@ -154,6 +163,13 @@ public static class DataManager
     {
         string text;
         return mLanguage.TryGetValue(id, out text) ? text : string.Empty;
+    }
+
+    /// <summary>The text of a server error code, empty when the code has none.</summary>
+    public static string GetErrorPrompt(uint errorCode)
+    {
+        ErrorPromptRow row;
+        return mErrorPrompts.TryGetValue(errorCode, out row) ? GetStringLangById(row.langId) : string.Empty;
     }
 
     private static string GetName(string kind, uint id)

@@ -1,0 +1,59 @@
+using UnityEngine;
+
+/// <summary>
+/// The session with the game server: each handler registers its packets on _handles by opcode.
+/// </summary>
+public class GameSession : NetSession
+{
+    public static GameSession Instance;
+
+    /// <summary>Handlers by opcode: every opcode a packet can carry.</summary>
+    public NetSession.HandleFunc[] _handles = new NetSession.HandleFunc[ushort.MaxValue + 1];
+
+    /// <summary>The value that stands for "none" in an id field.</summary>
+    public readonly uint intMax = uint.MaxValue;
+
+    /// <summary>Login id and name of the game server this session is for.</summary>
+    public uint GsLoginId;
+    public string GsName = string.Empty;
+
+    public Hero MyHero;
+
+    public ActivationCodeHandler m_ActivationCodeHandler;
+
+    public GameSession(Hero hero)
+    {
+        Instance = this;
+        MyHero = hero;
+        hero.GameServerSession = this;
+        m_ActivationCodeHandler = new ActivationCodeHandler(this);
+    }
+
+    public override void HandlePacket(NetPacket packet)
+    {
+        if (_handles[packet.OpCode] != null)
+        {
+            _handles[packet.OpCode](packet);
+            return;
+        }
+        base.HandlePacket(packet);
+    }
+
+    /// <summary>
+    /// Prompts the text of a server error code (the ErrorPrompt table names its language string),
+    /// filled with args when given; a code without a text (such as success) prompts nothing.
+    /// </summary>
+    public void HandleErrorPromt(uint errorCode, params object[] args)
+    {
+        string text = DataManager.GetErrorPrompt(errorCode);
+        if (text == string.Empty)
+        {
+            return;
+        }
+        if (args != null && args.Length > 0)
+        {
+            text = StringBuilderManager.Format(text, args);
+        }
+        PromptBoxMgr.Instance.PopPromtpBubblingBox(text, true);
+    }
+}
