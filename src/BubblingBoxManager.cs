@@ -36,7 +36,6 @@ public class BubblingBoxManager : MonoBehaviour
 
 	public void DeQueue()
 	{
-		this.msgQue.Dequeue();
 		if (this.lstRefBox.Count == 0)
 		{
 			return;
@@ -90,7 +89,7 @@ public class BubblingBoxManager : MonoBehaviour
 			return;
 		}
 		// While a batch is playing, new data goes to a second batch, and at most two batches are
-		// kept; later data merges into the second. Only data[0] of an incoming list is merged.
+		// kept; later data merges into the second.
 		if (this.m_data.Count == 0)
 		{
 			this.m_data.Add(data);
@@ -103,12 +102,12 @@ public class BubblingBoxManager : MonoBehaviour
 			}
 			else
 			{
-				this.m_data[1].Add(data[0]);
+				this.m_data[1].AddRange(data);
 			}
 		}
 		else
 		{
-			this.m_data[0].Add(data[0]);
+			this.m_data[0].AddRange(data);
 		}
 		// Invoke restarts the 0.5 s delay, so calls in quick succession start playback once, after
 		// the last one.
@@ -174,7 +173,7 @@ public class BubblingBoxManager : MonoBehaviour
 
 	public sdmb_AttrChange GetAttrChangeBox()
 	{
-		return FormManager.Instance.GetFreeInCache("sg_FightValue") as sdmb_AttrChange;
+		return FormManager.Instance.GetFreeInCache("sg_AttrChange") as sdmb_AttrChange;
 	}
 
 	public void ShowFightChangeView(ulong oldValue, ulong newValue)

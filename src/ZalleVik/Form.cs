@@ -74,13 +74,14 @@ namespace ZalleVik
             Dirty(true);
         }
 
+        /// <summary>Gives the form back to the cache; one that was opened is told OnClose first.</summary>
         public virtual void Close()
         {
             if (!IsClosed())
             {
                 OnClose();
-                FormManager.Instance.RemoveForm(this);
             }
+            FormManager.Instance.RemoveForm(this);
         }
 
         public virtual bool IsClosed()

@@ -18,6 +18,7 @@ namespace ZalleVik
 
         private Dictionary<string, List<Form>> mFreeForms = new Dictionary<string, List<Form>>();
         private List<Form> mForms = new List<Form>();
+        private Dictionary<Form, UITweener[]> mViewTweens = new Dictionary<Form, UITweener[]>();
 
         public bool IsClearingAll { get; private set; }
 
@@ -51,6 +52,7 @@ namespace ZalleVik
                 {
                     Form cached = free[free.Count - 1];
                     free.RemoveAt(free.Count - 1);
+                    ReplayView(cached);
                     return cached;
                 }
             }
@@ -67,8 +69,27 @@ namespace ZalleVik
             if (form != null)
             {
                 mForms.Add(form);
+                mViewTweens[form] = System.Array.FindAll(go.GetComponentsInChildren<UITweener>(true), t => t.enabled);
             }
             return form;
+        }
+
+        /// <summary>
+        /// A form taken from the cache comes out as a new one from its view would: shown, with the
+        /// tweens that its view plays from the start playing again.
+        /// </summary>
+        private void ReplayView(Form form)
+        {
+            NGUITools.SetActive(form.gameObject, true);
+            UITweener[] tweens;
+            if (mViewTweens.TryGetValue(form, out tweens))
+            {
+                foreach (UITweener tween in tweens)
+                {
+                    tween.ResetToBeginning();
+                    tween.enabled = true;
+                }
+            }
         }
 
         /// <summary>Hides a closed form and keeps it for the next GetFreeInCache of its view.</summary>
@@ -94,6 +115,7 @@ namespace ZalleVik
         public void ForgetForm(Form form)
         {
             mForms.Remove(form);
+            mViewTweens.Remove(form);
             foreach (List<Form> free in mFreeForms.Values)
             {
                 free.Remove(form);
