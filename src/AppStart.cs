@@ -24,7 +24,7 @@ public class AppStart : MonoBehaviour
         Debug.Log("AppStart: awake, server " + Server_IP);
     }
 
-    /// <summary>The UI root with its camera, the form manager and the main layer.</summary>
+    /// <summary>The UI root with its camera, the form manager, the main layer and the bubble managers.</summary>
     private void CreateUILayer()
     {
         GameObject uiRoot = new GameObject("UI Root");
@@ -40,6 +40,8 @@ public class AppStart : MonoBehaviour
         FormManager formManager = uiRoot.AddComponent<FormManager>();
         formManager.m_UiCamera = uiCamera;
         uiRoot.AddComponent<UIMainLayer>();
+        uiRoot.AddComponent<BubblingBoxManager>();
+        uiRoot.AddComponent<PromptBoxMgr>();
     }
 
     void Start()
