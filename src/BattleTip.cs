@@ -278,10 +278,10 @@ public class BattleTip : ZalleVik.DirtyNode
 			tween.enabled = false;
 		}
 
-		// This disables the position tween on this BattleTip, not on the headTip.
-		if(tweenPosi != null)
+		var headTweenPosi = headTip.gameObject.GetComponent<TweenPosition>();
+		if(headTweenPosi != null)
 		{
-			tweenPosi.enabled = false;
+			headTweenPosi.enabled = false;
 		}
 		headTip.Open();
 		headTip.Type = type;

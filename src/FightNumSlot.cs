@@ -1,6 +1,5 @@
 using UnityEngine;
 using ZalleVik;
-using LF;
 
 public class FightNumSlot : UIItemSlot
 {
