@@ -20,6 +20,10 @@ public class Hero
 
     public ObjGUID Guid;
     public string Name = string.Empty;
+    public int Level;
+    /// <summary>The class the hero was created with, and the class bits it has now.</summary>
+    public PlayerClass BaseClass;
+    public int Class;
 
     /// <summary>The session with the game server.</summary>
     public GameSession GameServerSession;
