@@ -40,6 +40,15 @@ public class AppGame : MonoBehaviour
         m_UnityPlugin1 = m_UnityPlugin;
     }
 
+    /// <summary>Runs the sessions: their packets are handled on the main thread.</summary>
+    void Update()
+    {
+        if (GameSession.Instance != null)
+        {
+            GameSession.Instance.Update();
+        }
+    }
+
     /// <summary>The kind of device: 1 Android, 2 iPhone, 0 any other.</summary>
     public uint GetPhoneType()
     {

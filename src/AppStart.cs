@@ -21,6 +21,8 @@ public class AppStart : MonoBehaviour
         DataManager.Init();
         gameObject.AddComponent<MPEventManager>();
         CreateUILayer();
+        Hero.MyHero = new Hero();
+        new GameSession(Hero.MyHero);
         Debug.Log("AppStart: awake, server " + Server_IP);
     }
 
