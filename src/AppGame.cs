@@ -31,6 +31,8 @@ public class AppGame : MonoBehaviour
 
     public UnityPlugin m_UnityPlugin = new UnityPlugin();
     public UnityPlugin m_UnityPlugin1;
+    /// <summary>Holds pooled objects while they wait unused (inactive).</summary>
+    public GameObject _CacheRoot;
 
     void Awake()
     {
@@ -38,6 +40,9 @@ public class AppGame : MonoBehaviour
         m_platform = (int)Application.platform;
         identifer = Application.identifier;
         m_UnityPlugin1 = m_UnityPlugin;
+        _CacheRoot = new GameObject("_CacheRoot");
+        _CacheRoot.transform.parent = transform;
+        _CacheRoot.SetActive(false);
     }
 
     /// <summary>Runs the sessions: their packets are handled on the main thread.</summary>

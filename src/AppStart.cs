@@ -18,6 +18,10 @@ public class AppStart : MonoBehaviour
     {
         Instance = this;
         gameObject.AddComponent<AppGame>();
+        GameObject resources = new GameObject("ResourceManager");
+        resources.transform.parent = transform;
+        resources.AddComponent<ResourceManager>();
+        gameObject.AddComponent<UnityWebRequestHelper>();
         DataManager.Init();
         gameObject.AddComponent<MPEventManager>();
         CreateUILayer();

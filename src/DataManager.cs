@@ -63,6 +63,8 @@ public static class DataManager
         LevelRealmPrototype.mTemplateList = LoadTable<LevelRealmPrototype>(ReadData("LevelRealmPrototype"));
         ZalleVik.FormTabBaseItemData.mTemplateList = LoadTable<ZalleVik.FormTabItemData>(ReadData("FormTab"));
         FunctionLockDef.mTemplateList = LoadTable<FunctionLockDef>(ReadData("FunctionLockDef"));
+        ResourceNodeInfo.mTemplateList = LoadTable<ResourceNodeInfo>(ReadData("ResourceNodeInfo"));
+        TelneTro.Data.MonsterProto.UIModelProto.mTemplateList = LoadTable<TelneTro.Data.MonsterProto.UIModelProto>(ReadData("UIModelProto"));
     }
 
     private static string ReadData(string name)
@@ -265,5 +267,19 @@ public static class DataManager
     {
         ItemPrototype proto = ItemPrototype.GetEntry(itemId);
         return proto == null ? string.Empty : GetIconPath(proto.iconId, sprite, bMakePixelPerfect);
+    }
+
+    /// <summary>The name of a resource in the resource table; empty for an unknown id.</summary>
+    public static string GetResourceDBPath(uint resId)
+    {
+        ResourceNodeInfo info;
+        return ResourceNodeInfo.mTemplateList.TryGetValue(resId, out info) ? info.path : string.Empty;
+    }
+
+    /// <summary>A resource as a Resources path or bundle name: its folder and name; empty for an unknown id.</summary>
+    public static string GetAssetOrBundlePathById(uint resId)
+    {
+        string path = GetResourceDBPath(resId);
+        return path.Length == 0 ? path : ResourcePath.GetBundleDirById(resId) + path;
     }
 }

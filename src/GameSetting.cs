@@ -12,6 +12,7 @@ public class GameSetting
     public uint m_lastLoginGsId;
     /// <summary>Fetch the game code again even when its version is current.</summary>
     public bool m_bForceUpdateDll;
+    public PlayerSetting m_PlayerSetting = new PlayerSetting();
 
     public static GameSetting Instance
     {

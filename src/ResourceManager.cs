@@ -154,9 +154,9 @@ public class ResourceManager : MonoBehaviour
 
                 stream.Read(tmp, 0, 4);
                 csharpversion = BitConverter.ToUInt32(tmp, 0);
-                stream.Close();
-                Debug.LogWarning("InitLocalCsharp local version" + m_localCsharpVersion);
+                Debug.LogWarning("InitLocalCsharp local version" + csharpversion);
             }
+            stream.Close();
         }
         return csharpversion;
     }

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's legacy Animation component (Animation, AnimationState,
 // AnimationClip): not the engine. A clip is a name and a length; a played clip runs on the game
-// clock (Time.time) at its state's speed and stops at its end. No curves are sampled.
+// clock (Time.time) at its state's speed and stops at its end, where a queued clip starts. All
+// clips share one layer. No curves are sampled.
 using System;
 using System.Collections.Generic;
 
@@ -59,12 +60,18 @@ namespace UnityEngine
         }
     }
 
+    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+
     public sealed class Animation : Behaviour
     {
         public bool playAutomatically = true;
         /// <summary>The clips of the component, by their names; a view lists them.</summary>
         [SerializeField] AnimationClip[] m_Animations = new AnimationClip[0];
+        /// <summary>The default clip; a view names one of the clips.</summary>
+        [SerializeField] string m_Clip;
         [NonSerialized] Dictionary<string, AnimationState> m_States;
+        [NonSerialized] readonly Queue<string> m_Queued = new Queue<string>();
+        [NonSerialized] AnimationState m_Current;
 
         Dictionary<string, AnimationState> States
         {
@@ -79,6 +86,45 @@ namespace UnityEngine
             }
         }
 
+        public AnimationClip clip { get { return GetClip(m_Clip); } }
+
+        /// <summary>The named clip of the component; null when there is none.</summary>
+        public AnimationClip GetClip(string name)
+        {
+            foreach (AnimationClip c in m_Animations) if (c.name == name) return c;
+            return null;
+        }
+
+        /// <summary>Both modes stop every other clip: all clips are on one layer.</summary>
+        public bool Play(string name, PlayMode mode)
+        {
+            return Play(name);
+        }
+
+        /// <summary>Plays the named clip when the one playing ends (at once when none plays).</summary>
+        public void PlayQueued(string name)
+        {
+            RunQueue();
+            if (m_Current != null && m_Current.playing) m_Queued.Enqueue(name);
+            else Play(name);
+        }
+
+        void RunQueue()
+        {
+            while (m_Queued.Count > 0 && (m_Current == null || !m_Current.playing))
+            {
+                AnimationState next = this[m_Queued.Dequeue()];
+                if (next != null) PlayState(next);
+            }
+        }
+
+        void PlayState(AnimationState state)
+        {
+            foreach (AnimationState other in States.Values) if (other != state) other.Stop();
+            state.Play();
+            m_Current = state;
+        }
+
         /// <summary>The state of the named clip; null when there is no such clip.</summary>
         public AnimationState this[string name]
         {
@@ -89,24 +135,26 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Plays the named clip and stops the others; false when there is no such clip.</summary>
+        /// <summary>Plays the named clip and stops the others and the queue; false when there is no such clip.</summary>
         public bool Play(string name)
         {
             AnimationState state = this[name];
             if (state == null) return false;
-            foreach (AnimationState other in States.Values) if (other != state) other.Stop();
-            state.Play();
+            m_Queued.Clear();
+            PlayState(state);
             return true;
         }
 
         public bool IsPlaying(string name)
         {
+            RunQueue();
             AnimationState state = this[name];
             return state != null && state.playing;
         }
 
         public void Stop()
         {
+            m_Queued.Clear();
             foreach (AnimationState state in States.Values) state.Stop();
         }
     }

@@ -131,7 +131,10 @@ namespace UnityEngine
 
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone { get; protected internal set; }
+        bool m_IsDone;
+        public bool isDone { get { if (!m_IsDone) Poll(); return m_IsDone; } protected internal set { m_IsDone = value; } }
+        /// <summary>Finishes the operation when the work behind it is done; run whenever isDone is read.</summary>
+        protected internal virtual void Poll() { }
         public float progress { get { return isDone ? 1f : 0f; } }
         public bool allowSceneActivation { get; set; } = true;
         public int priority { get; set; }

@@ -73,6 +73,7 @@ namespace UnityEngine
             s_DestroyQueue.Clear();
             s_TimedDestroy.Clear();
             Resources.Clear();
+            AssetBundle.UnloadAllAssetBundles(false);
             Time.ResetClock();
         }
 

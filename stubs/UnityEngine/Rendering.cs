@@ -128,6 +128,7 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<string, object> m_Props = new Dictionary<string, object>();
+        readonly HashSet<string> m_Keywords = new HashSet<string>();
         int m_RenderQueue = -1;
 
         public Material(Shader shader) { this.shader = shader; name = shader?.name; }
@@ -137,6 +138,7 @@ namespace UnityEngine
             name = source.name;
             m_RenderQueue = source.m_RenderQueue;
             foreach (KeyValuePair<string, object> p in source.m_Props) m_Props[p.Key] = p.Value;
+            m_Keywords.UnionWith(source.m_Keywords);
         }
 
         public Shader shader { get; set; }
@@ -161,6 +163,8 @@ namespace UnityEngine
         public void SetVector(string n, Vector4 v) { m_Props[n] = v; }
         public Texture GetTexture(string n) { return m_Props.TryGetValue(n, out object v) ? v as Texture : null; }
         public void SetTexture(string n, Texture t) { m_Props[n] = t; }
+        public void EnableKeyword(string keyword) { m_Keywords.Add(keyword); }
+        public void DisableKeyword(string keyword) { m_Keywords.Remove(keyword); }
         public void CopyPropertiesFromMaterial(Material m) { foreach (KeyValuePair<string, object> p in m.m_Props) m_Props[p.Key] = p.Value; }
     }
 

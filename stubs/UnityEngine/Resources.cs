@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (Resources, TextAsset): reads what src/Resources ships, copied
 // next to the program. A view (prefab) is a plain JSON description of its GameObject tree, built
-// by PrefabReader; other files load as TextAsset.
+// by PrefabReader; a .png loads as a Texture2D; other files load as TextAsset.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -38,6 +38,10 @@ namespace UnityEngine
             {
                 GameObject go = PrefabReader.Read(File.ReadAllText(prefab), Path.GetFileName(path));
                 loaded = typeof(Component).IsAssignableFrom(type) ? go.GetComponent(type) : go;
+            }
+            else if ((type == typeof(Object) || type.IsAssignableFrom(typeof(Texture2D))) && File.Exists(Path.Combine(root, path + ".png")))
+            {
+                loaded = AssetBundle.Decode(Path.GetFileName(path) + ".png", File.ReadAllBytes(Path.Combine(root, path + ".png")));
             }
             else if (type == typeof(TextAsset) || type == typeof(Object))
             {
