@@ -138,7 +138,7 @@ public class UIAngel3DModl : MonoBehaviour
                 m_DisplayModelHeight = m_DisplayDefaultHeight;
                 m_bModelReHeight = false;
             }
-			if(m_modelObj != null)
+			if(m_parentObj != null)
 			{ 
                 if (m_modelObj != null)
                 {

@@ -71,6 +71,7 @@ public class UINormal3DModel : MonoBehaviour
         }
 
         mBoxCollider = gameObject.GetComponent<BoxCollider>();
+        m_PanelWithMouse = gameObject.AddComponent<PanelWithMouse>();
 
         var transform_pos = transform.localPosition;
         transform.localPosition = transform_pos;
@@ -125,7 +126,7 @@ public class UINormal3DModel : MonoBehaviour
         // Asking again for the proto already shown skips reloading and just re-fires the callback.
         // The object passed may still be null if that load has not finished.
         if (m_protoId != 0)
-            if (modelId == m_protoId || uiModelId == m_protoId)
+            if ((uiModelId > 0 ? uiModelId : modelId) == m_protoId)
             {
                 if (m_loadComplete != null)
                     m_loadComplete(m_modelObj);

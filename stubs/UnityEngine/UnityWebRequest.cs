@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's web requests (UnityEngine.Networking): not the engine. A sent
-// request goes out over plain HTTP (HttpClient, no proxy); the first look at it after the answer
-// has come (isDone, or its operation in a coroutine) hands the body to the download handler on
-// the main thread. Textures, bundles and clips are read as AssetBundle reads them.
+// request goes out over plain HTTP (HttpClient, no proxy); the first look at its operation after
+// the answer has come (a coroutine waiting on it) hands the body to the download handler on the
+// main thread. Textures, bundles and clips are read as AssetBundle reads them.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,25 +17,24 @@ namespace UnityEngine.Networking
 
         class Answer { public long code; public string reason; public byte[] body; public string failure; }
 
+        readonly string m_Method;
         Task<Answer> m_Task;
         bool m_Done;
+        long m_ResponseCode;
 
         public UnityWebRequest(string url) : this(url, "GET") { }
         public UnityWebRequest(string url, string method)
         {
             this.url = url;
-            this.method = method;
+            m_Method = method;
         }
 
-        public string url { get; set; }
-        public string method { get; set; }
+        public string url { get; private set; }
         public DownloadHandler downloadHandler { get; set; }
         public UploadHandler uploadHandler { get; set; }
-        public long responseCode { get; private set; }
         public string error { get; private set; }
         public bool isNetworkError { get; private set; }
-        public bool isHttpError { get { return responseCode >= 400; } }
-        public bool isDone { get { return Poll(); } }
+        public bool isHttpError { get { return m_ResponseCode >= 400; } }
 
         public static UnityWebRequest Get(string uri)
         {
@@ -63,7 +62,7 @@ namespace UnityEngine.Networking
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
-            m_Task = Send(method, url, uploadHandler);
+            m_Task = Send(m_Method, url, uploadHandler);
             return new UnityWebRequestAsyncOperation(this);
         }
 
@@ -100,7 +99,7 @@ namespace UnityEngine.Networking
                 error = answer.failure;
                 return true;
             }
-            responseCode = answer.code;
+            m_ResponseCode = answer.code;
             if (answer.code >= 400) error = "HTTP/1.1 " + answer.code + " " + answer.reason;
             downloadHandler?.Receive(answer.body);
             return true;
@@ -135,10 +134,10 @@ namespace UnityEngine.Networking
 
     public abstract class DownloadHandler : IDisposable
     {
-        public byte[] data { get; private set; }
-        public string text { get { return data == null ? null : Encoding.UTF8.GetString(data); } }
+        byte[] m_Data;
+        public string text { get { return m_Data == null ? null : Encoding.UTF8.GetString(m_Data); } }
 
-        internal virtual void Receive(byte[] body) { data = body; }
+        internal virtual void Receive(byte[] body) { m_Data = body; }
         public virtual void Dispose() { }
     }
 
@@ -204,7 +203,7 @@ namespace UnityEngine.Networking
 
     public abstract class UploadHandler : IDisposable
     {
-        public byte[] data { get; protected set; }
+        internal byte[] data;
         /// <summary>Null sends application/octet-stream; empty sends no content type.</summary>
         public string contentType { get; set; }
         public void Dispose() { }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -96,5 +97,132 @@ public class ResourceManagerTests : Scene
             new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
         }
         finally { Application.logMessageReceived -= record; }
+    }
+
+    [Fact]
+    public void BundlesLetGoUnloadAfterThreeMinutesOneATickOrAllAtOnce()
+    {
+        ResourceManager rm = Start();
+        string[] names = { "a", "b", "c", "d" };
+        List<GameObject> holders = new List<GameObject>();
+        foreach (string name in names)
+        {
+            TestFiles.WriteBundle("Model/" + name, name + ".prefab.json", "{}");
+            holders.Add(new GameObject(name));
+            rm.LoadGameObjectBundle(holders[holders.Count - 1], "Model/" + name, name, null, null);
+        }
+        PlayerLoop.RunFrame();
+        UnityEngine.Object.Destroy(holders[0]);
+        UnityEngine.Object.Destroy(holders[1]);
+        PlayerLoop.RunFrame();
+        PlayerLoop.RunFrame(100f);
+        Assert.True(rm.HasResourcebundle("Model/a") && rm.HasResourcebundle("Model/b"));
+        PlayerLoop.RunFrame(81f);
+        Assert.False(rm.HasResourcebundle("Model/a"));
+        Assert.True(rm.HasResourcebundle("Model/b"));
+        PlayerLoop.RunFrame(1f);
+        Assert.False(rm.HasResourcebundle("Model/b"));
+
+        // A holder let go and used again is not waiting any more.
+        holders[2].GetComponent<AssetBundleRefHolder>().UnLoadAssetBundle();
+        rm.LoadGameObjectBundle(new GameObject("again"), "Model/c", "c", null, null);
+        UnityEngine.Object.Destroy(holders[3]);
+        PlayerLoop.RunFrame();
+        rm.ClearAllWaitAssetBundle();
+        Assert.True(rm.HasResourcebundle("Model/c"));
+        Assert.False(rm.HasResourcebundle("Model/d"));
+        Assert.True(rm.IsHasAssetbundle("Model/c"));
+    }
+
+    [Fact]
+    public void SceneBundlesLoadAndLookUpsFindViewsAtlasesPathsAndPlayers()
+    {
+        ResourceManager rm = Start();
+        TestFiles.WriteBundle("Scene/town", "town.unity", "scene");
+        List<string> scenes = new List<string>();
+        LoadSceneProcessor loaded = new LoadSceneProcessor { _callBack = b => scenes.Add(b == null ? "none" : b.name) };
+        rm.LoadScene("town", loaded);
+        rm.LoadScene("cave", loaded);
+        Assert.Equal(new[] { "none" }, scenes);
+        PlayerLoop.RunFrame();
+        Assert.Equal(new[] { "none", "town" }, scenes);
+
+        ResourceNodeInfo.mTemplateList = DataManager.LoadTable<ResourceNodeInfo>("id\tdir\tpath\n35001\tPlayer/\t35001_player_pilitang");
+        Assert.Equal("Player/35001_player_pilitang", rm.GetBundlePath(35001));
+        Assert.Equal("Player/35001_player_pilitang", DataManager.GetAssetOrBundlePathById(35001));
+        Assert.Equal("", DataManager.GetAssetOrBundlePathById(7));
+        Directory.CreateDirectory(Path.Combine(Resources.root, "BuiltIn/Player"));
+        File.WriteAllText(Path.Combine(Resources.root, "BuiltIn/Player/35001_player_pilitang.prefab.json"), "{}");
+        Assert.Equal("35001_player_pilitang", rm.GetPlayerGameObject(PlayerClass.CLASS_XINGGUAN).name);
+
+        // Views come from Resources until the view bundle is loaded.
+        Assert.Equal("BubblingBox", rm.GetGui("BubblingBox").name);
+        Assert.Null(rm.GetAltas("Atlas/Common"));
+        TestFiles.WriteBundle("Gui/gui", "BubblingBox.prefab.json", "{ \"components\": [ { \"type\": \"UIPanel\" } ] }");
+        TestFiles.WriteBundle("Gui/uiatlas", "Common.prefab.json", "{ \"components\": [ { \"type\": \"UIAtlas\" } ] }");
+        rm.LoadObjectBundle("Gui/gui", null, null);
+        rm.LoadObjectBundle("Gui/uiatlas", null, null);
+        PlayerLoop.RunFrame();
+        Assert.NotNull(((GameObject)rm.GetGui("BubblingBox")).GetComponent<UIPanel>());
+        Assert.IsType<UIAtlas>(rm.GetAltas("Atlas/Common"));
+        Assert.NotNull(rm.GetAtlasPrefab("Common.prefab"));
+    }
+
+    [Fact]
+    public void UiEffectsAndTexturesComeFromBundlesResourcesOrTheWeb()
+    {
+        ResourceManager rm = Start();
+        TestFiles.WriteBundle("Effect/sfx_star", "sfx_star.prefab.json", "{ \"children\": [ { \"name\": \"spark\", \"components\": [ { \"type\": \"ParticleSystem\" }, "
+            + "{ \"type\": \"MeshRenderer\", \"fields\": { \"sharedMaterials\": [ \"Particles/Add\" ] } } ] } ] }");
+        UIPanel panel = Make<UIPanel>("Panel", p => { p.clipping = UIPanel.Clipping.SoftClip; p.baseClipRegion = new Vector4(0f, 0f, 200f, 100f); });
+        GameObject container = new GameObject("Sfx");
+        container.transform.parent = panel.transform;
+        SetRenderQueue queue = container.AddComponent<SetRenderQueue>();
+        queue.Target = container.AddComponent<UIWidget>();
+        queue.Target.depth = 4;
+        rm.CreateUISfxFromBundle(container, "Effect/sfx_star", true, true);
+        Frames(2);
+        GameObject spark = container.transform.Find("sfx_star(Clone)/spark").gameObject;
+        Assert.Equal(LayerMask.NameToLayer("GUILayer"), spark.layer);
+        Assert.NotNull(spark.GetComponent<UISfxClip>());
+        Material material = spark.GetComponent<Renderer>().sharedMaterial;
+        Assert.Equal(3005, material.renderQueue);
+        Assert.Equal(new Vector4(-100f, -50f, 100f, 50f), material.GetVector("_ClipRange"));
+
+        TestFiles.WriteBundle("Texture/banner", "banner.png", TestFiles.Png(64, 32));
+        Directory.CreateDirectory(Path.Combine(Resources.root, "Textures"));
+        File.WriteAllBytes(Path.Combine(Resources.root, "Textures/logo.png"), TestFiles.Png(16, 8));
+        UITexture[] textures = new UITexture[4];
+        List<string> got = new List<string>();
+        for (int i = 0; i < 4; i++) textures[i] = new GameObject("t" + i).AddComponent<UITexture>();
+        using (LocalWeb server = new LocalWeb())
+        {
+            server.Files["/sun.assetbundle"] = TestFiles.Bundle("sun.png", TestFiles.Png(128, 128));
+            LoadFinishedProcessor.LoadFinishedCallback show = (o, p) => got.Add(p.assetName + " " + (o == null ? "none" : ((Texture)o).width.ToString()));
+            rm.LoadUITexture(textures[0], "banner", show);
+            rm.LoadUITexture(textures[1], "Textures/logo", show);
+            rm.LoadWebTexture(textures[2], server.Root + "sun.assetbundle", show);
+            rm.LoadWebTexture(textures[3], server.Root + "moon.png", show);
+            Assert.True(LocalWeb.Until(() => got.Count == 4), string.Join(", ", got));
+        }
+        Assert.Equal(new[] { "banner 64", "logo 16", "moon none", "sun 128" }, got.OrderBy(g => g, StringComparer.Ordinal));
+        Assert.Equal(64, textures[0].mainTexture.width);
+        Assert.Equal(128, textures[2].mainTexture.width);
+        Assert.True(File.Exists(ResourcePath.GetPersistentPath() + "WebTexture/sun.assetbundle"));
+    }
+
+    [Fact]
+    public void ShadowsGoBackToAPoolOfTwentyUnderTheCacheRoot()
+    {
+        ResourceManager rm = Start();
+        List<GameObject> shadows = new List<GameObject>();
+        for (int i = 0; i < 21; i++) shadows.Add(rm.GetShadowGo());
+        foreach (GameObject shadow in shadows) rm.FreeShadowGo(shadow);
+        PlayerLoop.RunFrame();
+        Assert.Equal(20, AppGame.Instance._CacheRoot.transform.childCount);
+        Assert.True(shadows[20] == null);
+        GameObject again = rm.GetShadowGo();
+        Assert.Same(shadows[19], again);
+        Assert.True(again.activeSelf);
     }
 }
