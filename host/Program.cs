@@ -17,9 +17,10 @@ public static class Program
             switch (args[i])
             {
                 case "--server": server = args[i + 1]; break;
+                case "--port": GlobalSession.LOCAL_SERVER_PORT = int.Parse(args[i + 1]); break;
                 case "--frames": frames = int.Parse(args[i + 1]); break;
                 case "--account-type": accountType = uint.Parse(args[i + 1]); break;
-                default: Console.Error.WriteLine("usage: host [--server 127.0.0.1] [--frames N] [--account-type N]"); return 2;
+                default: Console.Error.WriteLine("usage: host [--server 127.0.0.1] [--port 8024] [--frames N] [--account-type N]"); return 2;
             }
         }
         if (!IPAddress.TryParse(server, out IPAddress address) || !IPAddress.IsLoopback(address))
@@ -41,7 +42,7 @@ public static class Program
         for (int frame = 0; !stop && (frames < 0 || frame < frames); frame++)
         {
             PlayerLoop.RunFrame();
-            if (frames < 0) Thread.Sleep((int)(PlayerLoop.frameTime * 1000));
+            Thread.Sleep((int)(PlayerLoop.frameTime * 1000));
         }
         UnityEngine.Object.DestroyImmediate(go);
         Console.WriteLine("host: stopped after " + Time.frameCount + " frames");

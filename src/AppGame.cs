@@ -48,6 +48,10 @@ public class AppGame : MonoBehaviour
     /// <summary>Runs the sessions: their packets are handled on the main thread.</summary>
     void Update()
     {
+        if (GlobalSession.m_Instance != null)
+        {
+            GlobalSession.m_Instance.Update();
+        }
         if (GameSession.Instance != null)
         {
             GameSession.Instance.Update();

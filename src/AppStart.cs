@@ -27,6 +27,10 @@ public class AppStart : MonoBehaviour
         CreateUILayer();
         Hero.MyHero = new Hero();
         new GameSession(Hero.MyHero);
+        // The login server is asked for the resource configuration as soon as it answers.
+        GlobalSession.m_Instance = new GlobalSession(Hero.MyHero);
+        GlobalSession.m_Instance.m_opStatus = GlobalSession.OpStatus.eOpStat_GetRes;
+        GlobalSession.m_Instance.Connect();
         Debug.Log("AppStart: awake, server " + Server_IP);
     }
 

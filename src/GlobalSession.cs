@@ -40,11 +40,8 @@ public class GlobalSession : NetSession
 
     public GlobalSession()
     {
-        if (!GlobalSession._initHandleFunc)
-        {
-            this.RegisterHandler();
-            GlobalSession._initHandleFunc = true;
-        }
+        this.RegisterHandler();
+        GlobalSession._initHandleFunc = true;
     }
 
     public Hero MyHero
@@ -514,7 +511,7 @@ public class GlobalSession : NetSession
             return 1;
         }
 
-        return -1;
+        return Id1 < Id2 ? -1 : 0;
     }
 
     private void HandlerRegisterAccountResp(NetPacket packet)
@@ -722,7 +719,7 @@ public class GlobalSession : NetSession
                     Debug.LogErrorFormat("Ex {0} OnSelectResConfig 空异常", e.ToString());
                 }
                 catch(Exception e)
-                { MPEventManager.Instance.AddNewEvent(MPETypes.RES_UPDATE);
+                {
                     reader.Close();
                     fs.Close();
                     Debug.Log(e.ToString());
@@ -945,8 +942,8 @@ public class GlobalSession : NetSession
             else if (m_opStatus == OpStatus.eOpStat_LoginToken)
             {
                 this.SendLogonLSToken(
-                    AppGame.Instance.m_UnityPlugin.Token,
-                    AppGame.Instance.m_UnityPlugin.UserId,
+                    m_token,
+                    m_userid,
                     (int)AppStart.Instance.accountType,
                     (int)AppGame.Instance.channelType);
             }

@@ -1,9 +1,9 @@
 // Stand-in for the game's servers: the console program around StandInServer.
-//   GameServer [PORT] [--script FILE]      (PORT defaults to 8024)
+//   GameServer [PORT] [--script FILE]      (PORT defaults to 8024; 'quit' or Ctrl+C stops it)
 using System;
 using System.IO;
 
-public static class Program
+public static class GameServerMain
 {
     public static int Main(string[] args)
     {
@@ -17,8 +17,13 @@ public static class Program
         StandInServer server = new StandInServer(port, script, Console.Out);
         server.Start();
         string line;
-        while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+        while ((line = Console.ReadLine()) != "quit")
         {
+            if (line == null)
+            {
+                // No standard input (started in the background): serve until stopped.
+                System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
+            }
             line = line.Trim();
             if (line.StartsWith("send "))
             {

@@ -2,7 +2,7 @@
 // loopback, prints every packet it gets, answers from a reply script and pushes packets typed on
 // its standard input. It knows no game rules. Framing is the game's own NetPacket.
 //
-// Reply script, a line each:   on OPCODE send OPCODE VALUE...      (# starts a comment)
+// Reply script, a line each:   on OPCODE send OPCODE VALUE...      (a line starting with # is a comment)
 // Standard input:              send OPCODE VALUE...   |   quit
 // A VALUE is TYPE:TEXT with TYPE one of u8 i8 u16 i16 u32 i32 u64 i64 f32 f64 bool str
 // (str:"text with spaces" may be quoted), e.g.  on 5 send 6 str:127.0.0.1 u32:9000 u64:1700000000
@@ -30,8 +30,8 @@ public class StandInServer
         mLog = log;
         foreach (string raw in (script ?? "").Split('\n'))
         {
-            string line = raw.Split('#')[0].Trim();
-            if (line.Length == 0) continue;
+            string line = raw.Trim();
+            if (line.Length == 0 || line.StartsWith("#")) continue;
             string[] words = line.Split(new[] { ' ', '\t' }, 4, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length < 4 || words[0] != "on" || words[2] != "send")
                 throw new FormatException("reply script: " + line);
