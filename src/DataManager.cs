@@ -63,6 +63,12 @@ public static class DataManager
         LevelRealmPrototype.mTemplateList = LoadTable<LevelRealmPrototype>(ReadData("LevelRealmPrototype"));
         ZalleVik.FormTabBaseItemData.mTemplateList = LoadTable<ZalleVik.FormTabItemData>(ReadData("FormTab"));
         FunctionLockDef.mTemplateList = LoadTable<FunctionLockDef>(ReadData("FunctionLockDef"));
+        AttribFighting.mTemplateList = LoadTable<AttribFighting>(ReadData("AttribFighting"));
+        Wing_base.mTemplateList = LoadTable<Wing_base>(ReadData("Wing_base"));
+        Wing_refine.mTemplateList = LoadTable<Wing_refine>(ReadData("Wing_refine"));
+        Wing_useitem.mTemplateList = LoadTable<Wing_useitem>(ReadData("Wing_useitem"));
+        Wing_formula.mTemplateList = LoadTable<Wing_formula>(ReadData("Wing_formula"));
+        ItemFashion.mTemplateList = LoadTable<ItemFashion>(ReadData("ItemFashion"));
     }
 
     private static string ReadData(string name)
@@ -265,5 +271,34 @@ public static class DataManager
     {
         ItemPrototype proto = ItemPrototype.GetEntry(itemId);
         return proto == null ? string.Empty : GetIconPath(proto.iconId, sprite, bMakePixelPerfect);
+    }
+
+    /// <summary>The colour of an item quality's text (the Names table holds it as RRGGBB).</summary>
+    public static Color GetItemQualityTextColor(uint quality)
+    {
+        string hex = GetName("QualityColor", quality);
+        if (hex.Length != 6)
+        {
+            return Color.white;
+        }
+        int rgb = Convert.ToInt32(hex, 16);
+        return new Color(((rgb >> 16) & 0xFF) / 255f, ((rgb >> 8) & 0xFF) / 255f, (rgb & 0xFF) / 255f);
+    }
+
+    /// <summary>The name of a player attribute type.</summary>
+    public static string GetLocationStringPlayerAttr(uint attrType)
+    {
+        return GetName("PlayerAttr", attrType);
+    }
+
+    /// <summary>
+    /// The time from the game server's clock to endTime (seconds) as hours:minutes:seconds, each
+    /// number written with format ("D2": 170:05:09); 0 once the time has passed.
+    /// </summary>
+    public static string GetRemainTime(uint endTime, string format = "D2")
+    {
+        uint now = Hero.MyHero.GameServerTime;
+        uint left = endTime > now ? endTime - now : 0;
+        return StringBuilderManager.FormatStr((left / 3600).ToString(format), ":", (left / 60 % 60).ToString(format), ":", (left % 60).ToString(format));
     }
 }

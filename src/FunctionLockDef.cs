@@ -10,4 +10,8 @@ public class FunctionLockDef
     public uint id;
     /// <summary>0 switches the function off.</summary>
     public uint bEnable;
+    /// <summary>The hero level it opens at.</summary>
+    public int level;
+    /// <summary>Language id of the prompt while it is locked; {0} is the level.</summary>
+    public uint tipId;
 }

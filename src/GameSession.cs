@@ -20,6 +20,8 @@ public class GameSession : NetSession
     public Hero MyHero;
 
     public ActivationCodeHandler m_ActivationCodeHandler;
+    public WingHandler m_WingHandler;
+    public SpellHandler m_SpellHandler;
 
     public GameSession(Hero hero)
     {
@@ -27,6 +29,8 @@ public class GameSession : NetSession
         MyHero = hero;
         hero.GameServerSession = this;
         m_ActivationCodeHandler = new ActivationCodeHandler(this);
+        m_WingHandler = new WingHandler(this);
+        m_SpellHandler = new SpellHandler(this);
     }
 
     public override void HandlePacket(NetPacket packet)

@@ -11,6 +11,15 @@ public class ItemPrototype
     public uint _nameId;
     public uint quality;
     public uint iconId;
+    /// <summary>Its kind, an ItemType_Client value.</summary>
+    public uint type;
+    /// <summary>The class (PlayerClass) that may use it; 0 when any class may.</summary>
+    public uint heroTypeLimit;
+
+    public uint nameId
+    {
+        get { return _nameId; }
+    }
 
     public static ItemPrototype GetEntry(uint id)
     {

@@ -1,7 +1,5 @@
-using Net;
 using ZalleVik;
 using UnityEngine;
-using table;
 
 /// <summary>
 /// List row for one attribute: its name, its value (with "+" when isAdd is set) and an optional
@@ -24,9 +22,9 @@ public class sdmb_AttrPairItem : UIItemSlot {
             if (data.isPercent == true)
             {
                 if (isAdd == false)
-                    _propertyVal.text = (data.value / 10000).ToString();
+                    _propertyVal.text = (data.value / 10000f).ToString();
                 else
-                    _propertyVal.text ="+"+ (data.value / 10000);
+                    _propertyVal.text ="+"+ (data.value / 10000f);
             }
             else
             {

@@ -630,11 +630,13 @@ public class sdmb_FashionView : TableForm
     }
 
     /// <summary>
-    /// The 7-day toggle opens a popup and does not change AddAgingDays or the costs.
+    /// The 7-day toggle also opens a popup.
     /// </summary>
     public void OnSelect7DaysAging()
     {
         OpenRightPopView();
+        AddAgingDays = DayType.day7;
+        RefreshNeedInfo();
     }
 
     public void OnSelect30DaysAging()
