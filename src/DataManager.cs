@@ -287,6 +287,8 @@ public static class DataManager
     {
         string path = GetResourceDBPath(resId);
         return path.Length == 0 ? path : ResourcePath.GetBundleDirById(resId) + path;
+    }
+
     /// <summary>The colour of an item quality's text (the Names table holds it as RRGGBB).</summary>
     public static Color GetItemQualityTextColor(uint quality)
     {
