@@ -145,12 +145,12 @@ public class ActivityMgr {
 
 
 	/// <summary>
-	/// Dictionary.Add throws on a repeated ActivityId, so the dictionary must hold none of these
-	/// ids before loading.
+	/// Rebuilds the activities from the tables: rows of one group go to the group's first activity.
 	/// </summary>
 	public void LoadAllActivity()
 	{
 		List<Activity> tmpList = new List<Activity>();
+		m_activityDic.Clear();
 
 		Dictionary<uint,ActivityPrototype>.Enumerator actIt = ActivityPrototype.mTemplateList.GetEnumerator();
 		while( actIt.MoveNext() )
@@ -160,7 +160,7 @@ public class ActivityMgr {
 			Activity act = null;
 			if( actPro.m_nGroupId != 0 )  
 			{  
-				act = GetActivityByGroupId(actPro.m_nGroupId);
+				act = tmpList.Find(a => a.ActivityGroupId == actPro.m_nGroupId);
 			}
 			
 			if (null == act)
@@ -252,7 +252,7 @@ public class ActivityMgr {
 	public bool CheckCanJoinBySubType(EACTIVITY_SUB_TYPE subType)
 	{
 		Activity act = GetActivityBySubType(subType);
-		if (act.IsEnable == false)
+		if (act == null || act.IsEnable == false)
 		{
 			return false;
 		}
@@ -367,7 +367,7 @@ public class ActivityMgr {
 		while( actIt.MoveNext() )
 		{
 			Activity iter = actIt.Current.Value;
-			nLiveness += iter.CurLiveness;
+			nLiveness += iter.MaxLiveness;
 		}		
 		actIt.Dispose();
 

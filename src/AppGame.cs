@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -32,6 +33,9 @@ public class AppGame : MonoBehaviour
     public UnityPlugin m_UnityPlugin = new UnityPlugin();
     public UnityPlugin m_UnityPlugin1;
 
+    /// <summary>The sounds the game asked to play, the last at the end (there is no sound device).</summary>
+    public List<string> m_PlayedAudio = new List<string>();
+
     void Awake()
     {
         Instance = this;
@@ -61,5 +65,51 @@ public class AppGame : MonoBehaviour
             default:
                 return 0;
         }
+    }
+
+    public void PlayAudio(string audioName, bool bLoop = false)
+    {
+        m_PlayedAudio.Add(audioName);
+    }
+
+    /// <summary>The scene object of a server object, null when it is not in the scene.</summary>
+    public GameObject GetGameObject(ObjGUID guid)
+    {
+        foreach (LocatableController controller in Object.FindObjectsOfType<LocatableController>())
+        {
+            if (controller._locatable != null && controller._locatable.Guid == guid)
+            {
+                return controller.gameObject;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>The quests have changed: the NPCs of the map redraw their quest marks.</summary>
+    public void RefreshEnterMapNPCs()
+    {
+        foreach (NpcController controller in Object.FindObjectsOfType<NpcController>())
+        {
+            Npc npc = controller.GetLocatable<Npc>();
+            if (npc != null)
+            {
+                npc.TriggerRefreshQuestState();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Shows the model at path in a UI texture: the model's object under parent (the texture when
+    /// null), told to onLoaded once there; the caller shows and hides it.
+    /// </summary>
+    public GameObject DrawNpcModel(UITexture texture, string path, Transform parent, System.Action<GameObject> onLoaded)
+    {
+        GameObject model = new GameObject(path);
+        model.transform.SetParent(parent != null ? parent : texture.transform, false);
+        if (onLoaded != null)
+        {
+            onLoaded(model);
+        }
+        return model;
     }
 }

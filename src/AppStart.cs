@@ -19,6 +19,7 @@ public class AppStart : MonoBehaviour
         Instance = this;
         gameObject.AddComponent<AppGame>();
         DataManager.Init();
+        ActivityMgr.Instance.LoadAllActivity();
         gameObject.AddComponent<MPEventManager>();
         CreateUILayer();
         Hero.MyHero = new Hero();

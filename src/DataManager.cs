@@ -37,6 +37,14 @@ public static class DataManager
 
     private static Dictionary<uint, ErrorPromptRow> mErrorPrompts = new Dictionary<uint, ErrorPromptRow>();
 
+    private class ResourceDBRow
+    {
+        public uint id;
+        public string path;
+    }
+
+    private static Dictionary<uint, ResourceDBRow> mResourceDB = new Dictionary<uint, ResourceDBRow>();
+
     private class IconPrototype
     {
         public uint id;
@@ -63,6 +71,30 @@ public static class DataManager
         LevelRealmPrototype.mTemplateList = LoadTable<LevelRealmPrototype>(ReadData("LevelRealmPrototype"));
         ZalleVik.FormTabBaseItemData.mTemplateList = LoadTable<ZalleVik.FormTabItemData>(ReadData("FormTab"));
         FunctionLockDef.mTemplateList = LoadTable<FunctionLockDef>(ReadData("FunctionLockDef"));
+        mResourceDB = LoadTable<ResourceDBRow>(ReadData("ResourceDB"));
+        SpellPrototype.mTemplateList = LoadTable<SpellPrototype>(ReadData("SpellPrototype"));
+        QuestPrototype.mTemplateList = LoadTable<QuestPrototype>(ReadData("QuestPrototype"));
+        StringQuest.mTemplateList = LoadTable<StringQuest>(ReadData("StringQuest"));
+        QuestTypeRule.mTemplateList = LoadTable<QuestTypeRule>(ReadData("QuestTypeRule"));
+        QuestConditionItemList.mTemplateList = LoadTable<QuestConditionItemList>(ReadData("QuestConditionItemList"));
+        RealmPrototype.mTemplateList = LoadTable<RealmPrototype>(ReadData("RealmPrototype"));
+        NpcPrototype.mTemplateList = LoadTable<NpcPrototype>(ReadData("NpcPrototype"));
+        ChatMenu.mTemplateList = LoadTable<ChatMenu>(ReadData("ChatMenu"));
+        BiaoJuProtoType.mTemplateList = LoadTable<BiaoJuProtoType>(ReadData("BiaoJuProtoType"));
+        VipService.mTemplateList = LoadTable<VipService>(ReadData("VipService"));
+        VipServiceBuyTimesInfo.mTemplateList = LoadTable<VipServiceBuyTimesInfo>(ReadData("VipServiceBuyTimesInfo"));
+        GlobalVar.mTemplateList = LoadTable<GlobalVar>(ReadData("GlobalVar"));
+        ActivityPrototype.mTemplateList = LoadTable<ActivityPrototype>(ReadData("ActivityPrototype"));
+        ActivityPrize.mTemplateList = LoadTable<ActivityPrize>(ReadData("ActivityPrize"));
+        ItemBoxAct.mTemplateList = LoadTable<ItemBoxAct>(ReadData("ItemBoxAct"));
+        GG_EverydayMustDoGift.mTemplateList = LoadTable<GG_EverydayMustDoGift>(ReadData("GG_EverydayMustDoGift"));
+        TreasureTarget.mTemplateList = LoadTable<TreasureTarget>(ReadData("TreasureTarget"));
+        CTimeZoneMgr.Instance.mTimeInfos = LoadTable<CTimeInfo>(ReadData("TimeZone"));
+        AudioPrototype.mTemplateList.Clear();
+        foreach (AudioPrototype row in LoadRows<AudioPrototype>(ReadData("AudioPrototype")))
+        {
+            AudioPrototype.mTemplateList[AudioPrototype.MAKE_UInt64(row.category, row.id)] = row;
+        }
     }
 
     private static string ReadData(string name)
@@ -265,5 +297,76 @@ public static class DataManager
     {
         ItemPrototype proto = ItemPrototype.GetEntry(itemId);
         return proto == null ? string.Empty : GetIconPath(proto.iconId, sprite, bMakePixelPerfect);
+    }
+
+    /// <summary>The path of an asset or bundle of the resource table, empty when it has none.</summary>
+    public static string GetAssetOrBundlePathById(uint id)
+    {
+        ResourceDBRow row;
+        return mResourceDB.TryGetValue(id, out row) ? row.path : string.Empty;
+    }
+
+    /// <summary>The avatar model of a player class.</summary>
+    public static string GetPlayerAvatarPath(PlayerClass playerClass)
+    {
+        return GetName("PlayerAvatar", (uint)playerClass);
+    }
+
+    public static string GetNpcName(uint npcId)
+    {
+        NpcPrototype proto;
+        return NpcPrototype.mTemplateList.TryGetValue(npcId, out proto) ? GetStringLangById(proto.NameId) : string.Empty;
+    }
+
+    public static string GetCreatureName(uint creatureId)
+    {
+        return GetName("Creature", creatureId);
+    }
+
+    public static string GetSpellName(uint spellId)
+    {
+        SpellPrototype proto;
+        return SpellPrototype.mTemplateList.TryGetValue(spellId, out proto) ? proto.spellName : string.Empty;
+    }
+
+    public static string GetMapName(uint mapId)
+    {
+        return GetName("Map", mapId);
+    }
+
+    /// <summary>The boss a map's challenge is about.</summary>
+    public static string GetMapTargetBossName(uint mapId)
+    {
+        return GetName("MapTargetBoss", mapId);
+    }
+
+    public static string GetTitleById(uint titleId)
+    {
+        return GetName("Title", titleId);
+    }
+
+    /// <summary>What a quest asks for, as its texts say; empty when they say nothing.</summary>
+    public static string GetQuestTargetDescByProto(QuestPrototype questProto)
+    {
+        StringQuest str;
+        return StringQuest.mTemplateList.TryGetValue(questProto.Id, out str) ? str.descTarget : string.Empty;
+    }
+
+    /// <summary>The items a quest rewards, with their counts.</summary>
+    public static List<UIGameItemData> GetQuestRewardItem(uint questId)
+    {
+        List<UIGameItemData> items = new List<UIGameItemData>();
+        QuestPrototype proto;
+        if (QuestPrototype.mTemplateList.TryGetValue(questId, out proto))
+        {
+            for (int i = 0; i < proto.reward_item.Length; i++)
+            {
+                UIGameItemData data = new UIGameItemData();
+                data.pItem = new Item(proto.reward_item[i]);
+                data.number = i < proto.reward_item_num.Length ? proto.reward_item_num[i] : 1;
+                items.Add(data);
+            }
+        }
+        return items;
     }
 }

@@ -20,6 +20,10 @@ public class GameSession : NetSession
     public Hero MyHero;
 
     public ActivationCodeHandler m_ActivationCodeHandler;
+    public ChatSocialHandler m_ChatSocialHandler;
+    public TeamHandler m_TeamHandler;
+    public QuestHandler m_QuestHandler;
+    public BiaoJuHandler m_BiaoJuHandler;
 
     public GameSession(Hero hero)
     {
@@ -27,6 +31,10 @@ public class GameSession : NetSession
         MyHero = hero;
         hero.GameServerSession = this;
         m_ActivationCodeHandler = new ActivationCodeHandler(this);
+        m_ChatSocialHandler = new ChatSocialHandler(this);
+        m_TeamHandler = new TeamHandler(this);
+        m_QuestHandler = new QuestHandler(this);
+        m_BiaoJuHandler = new BiaoJuHandler(this);
     }
 
     public override void HandlePacket(NetPacket packet)
@@ -55,5 +63,15 @@ public class GameSession : NetSession
             text = StringBuilderManager.Format(text, args);
         }
         PromptBoxMgr.Instance.PopPromtpBubblingBox(text, true);
+    }
+
+    /// <summary>Ends the talk with an NPC that was about a quest.</summary>
+    public void SendGossipEnd(ObjGUID npcGuid, uint questId)
+    {
+        NetPacket packet = NetPacket.CreateNetPacket((ushort)GAME_OPCODE.CMSG_GOSSIP_END, 0);
+        packet.InitMemory();
+        packet.Write(npcGuid);
+        packet.Write(questId);
+        SendPacket(packet);
     }
 }

@@ -12,6 +12,8 @@ public class GameSetting
     public uint m_lastLoginGsId;
     /// <summary>Fetch the game code again even when its version is current.</summary>
     public bool m_bForceUpdateDll;
+    /// <summary>Join a map instance with the team at once, without being asked.</summary>
+    public bool AutoJoinInstance;
 
     public static GameSetting Instance
     {

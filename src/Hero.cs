@@ -1,9 +1,14 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// The player's own character.
 /// </summary>
-public class Hero
+public class Hero : Locatable
 {
     public static Hero MyHero;
+
+    /// <summary>The quest slots the server uses; slot 0 holds the realm chapter's quest.</summary>
+    public const int MAX_QUEST_LOG = 64;
 
     /// <summary>The behaviour that moves and drives the hero in the scene.</summary>
     public PlayerController Controller;
@@ -17,14 +22,154 @@ public class Hero
     public bool isWhitelist;
     /// <summary>The login server's clock (seconds) when it greeted the client.</summary>
     public uint GlobalServerTime;
+    /// <summary>The game server's clock (seconds).</summary>
+    public uint GameServerTime;
 
-    public ObjGUID Guid;
-    public string Name = string.Empty;
     public int Level;
+    /// <summary>Liveness points of the day, and the liveness gifts taken.</summary>
+    public uint mLiveness;
+    public List<uint> m_GotRewards = new List<uint>();
     /// <summary>The class the hero was created with, and the class bits it has now.</summary>
     public PlayerClass BaseClass;
     public int Class;
+    /// <summary>Combat power.</summary>
+    public ulong m_Fighting;
 
     /// <summary>The session with the game server.</summary>
     public GameSession GameServerSession;
+
+    /// <summary>The map the hero is on and the instance of it (server id, instance id).</summary>
+    public MapInfo MyMapInfo;
+    public SIDUID InstanceID;
+
+    /// <summary>The hero's gang: its id and name, and its data once loaded.</summary>
+    public SIDUID m_gangId;
+    public string GangName = string.Empty;
+    public Gang m_gang;
+
+    /// <summary>The team the hero is in; null without a team.</summary>
+    public Team m_Team;
+    public stTeamAutoMatchInfo m_teamAutoMatchInfo = new stTeamAutoMatchInfo();
+    public bool IsFollowLeader;
+
+    public MarryInfo MarryInfo = new MarryInfo();
+    /// <summary>The buffs the hero has from outside a fight (the spouse in the team).</summary>
+    public List<BuffType> m_Buffs = new List<BuffType>();
+
+    public Social m_Social = new Social();
+    public VipManager m_VipManager = new VipManager();
+
+    /// <summary>The hero's quests by slot, the quest followed automatically and the realm chapter.</summary>
+    public QuestLog[] m_QuestLogs = new QuestLog[MAX_QUEST_LOG];
+    public QuestPrototype AutoQuestPrototype;
+    public RealmManager m_RealmManager = new RealmManager();
+
+    /// <summary>Names that NPCs wear in the school defence, by GMAP_MAKE(type, template id).</summary>
+    public Dictionary<ulong, string> SchoolDefenceFakeName = new Dictionary<ulong, string>();
+
+    /// <summary>The hero's 32-bit attributes by HUMAN_FIELD.</summary>
+    public Dictionary<uint, int> m_I32Values = new Dictionary<uint, int>();
+
+    public Hero() : base(ObjectDef.OBJECT_TYPE.TYPE_PLAYER)
+    {
+    }
+
+    public int GetLevel()
+    {
+        return Level;
+    }
+
+    public bool HasGetReward(uint giftId)
+    {
+        return m_GotRewards.Contains(giftId);
+    }
+
+    /// <summary>
+    /// Whether a function (its id in the function lock table) is switched off; with bShowTip a
+    /// locked function says so in a prompt. Functions the table lacks are open.
+    /// </summary>
+    public bool ClickCheckIsLocked(uint featureId, bool bShowTip = true)
+    {
+        FunctionLockDef def;
+        bool locked = FunctionLockDef.mTemplateList.TryGetValue(featureId, out def) && def.bEnable == 0;
+        if (locked && bShowTip)
+        {
+            PromptBoxMgr.Instance.PopPromtpBubblingBoxById(400001180, true);
+        }
+        return locked;
+    }
+
+    public int GetI32Value(uint field)
+    {
+        int value;
+        return m_I32Values.TryGetValue(field, out value) ? value : 0;
+    }
+
+    /// <summary>The spouse is in the team: the hero gets the team buff.</summary>
+    public void AddBuff()
+    {
+        m_Buffs.Add(BuffType.TeamAddition);
+        MPEventManager.Instance.AddNewEvent(MPETypes.UPDATE_AURA_BUFF);
+    }
+
+    public void RemoveBuff()
+    {
+        m_Buffs.Remove(BuffType.TeamAddition);
+        MPEventManager.Instance.AddNewEvent(MPETypes.UPDATE_AURA_BUFF);
+    }
+
+    /// <summary>Whether the hero is in his gang's map instance: the instance id is his gang's id.</summary>
+    public bool IsInGangMapInstance()
+    {
+        return m_gangId.sidUID != 0 && InstanceID.sidUID == m_gangId.sidUID;
+    }
+
+    public QuestLog GetQuestLogByEntry(uint questId)
+    {
+        for (int i = 0; i < m_QuestLogs.Length; i++)
+        {
+            if (m_QuestLogs[i] != null && m_QuestLogs[i].GetQuestId() == questId)
+            {
+                return m_QuestLogs[i];
+            }
+        }
+        return null;
+    }
+
+    /// <summary>Drops the quest of a slot; bNotify tells the quest views.</summary>
+    public void RemoveQuestLog(uint slot, bool bNotify)
+    {
+        QuestLog questLog = slot < m_QuestLogs.Length ? m_QuestLogs[slot] : null;
+        if (questLog == null)
+        {
+            return;
+        }
+        m_QuestLogs[slot] = null;
+        if (AutoQuestPrototype != null && AutoQuestPrototype.Id == questLog.GetQuestId())
+        {
+            AutoQuestPrototype = null;
+        }
+        if (bNotify)
+        {
+            MPEventManager.Instance.AddNewEvent(MPETypes.QUEST_REMOVE, questLog.GetQuestId());
+        }
+    }
+
+    /// <summary>Walks to where the quest is done (its target, or its NPC); bAuto follows it from now on.</summary>
+    public void GoToQuester(uint questId, bool bAuto)
+    {
+        QuestPrototype questProto;
+        if (!QuestPrototype.mTemplateList.TryGetValue(questId, out questProto))
+        {
+            return;
+        }
+        if (bAuto)
+        {
+            AutoQuestPrototype = questProto;
+        }
+        if (Controller != null)
+        {
+            Controller.m_MovementComponent.FindWayToQuest(questId);
+        }
+    }
 }

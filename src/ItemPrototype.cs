@@ -12,6 +12,12 @@ public class ItemPrototype
     public uint quality;
     public uint iconId;
 
+    /// <summary>The language id of the item's name.</summary>
+    public uint nameId
+    {
+        get { return _nameId; }
+    }
+
     public static ItemPrototype GetEntry(uint id)
     {
         ItemPrototype proto;

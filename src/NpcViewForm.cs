@@ -1,5 +1,4 @@
 using UnityEngine;
-using Games.GlobeDefine;
 using System.Collections.Generic;
 using ZalleVik;
 using System;
@@ -288,6 +287,8 @@ public class NpcViewForm : Form
                     }
                     UINpcDailogItemData npcDailogItemData1 = new UINpcDailogItemData();
                     npcDailogItemData1.flags = NpcPrototype.NPCFlags.UNIT_NPC_FLAG_CHALLENGE_INSTANCE;
+                    npcDailogItemData1.npcPro = npc.m_ProtoType;
+                    npcDailogItemData1.npcId = npc.m_ProtoType.id;
                     m_npcDailogList.Add(npcDailogItemData1);
                     bNpcClick = true;
                 }
@@ -334,7 +335,7 @@ public class NpcViewForm : Form
                     // A single quest with no service entries skips the list. SelectItem picks the
                     // phase from that quest's status.
                     SelectItem(npcDialogList.questList[0]);
-
+                    if (m_curPhase == E_CURPHASE.E_UNDEF) m_curPhase = E_CURPHASE.E_DAILOGLIST;
                 }
                 else
                 {
@@ -636,7 +637,7 @@ public class NpcViewForm : Form
             || m_chatMenu[m_curIndexDailog + 1] == "0")
         {
             NGUITools.SetActive(this.m_npcDailogNextButton, false);
-            NGUITools.SetActive(this.m_npcDailogFinishedButton, false);
+            NGUITools.SetActive(this.m_npcDailogFinishedButton, true);
         }
         else
         {

@@ -1,4 +1,3 @@
-using DataTable;
 using ZalleVik;
 using System;
 using UnityEngine;
@@ -89,12 +88,11 @@ public class QuestLog : UIItemData
     public void RecalcSortValue()
     {
 
-        // A slot at or above the realm-finished flag adds 100000 to the current sortValue and
-        // returns here, so the type bonuses, the auto-quest bonus and the completion bonus are all
-        // skipped.
+        // A slot at or above the realm-finished flag sets sortValue to 100000 and returns here, so
+        // the type bonuses, the auto-quest bonus and the completion bonus are all skipped.
         if (m_slot >= RealmPrototype.REALM_FINISHED_FLAG)
         {
-            sortValue += 100000;
+            sortValue = 100000;
             return;
         }
 
@@ -408,9 +406,7 @@ public class QuestLog : UIItemData
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_BUY:
                 //20000105 购买{0} {1}/{2}
                 string str18 = DataManager.GetStringLangById(20000105);
-                // Buy progress uses m_questItemCount rather than m_mobcount. That counter is reset
-                // to zero in Init.
-                return StringBuilderManager.Format(str18, DataManager.GetItemName(questProto.condition_id),questLog.m_questItemCount,questProto.condition_num);
+                return StringBuilderManager.Format(str18, DataManager.GetItemName(questProto.condition_id),questLog.m_mobcount,questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_ESCORT:
                 BiaoJuProtoType biaojuProto;
                 string name =null;
@@ -437,7 +433,7 @@ public class QuestLog : UIItemData
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_LEARNSPELL:
                 //20000110 学习{0}{1}/{2}
                 string str23 = DataManager.GetStringLangById(20000110);
-                return StringBuilderManager.Format(str23, DataManager.GetMapName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
+                return StringBuilderManager.Format(str23, DataManager.GetSpellName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_LEVELUP:
                 //20000111 练级 角色达到{0}级
                 string str24 = DataManager.GetStringLangById(20000111);

@@ -56,7 +56,7 @@ public class RealmManager
                 // Finished count is quests from the chapter start up to the current quest, minus
                 // one because the current quest is not done yet. If the count up to the current
                 // quest is 4, then 3 are finished.
-                m_RealmQuestFinishedCount = QuestLog.CalcQuestCount(realmProto.nBeginQuestId, (uint)m_RealmQuestId) - 1;
+                m_RealmQuestFinishedCount = System.Math.Max(QuestLog.CalcQuestCount(realmProto.nBeginQuestId, (uint)m_RealmQuestId), 1u) - 1;
             }
             
         }

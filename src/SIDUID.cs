@@ -21,4 +21,24 @@ public struct SIDUID
     {
         get { return (uint)sidUID; }
     }
+
+    public static bool operator ==(SIDUID left, SIDUID right)
+    {
+        return left.sidUID == right.sidUID;
+    }
+
+    public static bool operator !=(SIDUID left, SIDUID right)
+    {
+        return left.sidUID != right.sidUID;
+    }
+
+    public override bool Equals(object obj)
+    {
+        return obj is SIDUID && ((SIDUID)obj).sidUID == sidUID;
+    }
+
+    public override int GetHashCode()
+    {
+        return sidUID.GetHashCode();
+    }
 }

@@ -1,4 +1,3 @@
-using ProtoTable;
 using System;
 using System.Collections.Generic;
 /*
@@ -163,7 +162,7 @@ public class Team
                 //气泡提示
                 PromptBoxMgr.Instance.PopPromtpBubblingBox(Hero.MyHero.Name + inviteTip);
             }
-            MPEventManager.Instance.AddNewEvent(MPETypes.TEAM_MEMBER_CHANGE, Hero.MyHero.Guid.UID);
+            MPEventManager.Instance.AddNewEvent(MPETypes.TEAM_MEMBER_CHANGE, Hero.MyHero.Guid.objUID);
 
             // 加入队伍成功音效
             AppGame.Instance.PlayAudio("1039_ui_teamsuccess");
@@ -197,7 +196,7 @@ public class Team
                 Hero.MyHero.AddBuff();
             }
 
-            MPEventManager.Instance.AddNewEvent(MPETypes.TEAM_MEMBER_CHANGE, member.guid.UID);
+            MPEventManager.Instance.AddNewEvent(MPETypes.TEAM_MEMBER_CHANGE, member.guid.objUID);
         }
 
         // The count is resynced to the real map size after loading.
@@ -242,6 +241,7 @@ public class Team
 
         if ((flag & (uint)UdatePacketFlag.UPF_MEMBER) != 0)
         {
+            Dictionary<ObjGUID, Character_Info> oldMembers = new Dictionary<ObjGUID, Character_Info>(m_members, ObjGUID.ObjGUID_NULL);
             m_members.Clear();
             pack.Read(out m_memberCount);
             // At most 4 member records are read. With a count of 6, only the first 4 records are
@@ -252,8 +252,9 @@ public class Team
                 pack.Read(out guid);
 
                 Character_Info member = null;
-                if (m_members.TryGetValue(guid, out member))
+                if (oldMembers.TryGetValue(guid, out member))
                 {
+                    m_members.Add(guid, member);
                     bool isOnline = member.isOnline;
                     member.LoadFromUpdatePacket(pack);
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Protocol;
 using Instance;
 
 public class TeamDef

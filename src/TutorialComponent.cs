@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using ZalleVik;
 
@@ -16,5 +17,23 @@ public class TutorialComponent : MonoBehaviour
         {
             guide.Dirty(false);
         }
+    }
+
+    /// <summary>The tutorials (TUTORIAL_ENUM) whose condition holds and that wait for their turn.</summary>
+    public List<uint> m_WaitCommands = new List<uint>();
+
+    /// <summary>A tutorial's condition holds now: it waits for its turn (once).</summary>
+    public void CheckTriggerCondition(uint tutorialId)
+    {
+        if (!m_WaitCommands.Contains(tutorialId))
+        {
+            m_WaitCommands.Add(tutorialId);
+        }
+    }
+
+    /// <summary>A tutorial's condition no longer holds: it stops waiting.</summary>
+    public void RemoveWaitCommand(uint tutorialId)
+    {
+        m_WaitCommands.Remove(tutorialId);
     }
 }

@@ -1,4 +1,3 @@
-using ProtoTable;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -178,6 +177,7 @@ public class VipManager
         // For each service type, keeps the template with the highest viplevel not above the
         // current level.
         vipMapService.Clear();
+        vipMapBuyMaxCount.Clear();
 
         Dictionary<uint, uint> mapMaxVip = new Dictionary<uint, uint>();
         foreach (VipService service in VipService.mTemplateList.Values)
@@ -341,11 +341,10 @@ public class VipManager
 
     public void SetCardServiceType(uint type, uint expireTime)
     {
-        // This writes to the hero's own manager instance.
-        if (Hero.MyHero.m_VipManager.cardsTimes.ContainsKey(type))
-            Hero.MyHero.m_VipManager.cardsTimes[type] = expireTime;
+        if (cardsTimes.ContainsKey(type))
+            cardsTimes[type] = expireTime;
         else
-            Hero.MyHero.m_VipManager.cardsTimes.Add(type, expireTime);
+            cardsTimes.Add(type, expireTime);
     }
     public void SetServiceType(uint servicetype, uint nVipCount, uint nBuyCount, uint nSpecialCount)
     {

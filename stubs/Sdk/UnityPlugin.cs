@@ -45,6 +45,13 @@ public class UnityPlugin
     public void OnlineUser(string type, string userId) { Track("OnlineUser", type, userId); }
     public void GM_DoTrackEvent(GM_TrackEvent trackEvent) { Track("GM_DoTrackEvent", trackEvent); }
     public void YodaSdkLoginResp(string mod, string uid, int time) { Track("YodaSdkLoginResp", mod, uid, time); }
+    public void DoAppsFlyerRecord(int key, string value) { Track("DoAppsFlyerRecord", key, value); }
+    public void DoTrackVipLevelUp(Dictionary<string, string> param)
+    {
+        List<string> pairs = new List<string>();
+        foreach (KeyValuePair<string, string> kv in param) pairs.Add(kv.Key + "=" + kv.Value);
+        Track("DoTrackVipLevelUp", pairs.ToArray());
+    }
     public void ReStartApp() { RestartRequests++; }
     public void DoReStartApp() { RestartRequests++; }
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using ZalleVik;
 using Xunit;
 
 public class BattleTipTests : Scene

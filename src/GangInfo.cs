@@ -1,0 +1,7 @@
+/// <summary>
+/// A gang's info: its id.
+/// </summary>
+public class GangInfo
+{
+    public SIDUID mId;
+}

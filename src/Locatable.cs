@@ -1,0 +1,43 @@
+/// <summary>
+/// An object of the scene that the server creates: an NPC, a player, the hero. The create packet
+/// starts with the fields every object has; each kind reads its own after them.
+/// </summary>
+public class Locatable
+{
+    public delegate void AttrDataChanged(uint type);
+
+    /// <summary>Listeners of the object's attributes (head marks, forms showing it).</summary>
+    public AttrDataChanged onAttrDataChanged;
+
+    public ObjGUID Guid;
+    public string Name = string.Empty;
+    public bool isActive;
+
+    protected ObjectDef.OBJECT_TYPE m_ObjectType;
+
+    public Locatable(ObjectDef.OBJECT_TYPE objectType)
+    {
+        m_ObjectType = objectType;
+    }
+
+    /// <summary>The common object fields: the guid.</summary>
+    public virtual void ReadFromCreatePacket(NetPacket recvPacket)
+    {
+        recvPacket.Read(out Guid);
+    }
+
+    /// <summary>Tells the listeners that an attribute (an Ncattr value) has changed.</summary>
+    public void BoardCastAttrDataChanged(uint type)
+    {
+        if (onAttrDataChanged != null)
+        {
+            onAttrDataChanged(type);
+        }
+    }
+
+    /// <summary>Whether the object takes part in one of the hero's quests.</summary>
+    public virtual bool IsQuestRelation()
+    {
+        return false;
+    }
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// A map: its id, its type (2 a copy, 9 the border skirmish...), the scene it shows and its sub type.
+/// </summary>
+public class MapInfo
+{
+    public uint id;
+    public byte maptype;
+    public uint sceneId;
+    public uint subType;
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The hero's contacts: the friend list.
+/// </summary>
+public class Social
+{
+    public List<SocialItemData> _FriendList = new List<SocialItemData>();
+}

@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// A row of the spell table: the spell's name.
+/// </summary>
+public class SpellPrototype
+{
+    public static Dictionary<uint, SpellPrototype> mTemplateList = new Dictionary<uint, SpellPrototype>();
+
+    public uint id;
+    public string spellName = string.Empty;
+}
