@@ -23,6 +23,7 @@ public class AppStart : MonoBehaviour
         resources.AddComponent<ResourceManager>();
         gameObject.AddComponent<UnityWebRequestHelper>();
         DataManager.Init();
+        ActivityMgr.Instance.LoadAllActivity();
         gameObject.AddComponent<MPEventManager>();
         CreateUILayer();
         Hero.MyHero = new Hero();

@@ -22,6 +22,10 @@ public class GameSession : NetSession
     public ActivationCodeHandler m_ActivationCodeHandler;
     public WingHandler m_WingHandler;
     public SpellHandler m_SpellHandler;
+    public ChatSocialHandler m_ChatSocialHandler;
+    public TeamHandler m_TeamHandler;
+    public QuestHandler m_QuestHandler;
+    public BiaoJuHandler m_BiaoJuHandler;
 
     public GameSession(Hero hero)
     {
@@ -31,6 +35,10 @@ public class GameSession : NetSession
         m_ActivationCodeHandler = new ActivationCodeHandler(this);
         m_WingHandler = new WingHandler(this);
         m_SpellHandler = new SpellHandler(this);
+        m_ChatSocialHandler = new ChatSocialHandler(this);
+        m_TeamHandler = new TeamHandler(this);
+        m_QuestHandler = new QuestHandler(this);
+        m_BiaoJuHandler = new BiaoJuHandler(this);
     }
 
     public override void HandlePacket(NetPacket packet)
@@ -59,5 +67,15 @@ public class GameSession : NetSession
             text = StringBuilderManager.Format(text, args);
         }
         PromptBoxMgr.Instance.PopPromtpBubblingBox(text, true);
+    }
+
+    /// <summary>Ends the talk with an NPC that was about a quest.</summary>
+    public void SendGossipEnd(ObjGUID npcGuid, uint questId)
+    {
+        NetPacket packet = NetPacket.CreateNetPacket((ushort)GAME_OPCODE.CMSG_GOSSIP_END, 0);
+        packet.InitMemory();
+        packet.Write(npcGuid);
+        packet.Write(questId);
+        SendPacket(packet);
     }
 }

@@ -13,6 +13,8 @@ public class GameSetting
     /// <summary>Fetch the game code again even when its version is current.</summary>
     public bool m_bForceUpdateDll;
     public PlayerSetting m_PlayerSetting = new PlayerSetting();
+    /// <summary>Join a map instance with the team at once, without being asked.</summary>
+    public bool AutoJoinInstance;
 
     public static GameSetting Instance
     {

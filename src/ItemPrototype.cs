@@ -16,6 +16,7 @@ public class ItemPrototype
     /// <summary>The class (PlayerClass) that may use it; 0 when any class may.</summary>
     public uint heroTypeLimit;
 
+    /// <summary>The language id of the item's name.</summary>
     public uint nameId
     {
         get { return _nameId; }
