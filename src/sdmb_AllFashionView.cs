@@ -12,6 +12,8 @@ public class sdmb_AllFashionView : TableForm
     public int m_tempModelColor;
     /// <summary>The model the preview shows: the outfit's model in that colour; 0 for none.</summary>
     public uint m_ModelId;
+    /// <summary>The widget that shows the model.</summary>
+    public UINormal3DModel m_Model;
 
     protected override void Awake()
     {
@@ -40,11 +42,10 @@ public class sdmb_AllFashionView : TableForm
             }
         }
         ItemFashion entry = ItemFashion.GetEntry(fashionId);
-        if (entry == null || color < 1 || color > entry.colors.Length)
+        m_ModelId = entry == null || color < 1 || color > entry.colors.Length ? 0 : entry.colors[color - 1];
+        if (m_Model != null && m_ModelId != 0)
         {
-            m_ModelId = 0;
-            return;
+            m_Model.ResetModel(m_ModelId);
         }
-        m_ModelId = entry.colors[color - 1];
     }
 }

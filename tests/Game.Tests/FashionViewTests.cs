@@ -45,6 +45,7 @@ public class FashionViewTests : Scene
         Assert.Equal(0, view.m_FashionGrid.SelectIndex);
         Assert.Equal(0, view.m_ColorGrid.SelectIndex);
         Assert.Equal(9101u, view.m_AllFashionView.m_ModelId);
+        Assert.Equal(9101u, view.m_AllFashionView.m_Model.mCurModelId);
 
         // A previewed outfit stays selected through a refresh; a new list falls back to the worn one.
         Pick(view.m_FashionGrid, 2);
