@@ -1,5 +1,5 @@
 /// <summary>
-/// A team member as the team shows it: guid, name, online, level, vitality and gang.
+/// A team member as the team shows it: guid, name, online, level, vitality, gang and class.
 /// </summary>
 public class Character_Info
 {
@@ -9,6 +9,8 @@ public class Character_Info
     public uint lastLevel;
     public uint lastPower;
     public SIDUID mGangId;
+    /// <summary>The member's class (PlayerClass).</summary>
+    public uint cls;
 
     /// <summary>A member's full record: guid, name, level, vitality, gang, online.</summary>
     public void LoadFromCreatePacket(NetPacket pack)

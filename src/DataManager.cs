@@ -241,6 +241,56 @@ public static class DataManager
         return GetName("QualitySprite", quality);
     }
 
+    /// <summary>The item that stands for a currency (the CurrencyItem names); 0 when none does.</summary>
+    public static uint GetCurrencyTypeItemId(CurrencyType type)
+    {
+        uint itemId;
+        return uint.TryParse(GetName("CurrencyItem", (uint)type), out itemId) ? itemId : 0;
+    }
+
+    /// <summary>An item's phase as text (the ItemPhase names); empty for no item or phase.</summary>
+    public static string GetItemPhaseStr(uint itemId)
+    {
+        ItemPrototype proto = ItemPrototype.GetEntry(itemId);
+        return proto == null ? string.Empty : GetName("ItemPhase", proto.phase);
+    }
+
+    /// <summary>Shows an item's stars on a grid: one cell a star, none for no item.</summary>
+    public static void AddItemQualityStar(uint itemId, ZalleVik.UIItemGrid starGrid)
+    {
+        ItemPrototype proto = ItemPrototype.GetEntry(itemId);
+        List<ZalleVik.UIItemData> stars = new List<ZalleVik.UIItemData>();
+        for (uint i = 0; proto != null && i < proto.star; i++)
+        {
+            stars.Add(new ZalleVik.UIItemData());
+        }
+        starGrid.DataProvider = stars;
+    }
+
+    /// <summary>
+    /// Puts an item's quality effect on its cell: a child "QualitySfx" of the cell, drawn above the
+    /// widget, named after the item's quality frame.
+    /// </summary>
+    public static void AddQualitySfxToItem(uint itemId, GameObject parent, UIWidget widget)
+    {
+        ItemPrototype proto = ItemPrototype.GetEntry(itemId);
+        if (proto == null)
+        {
+            return;
+        }
+        Transform sfx = parent.transform.Find("QualitySfx");
+        UISprite sprite = sfx != null ? sfx.GetComponent<UISprite>() : NGUITools.AddChild(parent).AddComponent<UISprite>();
+        sprite.gameObject.name = "QualitySfx";
+        sprite.spriteName = StringBuilderManager.FormatStr(GetQualitySpriteName(proto.quality), "_sfx");
+        sprite.depth = widget.depth + 1;
+    }
+
+    /// <summary>The name of a team target (the TeamTarget names).</summary>
+    public static string GetTeamTargetStringById(uint targetId)
+    {
+        return GetName("TeamTarget", targetId);
+    }
+
     public static ItemPrototype GetItemPrototype(uint itemId)
     {
         return ItemPrototype.GetEntry(itemId);

@@ -1,8 +1,12 @@
 /// <summary>
-/// Opcodes of the game server's packets that the team, quest and escort handlers send and take.
+/// Opcodes of the game server's packets that the team, quest, escort, chat, social and item handlers
+/// send and take.
 /// </summary>
 internal enum GAME_OPCODE : ushort
 {
+    /// <summary>Client: the details of an item, by its guid.</summary>
+    CMSG_ITEM_GET_INFO = 500,
+
     CMSG_QUEST_ACCEPT = 700,
     CMSG_QUEST_FINISH,
     CMSG_QUEST_QUICK_FINISH,
@@ -14,6 +18,9 @@ internal enum GAME_OPCODE : ushort
     SMSG_NPC_DIALOG,
     SMSG_REALM_INFO,
 
+    /// <summary>Client: a chat message: kind, player spoken to, text, voice flag and length.</summary>
+    CMSG_CHAT_MESSAGE = 1100,
+
     CMSG_TEAM_ASSIGN_LEADER = 1200,
     CMSG_TEAM_ONE_CHALLENGE_MAP,
     CMSG_TEAM_TEAM_CHALLENGE_MAP,
@@ -24,6 +31,11 @@ internal enum GAME_OPCODE : ushort
     SMSG_TEAM_MEMBER_REMOVE,
     SMSG_TEAM_MEMBER_STATE,
     SMSG_TEAM_ERROR,
+
+    /// <summary>Client: take a player off a list (0 friends, 1 blacklist).</summary>
+    CMSG_SOCIAL_DEL = 1300,
+    /// <summary>Server: a player is off one of the hero's lists: guid, list.</summary>
+    SMSG_SOCIAL_DEL,
 
     CMSG_BIAOJU_GET = 4100,
     CMSG_BIAOJU_GAIN_PRIZE,

@@ -15,6 +15,17 @@ public class ItemPrototype
     public uint type;
     /// <summary>The class (PlayerClass) that may use it; 0 when any class may.</summary>
     public uint heroTypeLimit;
+    /// <summary>Its worth; a nonzero value marks it valuable.</summary>
+    public uint baseValue;
+    /// <summary>Its stars and its phase (0: none).</summary>
+    public uint star;
+    public uint phase;
+
+    /// <summary>The item's id.</summary>
+    public uint itemId
+    {
+        get { return id; }
+    }
 
     /// <summary>The language id of the item's name.</summary>
     public uint nameId

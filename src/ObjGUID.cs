@@ -55,6 +55,12 @@ public struct ObjGUID : IEqualityComparer<ObjGUID>
         return obj is ObjGUID && ((ObjGUID)obj).mGuid == mGuid;
     }
 
+    /// <summary>The 64-bit value as decimal text, as players see and type a guid.</summary>
+    public override string ToString()
+    {
+        return mGuid.ToString();
+    }
+
     public override int GetHashCode()
     {
         return mGuid.GetHashCode();

@@ -22,6 +22,9 @@ public class ServerDataCache
     /// <summary>The dialogue the server opened with an NPC, read by the NPC dialogue form.</summary>
     public NpcDialogQuestList _npcDialogQuestList = new NpcDialogQuestList();
 
+    /// <summary>The players the hero has whispered with and their messages.</summary>
+    public List<ChatDef.ChatContactData> _chatContact = new List<ChatDef.ChatContactData>();
+
     /// <summary>An invited player has answered (joined, or is gone): the invitation is dropped.</summary>
     public void RemoveInvitationMemberInfo(ObjGUID guid)
     {

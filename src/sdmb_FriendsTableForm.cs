@@ -28,6 +28,7 @@ public class sdmb_FriendsTableForm : TableForm
 
         AddChild(FUNC_FORM_ARG.SHOW_FRIENDS);
         AddChild(FUNC_FORM_ARG.SHOW_MAIL);
+        AddChild(FUNC_FORM_ARG.SHOW_RECENT);
     }
 
     protected override void OnClose()
@@ -83,7 +84,7 @@ public class sdmb_FriendsTableForm : TableForm
 
     public void OnClickContactsLocked()
     {
-        Hero.MyHero.ClickCheckIsLocked(2421, true);
+        Hero.MyHero.ClickCheckIsLocked(2422, true);
     }
 
     public void OnShowMail()

@@ -120,7 +120,7 @@ public class sdmb_MailAttachSlot : UIItemSlot
             {
                 //货币类型
                 UIMainLayer.Instance.PushForm("sg_ItemIntroduceForm",
-                                                        new FormParamter((uint)m_Item.attachSlot,
+                                                        new FormParamter((uint)m_Item.attachId,
                                                                          sdmb_ItemIntroduceForm.ArgType.E_ITEM_ID,
                                                                          sdmb_ItemIntroduceForm.ButtonType.NoSource));
             }

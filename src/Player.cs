@@ -1,0 +1,14 @@
+/// <summary>
+/// Another player in the scene: class, level and gang, as a player row shows them.
+/// </summary>
+public class Player : Locatable
+{
+    public uint Class;
+    public uint Level;
+    public SIDUID m_gangId;
+
+    public Player()
+        : base(ObjectDef.OBJECT_TYPE.TYPE_PLAYER)
+    {
+    }
+}
