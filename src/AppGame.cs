@@ -94,6 +94,13 @@ public class AppGame : MonoBehaviour
         return null;
     }
 
+    /// <summary>A component of the scene object of a server object; null when it is not in the scene.</summary>
+    public T GetGameObjectComponent<T>(ObjGUID guid) where T : Component
+    {
+        GameObject go = GetGameObject(guid);
+        return go != null ? go.GetComponent<T>() : null;
+    }
+
     /// <summary>The quests have changed: the NPCs of the map redraw their quest marks.</summary>
     public void RefreshEnterMapNPCs()
     {

@@ -563,7 +563,7 @@ public class ArenaHandler
     /// <param name="pack"></param>
     void HandleBattleCountryEnd(NetPacket pack)
     {
-        m_StartCountry = false;
+        IsStartCountry = false;
     }
 
     void HandleCountryMaster(NetPacket pack)
@@ -647,7 +647,7 @@ public class ArenaHandler
             pack.Read(out statue.subTitle);
             pack.Read(out statue.playerClass);
 
-            int slot = i * 2;
+            int slot = i;
             if (slot < ServerDataCache.Instance._StatuePackList.Count)
             {
                 ServerDataCache.Instance._StatuePackList[slot] = statue;

@@ -90,6 +90,9 @@ public static class DataManager
         GG_EverydayMustDoGift.mTemplateList = LoadTable<GG_EverydayMustDoGift>(ReadData("GG_EverydayMustDoGift"));
         TreasureTarget.mTemplateList = LoadTable<TreasureTarget>(ReadData("TreasureTarget"));
         CTimeZoneMgr.Instance.mTimeInfos = LoadTable<CTimeInfo>(ReadData("TimeZone"));
+        LotteryType.mTemplateList = LoadRows<LotteryType>(ReadData("LotteryType"));
+        LevelUpGrowthData.mTemplateList = LoadTable<LevelUpGrowthData>(ReadData("LevelUpGrowthData"));
+        PrestigeBase.mTemplateList = LoadTable<PrestigeBase>(ReadData("PrestigeBase"));
         AudioPrototype.mTemplateList.Clear();
         foreach (AudioPrototype row in LoadRows<AudioPrototype>(ReadData("AudioPrototype")))
         {
@@ -404,5 +407,19 @@ public static class DataManager
             }
         }
         return items;
+    }
+
+    /// <summary>What the hero gains at a level (the level growth rows of that level).</summary>
+    public static List<ZalleVik.UIItemData> GetLevelUpGrowthDataByLevel(int level)
+    {
+        List<ZalleVik.UIItemData> rows = new List<ZalleVik.UIItemData>();
+        foreach (LevelUpGrowthData row in LevelUpGrowthData.mTemplateList.Values)
+        {
+            if (row.level == level)
+            {
+                rows.Add(row);
+            }
+        }
+        return rows;
     }
 }

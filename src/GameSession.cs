@@ -26,6 +26,10 @@ public class GameSession : NetSession
     public TeamHandler m_TeamHandler;
     public QuestHandler m_QuestHandler;
     public BiaoJuHandler m_BiaoJuHandler;
+    public GachaHandler m_GachaHandler;
+    public LittleGameHandler m_LittleGameHandler;
+    public GameGuideHandler m_GameGuideHandler;
+    public ArenaHandler m_ArenaHandler;
 
     public GameSession(Hero hero)
     {
@@ -39,6 +43,10 @@ public class GameSession : NetSession
         m_TeamHandler = new TeamHandler(this);
         m_QuestHandler = new QuestHandler(this);
         m_BiaoJuHandler = new BiaoJuHandler(this);
+        m_GachaHandler = new GachaHandler(this);
+        m_LittleGameHandler = new LittleGameHandler(this);
+        m_GameGuideHandler = new GameGuideHandler(this);
+        m_ArenaHandler = new ArenaHandler(this);
     }
 
     public override void HandlePacket(NetPacket packet)

@@ -77,8 +77,69 @@ public class Hero : Locatable
     /// <summary>The hero's 32-bit attributes by HUMAN_FIELD.</summary>
     public Dictionary<uint, int> m_I32Values = new Dictionary<uint, int>();
 
+    /// <summary>The hero's draw details (free draws).</summary>
+    public LotteryConfigData LConfigData = new LotteryConfigData();
+
+    /// <summary>
+    /// The game guide by E_GAME_GUIDE_TYPE: each list's tasks, the ids of its finished tasks and of
+    /// the gifts taken.
+    /// </summary>
+    public List<GameGuideData>[] m_gg_data = NewLists<GameGuideData>((int)E_GAME_GUIDE_TYPE.NUM);
+    public List<uint>[] m_gg_finish = NewLists<uint>((int)E_GAME_GUIDE_TYPE.NUM);
+    public List<uint>[] m_gg_giftGet = NewLists<uint>((int)E_GAME_GUIDE_TYPE.NUM);
+
+    /// <summary>The arena the hero is queued for or fights in.</summary>
+    public Arena m_Arena = new Arena();
+    /// <summary>Seconds until the siege's snap starts; whether the hero's gang holds the city.</summary>
+    public float m_battleSnapCountDown;
+    public bool m_isCountryGang;
+
     public Hero() : base(ObjectDef.OBJECT_TYPE.TYPE_PLAYER)
     {
+    }
+
+    private static List<T>[] NewLists<T>(int count)
+    {
+        List<T>[] lists = new List<T>[count];
+        for (int i = 0; i < count; i++)
+        {
+            lists[i] = new List<T>();
+        }
+        return lists;
+    }
+
+    /// <summary>
+    /// The whole game guide: the day's liveness, then for each list (E_GAME_GUIDE_TYPE order) its
+    /// tasks (count; id, finished, progress each) and the gifts taken (count; ids).
+    /// </summary>
+    public void LoadPlayerGameGuidePacket(NetPacket packet)
+    {
+        packet.Read(out mLiveness);
+        for (int type = 0; type < m_gg_data.Length; type++)
+        {
+            m_gg_data[type].Clear();
+            m_gg_finish[type].Clear();
+            m_gg_giftGet[type].Clear();
+            packet.Read(out uint count);
+            for (uint i = 0; i < count; i++)
+            {
+                GameGuideData data = new GameGuideData();
+                packet.Read(out data.id);
+                packet.Read(out data.isfinish);
+                packet.Read(out data.iProgress);
+                m_gg_data[type].Add(data);
+                if (data.isfinish)
+                {
+                    m_gg_finish[type].Add(data.id);
+                }
+            }
+            packet.Read(out uint gifts);
+            for (uint i = 0; i < gifts; i++)
+            {
+                packet.Read(out uint giftId);
+                m_gg_giftGet[type].Add(giftId);
+            }
+        }
     }
 
     public int GetLevel()

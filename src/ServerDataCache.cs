@@ -22,6 +22,17 @@ public class ServerDataCache
     /// <summary>The dialogue the server opened with an NPC, read by the NPC dialogue form.</summary>
     public NpcDialogQuestList _npcDialogQuestList = new NpcDialogQuestList();
 
+    /// <summary>The siege: the gangs in it, whether the city has a master and the master's look.</summary>
+    public List<GrabCityData> grabCityDatas = new List<GrabCityData>();
+    public bool hasMaster;
+    public RoleModelData masterRoleModel = new RoleModelData();
+    public CountryBattleInfo _countryBattleInfo = new CountryBattleInfo();
+    /// <summary>The siege winner in the hall of fame: his gang's name (null when none) and his look.</summary>
+    public string grabCityFameGangName;
+    public RoleModelData grabCityFameMasterModel = new RoleModelData();
+    /// <summary>The three statues of the siege winners; a slot without a statue is null.</summary>
+    public List<StatuePack> _StatuePackList = new List<StatuePack>();
+
     /// <summary>An invited player has answered (joined, or is gone): the invitation is dropped.</summary>
     public void RemoveInvitationMemberInfo(ObjGUID guid)
     {
