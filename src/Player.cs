@@ -6,6 +6,8 @@ public class Player : Locatable
     public uint Class;
     public uint Level;
     public SIDUID m_gangId;
+    /// <summary>Whether his gang holds the city (siege master).</summary>
+    public bool m_isCountryGang;
 
     public Player()
         : base(ObjectDef.OBJECT_TYPE.TYPE_PLAYER)
