@@ -8,6 +8,9 @@ public class ChatSocialHandler
     /// <summary>The chat panel's lines, oldest first: the channel and the text ("[speaker] text").</summary>
     public List<KeyValuePair<uint, string>> m_ChatLines = new List<KeyValuePair<uint, string>>();
 
+    /// <summary>The players whose messages are not read yet.</summary>
+    public List<ObjGUID> m_NewMsgGuid = new List<ObjGUID>();
+
     GameSession m_GameSession;
 
     public ChatSocialHandler(GameSession gameSession)

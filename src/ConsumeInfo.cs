@@ -18,8 +18,8 @@ public class ConsumeInfo : MonoBehaviour
     public System.Action _ToggleChange;
 
     /// <summary>
-    /// Running total of currency needed for the shortfall of required items; rebuilt on each batch
-    /// reset.
+    /// Running total of currency needed for the shortfall of required items; rebuilt on each
+    /// Submit.
     /// </summary>
     private uint mConsumeItemPrice = 0;
 
@@ -55,6 +55,8 @@ public class ConsumeInfo : MonoBehaviour
 
     public void Submit()
     {
+        mConsumeItemPrice = 0;
+        mConsumeExtraPrice = 0;
         for (int i = 0; i < mConsumeList.Count; i++)
         {
             // Items not sold for mConsumeCt have a price of 0, so they add nothing.
@@ -67,8 +69,6 @@ public class ConsumeInfo : MonoBehaviour
             mConsumeList[i].nExtraCount - Hero.MyHero.GetItemStorage().GetItemCount(mConsumeList[i].nItemId));
             if (mConsumeList[i].nNeedCount > 0)
             {
-                // Submit adds to the totals without clearing them, so they are only correct when
-                // reset through SetConsumeInfo first.
                 mConsumeItemPrice += itemP * tmpD;
             }
             if (mConsumeList[i].nExtraCount > 0)

@@ -342,6 +342,26 @@ public static class DataManager
         return StringBuilderManager.FormatStr((left / 3600).ToString(format), ":", (left / 60 % 60).ToString(format), ":", (left % 60).ToString(format));
     }
 
+    /// <summary>The item that stands for a currency in item grids (Names "CurrencyItem"); 0 for none.</summary>
+    public static uint GetCurrencyTypeItemId(CurrencyType type)
+    {
+        uint itemId;
+        return uint.TryParse(GetName("CurrencyItem", (uint)type), out itemId) ? itemId : 0;
+    }
+
+    /// <summary>
+    /// A number of seconds as a count-down: type 1 hours:minutes:seconds, otherwise minutes:seconds
+    /// (minutes past the hour kept), each part in format.
+    /// </summary>
+    public static string GetRemainTimeByTimeStamp(uint seconds, int type, string format)
+    {
+        if (type == 1)
+        {
+            return StringBuilderManager.FormatStr((seconds / 3600).ToString(format), ":", (seconds / 60 % 60).ToString(format), ":", (seconds % 60).ToString(format));
+        }
+        return StringBuilderManager.FormatStr((seconds / 60).ToString(format), ":", (seconds % 60).ToString(format));
+    }
+
     /// <summary>The avatar model of a player class.</summary>
     public static string GetPlayerAvatarPath(PlayerClass playerClass)
     {

@@ -26,6 +26,8 @@ public class GameSession : NetSession
     public TeamHandler m_TeamHandler;
     public QuestHandler m_QuestHandler;
     public BiaoJuHandler m_BiaoJuHandler;
+    public ItemHandler m_ItemHandler;
+    public MarrySysHandle m_MarrySysHandle;
 
     public GameSession(Hero hero)
     {
@@ -39,6 +41,8 @@ public class GameSession : NetSession
         m_TeamHandler = new TeamHandler(this);
         m_QuestHandler = new QuestHandler(this);
         m_BiaoJuHandler = new BiaoJuHandler(this);
+        m_ItemHandler = new ItemHandler(this);
+        m_MarrySysHandle = new MarrySysHandle(this);
     }
 
     public override void HandlePacket(NetPacket packet)

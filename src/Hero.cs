@@ -26,6 +26,11 @@ public class Hero : Locatable
     public uint GameServerTime;
 
     public int Level;
+    public uint m_vipLv;
+    /// <summary>The hero's money by CurrencyType.</summary>
+    public Dictionary<uint, ulong> m_Moneys = new Dictionary<uint, ulong>();
+    /// <summary>The shop's limited-time sales.</summary>
+    public List<ShopLimitTimeData> m_ShopLimitTimeDatas = new List<ShopLimitTimeData>();
     /// <summary>Liveness points of the day, and the liveness gifts taken.</summary>
     public uint mLiveness;
     public List<uint> m_GotRewards = new List<uint>();
@@ -84,6 +89,24 @@ public class Hero : Locatable
     public int GetLevel()
     {
         return Level;
+    }
+
+    public ulong GetMoney(uint currencyType)
+    {
+        ulong money;
+        return m_Moneys.TryGetValue(currencyType, out money) ? money : 0;
+    }
+
+    /// <summary>The limited-time sales still running; null when none is.</summary>
+    public List<ShopLimitTimeData> GetCurShopLimitItems()
+    {
+        List<ShopLimitTimeData> items = m_ShopLimitTimeDatas.FindAll(d => d.endTime > GameServerTime);
+        return items.Count > 0 ? items : null;
+    }
+
+    public void DeleteShopLimitTimeData(uint groupId)
+    {
+        m_ShopLimitTimeDatas.RemoveAll(d => d.shopTimes == groupId);
     }
 
     public bool HasGetReward(uint giftId)

@@ -20,4 +20,26 @@ public class HyperlinkHelper : MonoBehaviour
         }
         return UIMainLayer.Instance.PushForm(url.Substring(colon + 1)) != null;
     }
+
+    /// <summary>
+    /// Follows the link its label shows: the "[url=...]" in the label's text, or the whole text.
+    /// </summary>
+    public void OnClickEvent()
+    {
+        // The button hides itself before following its link, so inactive labels count.
+        UILabel label = GetComponentInChildren<UILabel>(true);
+        if (label == null)
+        {
+            return;
+        }
+        string url = label.text;
+        int start = url.IndexOf("[url=");
+        if (start >= 0)
+        {
+            start += 5;
+            int end = url.IndexOf(']', start);
+            url = end < 0 ? url.Substring(start) : url.Substring(start, end - start);
+        }
+        ProcessUrl(url);
+    }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// An object of the scene that the server creates: an NPC, a player, the hero. The create packet
 /// starts with the fields every object has; each kind reads its own after them.
@@ -26,9 +28,27 @@ public class Locatable
         recvPacket.Read(out Guid);
     }
 
+    private Dictionary<AttrDataChanged, UnityEngine.Object> mOwners = new Dictionary<AttrDataChanged, UnityEngine.Object>();
+
+    /// <summary>Adds a listener once; it is dropped when its owner is destroyed.</summary>
+    public void AddAttrEventHandlerOfObj(UnityEngine.Object owner, AttrDataChanged handler)
+    {
+        onAttrDataChanged -= handler;
+        onAttrDataChanged += handler;
+        mOwners[handler] = owner;
+    }
+
     /// <summary>Tells the listeners that an attribute (an Ncattr value) has changed.</summary>
     public void BoardCastAttrDataChanged(uint type)
     {
+        foreach (KeyValuePair<AttrDataChanged, UnityEngine.Object> pair in new List<KeyValuePair<AttrDataChanged, UnityEngine.Object>>(mOwners))
+        {
+            if (pair.Value == null)
+            {
+                onAttrDataChanged -= pair.Key;
+                mOwners.Remove(pair.Key);
+            }
+        }
         if (onAttrDataChanged != null)
         {
             onAttrDataChanged(type);

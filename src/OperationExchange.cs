@@ -13,13 +13,15 @@ public class ActivityExchangeParam
 public class OperationExchange : OperationClassBase
 {
     public List<uint> m_ExchangeRecords;
-    public List<ActivityExchangeParam> m_ExchangeParams;
+    public List<ActivityExchangeParam> m_ExchangeParams = new List<ActivityExchangeParam>();
 
     public override void PacketTo(NetPacket pack)
     {
         // One exchange count per reward tier follows the base fields, so BasePacketTo must run
         // first to set rewards.Count.
         BasePacketTo(pack);
+        m_ExchangeParams.Clear();
+        InitExchangeParams();
         if (m_ExchangeRecords == null)
         {
             m_ExchangeRecords = new List<uint>();
@@ -34,7 +36,7 @@ public class OperationExchange : OperationClassBase
     }
 
     /// <summary>
-    /// Builds the exchange params on first call. A slot is done once its count reaches the max;
+    /// A slot is done once its count reaches the max;
     /// otherwise it is claimable only if the hero holds every required amount.
     /// </summary>
     public OPERATION_PRIZE_STATE GetRewardState(int index = 0)
@@ -99,7 +101,7 @@ public class OperationExchange : OperationClassBase
     }
 
     /// <summary>
-    /// Uses m_ExchangeParams as built by GetRewardState. Returns true if any slot below its max has
+    /// Uses m_ExchangeParams as built by PacketTo. Returns true if any slot below its max has
     /// every required item in stock.
     /// </summary>
     public override bool CheckRedDot()

@@ -6,4 +6,6 @@ using System.Collections.Generic;
 public class Social
 {
     public List<SocialItemData> _FriendList = new List<SocialItemData>();
+    /// <summary>The players who asked to be friends.</summary>
+    public List<SocialItemData> friendBeAddList = new List<SocialItemData>();
 }

@@ -32,10 +32,18 @@ namespace UnityEngine
             }
         };
 
-        /// <summary>A new T (its field initialisers run) with the fields the JSON names; then OnAfterDeserialize.</summary>
+        /// <summary>
+        /// A new T (its field initialisers run) with the fields the JSON names, lists it leaves out
+        /// made empty as Unity makes them; then OnAfterDeserialize. Empty text gives default(T).
+        /// </summary>
         public static T FromJson<T>(string json)
         {
+            if (string.IsNullOrEmpty(json)) return default(T);
             T obj = JsonSerializer.Deserialize<T>(json, s_Options);
+            if (obj == null) return obj;
+            foreach (FieldInfo f in obj.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+                if (f.GetValue(obj) == null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>))
+                    f.SetValue(obj, System.Activator.CreateInstance(f.FieldType));
             if (obj is ISerializationCallbackReceiver r) r.OnAfterDeserialize();
             return obj;
         }

@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 using static Packets;
 
@@ -27,5 +28,84 @@ public class ActivityTests : Scene
         QuestPrototype.mTemplateList = DataManager.LoadTable<QuestPrototype>("Id\tcondition_type\tcondition_id\tcondition_num\n301\t40\t3\t2");
         Recv("704 u32:1 u32:301 u32:1 i32:-1 u8:0 bool:0 u32:0 u64:0 u64:0 u32:1");
         Assert.Equal("Join Boss 1/2", QuestLog.GetQuestStatus(QuestPrototype.mTemplateList[301]));
+    }
+
+    [Fact]
+    public void JoinClickChecksInOrderThenFollowsTheLinkAndCountsTreasureAndFinds()
+    {
+        Make<AppStart>("AppStart");
+        TestViews.Write("TestActForm", """{ "components": [ { "type": "TestGuideForm" } ] }""");
+        ActivityPrototype.mTemplateList = DataManager.LoadTable<ActivityPrototype>(
+            "m_nActId\tm_nSubType\tm_sCommandUrl\tm_nLivenessLimit\tm_nStartTime\tm_nEndTime\tm_nTimeZoneId\tm_nLevelLimit\tm_nClass\tm_nPrizeId\tbIsGangActivity\n1\t3\tform:TestActForm\t20\t100\t900\t1\t30\t2\t11\t1");
+        ActivityPrize.mTemplateList = DataManager.LoadTable<ActivityPrize>("mId\tmTeamLimit\n11\t3");
+        CTimeZoneMgr.Instance.mTimeInfos = DataManager.LoadTable<CTimeInfo>("id\tbegin\tend\n1\t200\t800");
+        ActivityMgr mgr = ActivityMgr.Instance;
+        mgr.LoadAllActivity();
+        Hero h = Hero.MyHero;
+        h.MyMapInfo = new MapInfo { subType = 17 };
+        void Click(Activity.TryClickResult expected, string prompt)
+        {
+            Assert.Equal(expected, mgr.TryClickActivity(1));
+            Assert.Contains(prompt, Prompts());
+        }
+        Activity.TryClickResult fail = Activity.TryClickResult.TryClick_CommonFailed;
+        Click(fail, "Activities cannot be joined here");
+        h.MyMapInfo.subType = 0;
+        Click(fail, "Needs 20 liveness to join");
+        h.mLiveness = 20;
+        h.GameServerTime = 150;
+        Click(fail, "The activity has not started");
+        h.GameServerTime = 850;
+        Click(fail, "The activity has not started");
+        h.GameServerTime = 300;
+        Click(fail, "Reach level 30 to join");
+        h.Level = 30;
+        h.m_Team = new Team { m_leaderGuid = Guid(9) };
+        Click(fail, "Only the team leader can start this");
+        h.m_Team = null;
+        Click(fail, "Join a gang first");
+        Assert.Equal(fail, mgr.TryClickActivity(2));
+        Assert.Contains("This activity is not open", Prompts());
+        h.m_gangId = new SIDUID { sidUID = 5 };
+        h.m_Team = new Team { m_leaderGuid = h.Guid };
+        h.IsFollowLeader = true;
+        Click(Activity.TryClickResult.TryClick_TeamControlled, "You are following the team leader");
+        Assert.NotNull(Object.FindObjectOfType<MessageBox>());
+        h.m_Team = null;
+        Assert.Equal(Activity.TryClickResult.TryClick_Sucess, mgr.TryClickActivity(1));
+        Assert.NotNull(Object.FindObjectOfType<TestGuideForm>());
+
+        // Eligibility: enabled, class bits, level, start/end and the time zone.
+        Activity act = mgr.GetActivity(1);
+        Assert.False(mgr.CheckCanJoinBySubType((EACTIVITY_SUB_TYPE)3));
+        act.m_mainEntry.m_bEnable = true;
+        Assert.False(mgr.CheckCanJoinBySubType((EACTIVITY_SUB_TYPE)3));
+        h.Class = 3;
+        h.BaseClass = (PlayerClass)2;
+        Assert.True(mgr.CheckCanJoinBySubType((EACTIVITY_SUB_TYPE)3) && act.IsCanJoin());
+        h.GameServerTime = 900;
+        Assert.False(mgr.CheckCanJoinBySubType((EACTIVITY_SUB_TYPE)3));
+
+        // Liveness gifts: one reached and not taken lights the award.
+        GG_EverydayMustDoGift.mTemplateList = DataManager.LoadTable<GG_EverydayMustDoGift>("doGiftid\tneedpoint\n1\t10\n2\t50");
+        mgr.UpdateLivenessAwardState(20);
+        Assert.True(mgr.GetLivenessAwardState());
+        h.m_GotRewards.Add(1);
+        mgr.UpdateLivenessAwardState(20);
+        Assert.False(mgr.GetLivenessAwardState());
+
+        TreasureTarget.mTemplateList = DataManager.LoadTable<TreasureTarget>("id\tmAwordkey\n1\t5\n2\t1");
+        mgr.UpdateTreasureTargetDic(1, 2);
+        mgr.UpdateTreasureTargetDic(2, 3);
+        mgr.UpdateTreasureTargetDic(2, 0);
+        mgr.UpdateTreasureTargetDic(3, 4);
+        Assert.Equal(13u, mgr.TreasureKeyNum);
+
+        mgr.UpdateFindResDic(7, 2, "4|x|6|9");
+        Assert.Equal(new uint[] { 4, 0, 6 }, mgr.AllFindResDic[7].mExtraCount);
+        mgr.UpdateFindResDic(7, 3, "1");
+        Assert.Equal(new uint[] { 1, 0, 6 }, mgr.AllFindResDic[7].mExtraCount);
+        mgr.UpdateFindResDic(7, 0);
+        Assert.False(mgr.AllFindResDic.ContainsKey(7));
     }
 }

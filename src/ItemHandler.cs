@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// Items and the store: the store's goods as the server lists them.
+/// </summary>
+public class ItemHandler
+{
+    GameSession m_GameSession;
+
+    /// <summary>The goods of the stores asked for, by goods id.</summary>
+    public Dictionary<uint, ShopGoods> m_ShopGoodslist = new Dictionary<uint, ShopGoods>();
+
+    public ItemHandler(GameSession gameSession)
+    {
+        m_GameSession = gameSession;
+        m_GameSession._handles[(int)GAME_OPCODE.SMSG_STORE_ITEMS] += HandleStoreItems;
+    }
+
+    /// <summary>Asks for the goods of a store (its type and page).</summary>
+    public void SendGetStoreItems(uint storeType, uint page)
+    {
+        NetPacket packet = NetPacket.CreateNetPacket((ushort)GAME_OPCODE.CMSG_GET_STORE_ITEMS, 0);
+        packet.InitMemory();
+        packet.Write(storeType);
+        packet.Write(page);
+        m_GameSession.SendPacket(packet);
+    }
+
+    /// <summary>A count, then goods id, item id, currency and price of each; raises SHOP_UPDATA.</summary>
+    public void HandleStoreItems(NetPacket recvPacket)
+    {
+        UInt32 count;
+        recvPacket.Read(out count);
+        for (int i = 0; i < count; ++i)
+        {
+            ShopGoods goods = new ShopGoods();
+            recvPacket.Read(out goods.id);
+            recvPacket.Read(out goods.itemid);
+            recvPacket.Read(out goods.currency);
+            recvPacket.Read(out goods.sellprice);
+            m_ShopGoodslist[goods.id] = goods;
+        }
+        MPEventManager.Instance.AddNewEvent(MPETypes.SHOP_UPDATA);
+    }
+}
