@@ -395,6 +395,19 @@ public static class DataManager
         return StringBuilderManager.FormatStr((left / 3600).ToString(format), ":", (left / 60 % 60).ToString(format), ":", (left % 60).ToString(format));
     }
 
+    /// <summary>
+    /// A number of seconds as a count-down: type 1 hours:minutes:seconds, otherwise minutes:seconds
+    /// (minutes past the hour kept), each part in format.
+    /// </summary>
+    public static string GetRemainTimeByTimeStamp(uint seconds, int type, string format)
+    {
+        if (type == 1)
+        {
+            return StringBuilderManager.FormatStr((seconds / 3600).ToString(format), ":", (seconds / 60 % 60).ToString(format), ":", (seconds % 60).ToString(format));
+        }
+        return StringBuilderManager.FormatStr((seconds / 60).ToString(format), ":", (seconds % 60).ToString(format));
+    }
+
     /// <summary>The avatar model of a player class.</summary>
     public static string GetPlayerAvatarPath(PlayerClass playerClass)
     {

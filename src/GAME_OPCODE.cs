@@ -36,8 +36,13 @@ internal enum GAME_OPCODE : ushort
     CMSG_SOCIAL_DEL = 1300,
     /// <summary>Server: a player is off one of the hero's lists: guid, list.</summary>
     SMSG_SOCIAL_DEL,
+    CMSG_GET_STORE_ITEMS = 510,
+    SMSG_STORE_ITEMS,
 
     CMSG_BIAOJU_GET = 4100,
     CMSG_BIAOJU_GAIN_PRIZE,
     SMSG_BIAOJU_PRIZE_INFO,
+
+    CMSG_MARRY_JOIN = 4600,
+    SMSG_MARRY_WEDDING_INFO,
 }

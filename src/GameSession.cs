@@ -31,6 +31,7 @@ public class GameSession : NetSession
     public LittleGameHandler m_LittleGameHandler;
     public GameGuideHandler m_GameGuideHandler;
     public ArenaHandler m_ArenaHandler;
+    public MarrySysHandle m_MarrySysHandle;
 
     public GameSession(Hero hero)
     {
@@ -49,6 +50,7 @@ public class GameSession : NetSession
         m_LittleGameHandler = new LittleGameHandler(this);
         m_GameGuideHandler = new GameGuideHandler(this);
         m_ArenaHandler = new ArenaHandler(this);
+        m_MarrySysHandle = new MarrySysHandle(this);
     }
 
     public override void HandlePacket(NetPacket packet)
