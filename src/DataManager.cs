@@ -90,6 +90,18 @@ public static class DataManager
         GG_EverydayMustDoGift.mTemplateList = LoadTable<GG_EverydayMustDoGift>(ReadData("GG_EverydayMustDoGift"));
         TreasureTarget.mTemplateList = LoadTable<TreasureTarget>(ReadData("TreasureTarget"));
         CTimeZoneMgr.Instance.mTimeInfos = LoadTable<CTimeInfo>(ReadData("TimeZone"));
+        HorcruxesBase.SetTemplates(LoadTable<HorcruxesBase>(ReadData("HorcruxesBase")));
+        HorcruxesLevelUp.mTemplateList = LoadTable<HorcruxesLevelUp>(ReadData("HorcruxesLevelUp"));
+        Spell_Learn.mTemplateList = LoadTable<Spell_Learn>(ReadData("Spell_Learn"));
+        MarrySkillDef.SetTemplates(LoadRows<MarrySkillDef>(ReadData("MarrySkillDef")));
+        FunctionShowDef.mTemplateList = LoadTable<FunctionShowDef>(ReadData("FunctionShowDef"));
+        MonsterManual.mTemplateList = LoadTable<MonsterManual>(ReadData("MonsterManual"));
+        MonsterManualLevelUp.mTemplateList = LoadTable<MonsterManualLevelUp>(ReadData("MonsterManualLevelUp"));
+        MonsterManualDef.mTemplateList = LoadTable<MonsterManualDef>(ReadData("MonsterManualDef"));
+        MountLevelUp.mTemplateList = LoadTable<MountLevelUp>(ReadData("MountLevelUp"));
+        MountAyakashiLevelUp.mTemplateList = LoadTable<MountAyakashiLevelUp>(ReadData("MountAyakashiLevelUp"));
+        MountIllusionLevelUp.mTemplateList = LoadTable<MountIllusionLevelUp>(ReadData("MountIllusionLevelUp"));
+        ItemMount.mTemplateList = LoadTable<ItemMount>(ReadData("ItemMount"));
         AudioPrototype.mTemplateList.Clear();
         foreach (AudioPrototype row in LoadRows<AudioPrototype>(ReadData("AudioPrototype")))
         {
@@ -179,6 +191,15 @@ public static class DataManager
                 array.SetValue(ParseCell(parts[i], type.GetElementType()), i);
             }
             return array;
+        }
+        if (type == typeof(AttrPair))
+        {
+            // An attribute is written "type:value".
+            string[] pair = cell.Split(':');
+            AttrPair attr = new AttrPair();
+            attr.id = Convert.ToUInt32(pair[0], CultureInfo.InvariantCulture);
+            attr.value = pair.Length > 1 ? Convert.ToUInt32(pair[1], CultureInfo.InvariantCulture) : 0;
+            return attr;
         }
         if (type.IsEnum)
         {
@@ -404,5 +425,44 @@ public static class DataManager
             }
         }
         return items;
+    }
+
+    /// <summary>The language id of a player attribute's name (the Names table holds it).</summary>
+    public static uint GetLocationStringIdWithPlayerAttr(uint attrType)
+    {
+        uint id;
+        return uint.TryParse(GetName("PlayerAttrStringId", attrType), out id) ? id : 0;
+    }
+
+    /// <summary>The name of an order (a rank of mounts and the like).</summary>
+    public static string GetLocationStringOrder(uint order)
+    {
+        return GetName("Order", order);
+    }
+
+    /// <summary>
+    /// Puts the effect of an item's quality (the Names table names its sprite) on the item's icon,
+    /// depthAdd above the icon, or hides it for a quality without one.
+    /// </summary>
+    public static void AddQualitySfxToItem(uint itemId, GameObject parent, UISprite icon, int depthAdd = 0)
+    {
+        ItemPrototype proto = ItemPrototype.GetEntry(itemId);
+        string sfx = proto == null ? string.Empty : GetName("QualitySfx", proto.quality);
+        Transform found = parent.transform.Find("QualitySfx");
+        if (found == null)
+        {
+            if (sfx.Length == 0)
+            {
+                return;
+            }
+            GameObject child = NGUITools.AddChild(parent);
+            child.name = "QualitySfx";
+            child.AddComponent<UISprite>();
+            found = child.transform;
+        }
+        UISprite sprite = found.GetComponent<UISprite>();
+        sprite.spriteName = sfx;
+        sprite.depth = icon.depth + depthAdd;
+        found.gameObject.SetActive(sfx.Length > 0);
     }
 }

@@ -26,6 +26,7 @@ public class GameSession : NetSession
     public TeamHandler m_TeamHandler;
     public QuestHandler m_QuestHandler;
     public BiaoJuHandler m_BiaoJuHandler;
+    public ModuleHandler m_ModuleHandler;
 
     public GameSession(Hero hero)
     {
@@ -39,6 +40,7 @@ public class GameSession : NetSession
         m_TeamHandler = new TeamHandler(this);
         m_QuestHandler = new QuestHandler(this);
         m_BiaoJuHandler = new BiaoJuHandler(this);
+        m_ModuleHandler = new ModuleHandler(this);
     }
 
     public override void HandlePacket(NetPacket packet)

@@ -112,6 +112,22 @@ public class Hero : Locatable
     }
 
     /// <summary>
+    /// Whether an entry (subId) of a function shows before it is obtained: the function show table
+    /// has it, at the hero's level or below.
+    /// </summary>
+    public bool CheckFuncShow(uint funcId, uint subId)
+    {
+        foreach (FunctionShowDef def in FunctionShowDef.mTemplateList.Values)
+        {
+            if (def.funcId == funcId && def.subId == subId && Level >= def.level)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
     /// The combat power of value points of an attribute (AttribFighting) for a class; playerClass 0
     /// is the hero's own.
     /// </summary>

@@ -31,13 +31,16 @@ public class ItemStorage
         return GetItem(slotId);
     }
 
-    /// <summary>How many pieces of an item the main pack holds, over all its stacks.</summary>
-    public uint GetItemCount(uint itemId)
+    /// <summary>
+    /// How many pieces of an item the main pack holds, over all its stacks; bWithEquipped counts the
+    /// worn ones too.
+    /// </summary>
+    public uint GetItemCount(uint itemId, bool bWithEquipped = false)
     {
         uint count = 0;
         foreach (Item item in mItems.Values)
         {
-            if (item.GetItemId() == itemId && item.GetSlot() >= (uint)ePackageFlags.MAIN_PACK_FLAG_BEGIN
+            if (item.GetItemId() == itemId && (bWithEquipped || item.GetSlot() >= (uint)ePackageFlags.MAIN_PACK_FLAG_BEGIN)
                 && item.GetSlot() < (uint)ePackageFlags.MAIN_PACK_FLAG_END)
             {
                 count += item.GetCount();

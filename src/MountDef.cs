@@ -57,3 +57,12 @@ public class TalismanCreateMat : UIItemData
     public uint m_nHaveNum;                     //物品hava 数目
     public uint m_nNeedNum;                     //物品need数目
 }
+
+/// <summary>
+/// Mount ids that carry a level: illusion and skill values are id * mod + level.
+/// </summary>
+public static class MountDef
+{
+    public const uint MountIllusionIdMod = 1000;
+    public const uint MountSkillIdMod = 1000;
+}

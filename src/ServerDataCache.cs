@@ -22,6 +22,9 @@ public class ServerDataCache
     /// <summary>The dialogue the server opened with an NPC, read by the NPC dialogue form.</summary>
     public NpcDialogQuestList _npcDialogQuestList = new NpcDialogQuestList();
 
+    /// <summary>The detail of the player the hero looked at last.</summary>
+    public CharacterDetailInfo _charDetailInfo = new CharacterDetailInfo();
+
     /// <summary>An invited player has answered (joined, or is gone): the invitation is dropped.</summary>
     public void RemoveInvitationMemberInfo(ObjGUID guid)
     {

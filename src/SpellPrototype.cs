@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// A row of the spell table: the spell's name.
+/// A row of the spell table: the spell's name, icon, description and cooldown (milliseconds).
 /// </summary>
 public class SpellPrototype
 {
@@ -9,4 +9,7 @@ public class SpellPrototype
 
     public uint id;
     public string spellName = string.Empty;
+    public uint iconId;
+    public string spellDes = string.Empty;
+    public uint recoveryTime;
 }

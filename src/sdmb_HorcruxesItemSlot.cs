@@ -23,6 +23,7 @@ public class sdmb_HorcruxesItemSlot : UIItemSlot
         // of selecting.
         if (mItemData != null && HorcruxesBase.mAllTemplateList.TryGetValue(mItemData.nBaseId,out hb))
         {
+            sprIcon.gameObject.SetActive(true);
             DataManager.GetIconPath(hb.nIconId, sprIcon, true);
             sprIcon.MakePixelPerfect();
             if (!isWeddingring)

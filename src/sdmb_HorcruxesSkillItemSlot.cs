@@ -1,4 +1,3 @@
-using Games.GlobeDefine;
 using UnityEngine;
 using ZalleVik;
 
@@ -18,10 +17,9 @@ public class sdmb_HorcruxesSkillItemSlot : UIItemSlot
     {
         base.OnReset();
         mItemData = GetItemData<sdmb_HorcruxesSkillItemData>();
+        mSpellPro = null;
         if (mItemData != null && mItemData.nSkillId > 0)
         {
-            // mSpellPro is not cleared first, so a reused slot whose new skill id is 0 keeps the
-            // previous spell.
             SpellPrototype.mTemplateList.TryGetValue(mItemData.nSkillId,out mSpellPro);
         }
         if (mItemData != null && mSpellPro != null)

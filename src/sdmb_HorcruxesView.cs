@@ -291,10 +291,10 @@ public class sdmb_HorcruxesView : TableForm
 						skillData.bIsMarryRing = false;
 						list.Add(skillData);
 					}
-					bool unlockedAtLevel = horcruxesBase.nUnlockSkillLevels[i] == this._curSelectHorc.nLevel;
+					bool unlockedAtLevel = hasSkill && horcruxesBase.nUnlockSkillLevels[i] == this._curSelectHorc.nLevel;
 					if (unlockedAtLevel)
 					{
-						unlockIdx = (uint)i;
+						unlockIdx = (uint)(list.Count - 1);
 					}
 				}
 				this.gbSkillPanel.SetActive(list.Count > 0);
@@ -635,7 +635,7 @@ public class sdmb_HorcruxesView : TableForm
 				// Items needed to reach the next level. Example: need 100, have 30, item worth 25
 				// exp gives ceil(70/25) = 3.
 				int needCount = Mathf.CeilToInt((float)(byBaseIdAndLevel.nNeedExp - this._curSelectHorc.nExp) / (float)this.ConsumeItemExps[(int)this._curSelectConsume.nQuality]);
-				needCount = ((needCount >= 0) ? needCount : 1);
+				needCount = ((needCount > 0) ? needCount : 1);
 				// Too few items asks whether to spend all of them anyway. Otherwise only the
 				// needed count is sent.
 				bool notEnough = (ulong)this._curSelectConsume.nHaveCount < (ulong)((long)needCount);
