@@ -32,6 +32,7 @@ public class GameSession : NetSession
     public GameGuideHandler m_GameGuideHandler;
     public ArenaHandler m_ArenaHandler;
     public MarrySysHandle m_MarrySysHandle;
+    public ModuleHandler m_ModuleHandler;
 
     public GameSession(Hero hero)
     {
@@ -51,6 +52,7 @@ public class GameSession : NetSession
         m_GameGuideHandler = new GameGuideHandler(this);
         m_ArenaHandler = new ArenaHandler(this);
         m_MarrySysHandle = new MarrySysHandle(this);
+        m_ModuleHandler = new ModuleHandler(this);
     }
 
     public override void HandlePacket(NetPacket packet)

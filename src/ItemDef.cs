@@ -1,8 +1,9 @@
 /// <summary>
-/// Item display rules: the frame sprite of an item quality.
+/// Item look-ups shared by the item cells.
 /// </summary>
-public class ItemDef
+public static class ItemDef
 {
+    /// <summary>The frame sprite of an item quality.</summary>
     public static string GetSpriteNameByQuality(uint quality)
     {
         return DataManager.GetQualitySpriteName(quality);

@@ -34,6 +34,8 @@ public class ServerDataCache
     public RoleModelData grabCityFameMasterModel = new RoleModelData();
     /// <summary>The three statues of the siege winners; a slot without a statue is null.</summary>
     public List<StatuePack> _StatuePackList = new List<StatuePack>();
+    /// <summary>The detail of the player the hero looked at last.</summary>
+    public CharacterDetailInfo _charDetailInfo = new CharacterDetailInfo();
 
     /// <summary>An invited player has answered (joined, or is gone): the invitation is dropped.</summary>
     public void RemoveInvitationMemberInfo(ObjGUID guid)
