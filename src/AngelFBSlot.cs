@@ -102,7 +102,7 @@ public class AngelFBSlot : ZalleVik.UIItemSlot
         // instantTween.
         if (mSelectSprite != null)
         {
-            if (SelectSpriteScaleStyle == SpriteResetType.RESET)
+            if (SelectSpriteScaleStyle == ScaleSelectSpriteStyle.None)
             {
                 if (mSelectSprite.gameObject.GetComponent<TweenScale> () != null)
                 {

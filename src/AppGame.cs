@@ -35,6 +35,9 @@ public class AppGame : MonoBehaviour
     /// <summary>Holds pooled objects while they wait unused (inactive).</summary>
     public GameObject _CacheRoot;
 
+    /// <summary>Seconds the map stays frozen (a floor's start banner counts it down).</summary>
+    public float m_MapFreezeTime;
+
     /// <summary>The sounds the game asked to play, the last at the end (there is no sound device).</summary>
     public List<string> m_PlayedAudio = new List<string>();
 
@@ -60,6 +63,12 @@ public class AppGame : MonoBehaviour
         {
             GameSession.Instance.Update();
         }
+    }
+
+    /// <summary>The height of the screen in UI units (the UI root's adapted height); the screen's own without a root.</summary>
+    public static int GetAdaptationHeight()
+    {
+        return UIRoot.list.Count > 0 ? UIRoot.list[0].activeHeight : Screen.height;
     }
 
     /// <summary>The kind of device: 1 Android, 2 iPhone, 0 any other.</summary>

@@ -90,6 +90,10 @@ public static class DataManager
         GG_EverydayMustDoGift.mTemplateList = LoadTable<GG_EverydayMustDoGift>(ReadData("GG_EverydayMustDoGift"));
         TreasureTarget.mTemplateList = LoadTable<TreasureTarget>(ReadData("TreasureTarget"));
         CTimeZoneMgr.Instance.mTimeInfos = LoadTable<CTimeInfo>(ReadData("TimeZone"));
+        Struct_SMJDInfo.mTemplateList = LoadTable<Struct_SMJDInfo>(ReadData("Struct_SMJDInfo"));
+        Struct_Duplicate.mTemplateList = LoadTable<Struct_Duplicate>(ReadData("Struct_Duplicate"));
+        CreaturePrototype.mTemplateList = LoadTable<CreaturePrototype>(ReadData("CreaturePrototype"));
+        MapInfo.mTemplateList = LoadTable<MapInfo>(ReadData("MapInfo"));
         AudioPrototype.mTemplateList.Clear();
         foreach (AudioPrototype row in LoadRows<AudioPrototype>(ReadData("AudioPrototype")))
         {
@@ -340,6 +344,48 @@ public static class DataManager
         uint now = Hero.MyHero.GameServerTime;
         uint left = endTime > now ? endTime - now : 0;
         return StringBuilderManager.FormatStr((left / 3600).ToString(format), ":", (left / 60 % 60).ToString(format), ":", (left % 60).ToString(format));
+    }
+
+    /// <summary>
+    /// A count of seconds as hours:minutes:seconds, each number written with format ("D2":
+    /// 01:02:05). Every caller passes nType 1, the only display there is.
+    /// </summary>
+    public static string GetRemainTimeByTimeStamp(uint seconds, int nType, string format = "D2")
+    {
+        return StringBuilderManager.FormatStr((seconds / 3600).ToString(format), ":", (seconds / 60 % 60).ToString(format), ":", (seconds % 60).ToString(format));
+    }
+
+    /// <summary>The item that stands for a currency in reward lists (the Names table); 0 when none does.</summary>
+    public static uint GetCurrencyTypeItemId(CurrencyType type)
+    {
+        uint itemId;
+        return uint.TryParse(GetName("CurrencyItem", (uint)type), out itemId) ? itemId : 0;
+    }
+
+    /// <summary>The items a copy (by map id) rewards, with their counts; none for an unknown copy.</summary>
+    public static List<ZalleVik.UIItemData> GetDuplicateReward(uint mapId)
+    {
+        List<ZalleVik.UIItemData> rewards = new List<ZalleVik.UIItemData>();
+        Struct_Duplicate duplicate;
+        if (Struct_Duplicate.mTemplateList.TryGetValue(mapId, out duplicate))
+        {
+            for (int i = 0; i < duplicate.reward_item.Length; i++)
+            {
+                RewardItem item = new RewardItem();
+                item.mItemId = duplicate.reward_item[i];
+                item.mCount = i < duplicate.reward_num.Length ? duplicate.reward_num[i] : 1;
+                item.mCanShowIntro = true;
+                rewards.Add(item);
+            }
+        }
+        return rewards;
+    }
+
+    /// <summary>The sprite of a copy grade: common_normal_ and the grade in small letters (common_normal_sss).</summary>
+    public static string GetappraiseSpName(DuplicateHandler.ActInsRate rate)
+    {
+        string name = rate.ToString();
+        return "common_normal_" + name.Substring(name.LastIndexOf('_') + 1).ToLowerInvariant();
     }
 
     /// <summary>The avatar model of a player class.</summary>

@@ -26,6 +26,7 @@ public class GameSession : NetSession
     public TeamHandler m_TeamHandler;
     public QuestHandler m_QuestHandler;
     public BiaoJuHandler m_BiaoJuHandler;
+    public GangLeagueHandler m_GangLeagueHandler;
 
     public GameSession(Hero hero)
     {
@@ -39,6 +40,7 @@ public class GameSession : NetSession
         m_TeamHandler = new TeamHandler(this);
         m_QuestHandler = new QuestHandler(this);
         m_BiaoJuHandler = new BiaoJuHandler(this);
+        m_GangLeagueHandler = new GangLeagueHandler(this);
     }
 
     public override void HandlePacket(NetPacket packet)
@@ -67,6 +69,15 @@ public class GameSession : NetSession
             text = StringBuilderManager.Format(text, args);
         }
         PromptBoxMgr.Instance.PopPromtpBubblingBox(text, true);
+    }
+
+    /// <summary>Leaves the copy the hero is in; bLeave false stays.</summary>
+    public void SendLeaveInstance(bool bLeave)
+    {
+        NetPacket packet = NetPacket.CreateNetPacket((ushort)GAME_OPCODE.CMSG_LEAVE_INSTANCE, 0);
+        packet.InitMemory();
+        packet.Write(bLeave);
+        SendPacket(packet);
     }
 
     /// <summary>Ends the talk with an NPC that was about a quest.</summary>

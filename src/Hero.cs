@@ -77,6 +77,12 @@ public class Hero : Locatable
     /// <summary>The hero's 32-bit attributes by HUMAN_FIELD.</summary>
     public Dictionary<uint, int> m_I32Values = new Dictionary<uint, int>();
 
+    /// <summary>The hero's ShiMenJinDi challenge (floors, record, wipe-out), as the server last told it.</summary>
+    public CShiMenJinDiInfo m_ShiMenJinDiInfo;
+
+    /// <summary>When each boss comes back (server time), by MAKE_UInt64(server id, creature id).</summary>
+    public Dictionary<ulong, uint> m_BossRefreshTime = new Dictionary<ulong, uint>();
+
     public Hero() : base(ObjectDef.OBJECT_TYPE.TYPE_PLAYER)
     {
     }
@@ -127,6 +133,13 @@ public class Hero : Locatable
             return 0;
         }
         return value * row.ratios[playerClass - 1] / 100;
+    }
+
+    /// <summary>When a boss of a server comes back (server time); 0 when it is up or unknown.</summary>
+    public uint GetBossRefreshTime(uint creatureId, uint sid)
+    {
+        uint time;
+        return m_BossRefreshTime.TryGetValue((ulong)sid << 32 | creatureId, out time) ? time : 0;
     }
 
     public int GetI32Value(uint field)

@@ -40,4 +40,21 @@ public class PlayerController : LocatableController
     {
         m_bAutoCombat = false;
     }
+
+    /// <summary>The hero fights on his own from now on; bNotify tells the views.</summary>
+    public void StartAutoCombat(bool bNotify)
+    {
+        m_bAutoCombat = true;
+        if (bNotify)
+        {
+            MPEventManager.Instance.AddNewEvent(MPETypes.START_AUTO_COMBAT);
+        }
+    }
+
+    /// <summary>The fight is over: the hero's own fighting is released (it stops) and the views are told.</summary>
+    public void ManulReleaseCombp()
+    {
+        m_bAutoCombat = false;
+        MPEventManager.Instance.AddNewEvent(MPETypes.END_AUTO_COMBAT);
+    }
 }

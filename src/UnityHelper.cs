@@ -8,4 +8,41 @@ public static class UnityHelper
     {
         MessageManager.Instance.PopMsgBox(DataManager.GetStringLangById(40000076), DataManager.GetCommandName(CommandName.eOK), null);
     }
+
+    /// <summary>
+    /// Sets a button up: usable (bShow) or greyed out, the text of its label at fontSize, and its
+    /// sprite when spriteName is not empty.
+    /// </summary>
+    public static void ShowOrHideBtn(UIButton btn, bool bShow, string text, string spriteName, int fontSize)
+    {
+        btn.isEnabled = bShow;
+        if (spriteName.Length > 0)
+        {
+            btn.normalSprite = spriteName;
+        }
+        UILabel label = btn.GetComponentInChildren<UILabel>();
+        if (label != null)
+        {
+            label.text = text;
+            label.fontSize = fontSize;
+        }
+    }
+
+    /// <summary>The first object named name below root (root itself not included), searched depth first; null when none.</summary>
+    public static UnityEngine.GameObject Find(UnityEngine.GameObject root, string name)
+    {
+        foreach (UnityEngine.Transform child in root.transform)
+        {
+            if (child.name == name)
+            {
+                return child.gameObject;
+            }
+            UnityEngine.GameObject found = Find(child.gameObject, name);
+            if (found != null)
+            {
+                return found;
+            }
+        }
+        return null;
+    }
 }

@@ -46,7 +46,7 @@ public class sdmb_ShiMenJinDi : AnimationForm
     protected override void Update()
     {
         base.Update();
-        if (Hero.MyHero.m_ShiMenJinDiInfo.WipeOutState == (uint)Shimenjindi_wipe_state.SWS_WIPE_ING_STATE)
+        if (Hero.MyHero.m_ShiMenJinDiInfo.WipeOutState == (uint)SMJD_WIPESTATE.WIPEOUTING)
         {
             // Wipe-out lasts one mWipeoutTime per floor skipped, e.g. floors 10 to 30 at 60
             // seconds each gives 1200 seconds in total.
@@ -107,7 +107,7 @@ public class sdmb_ShiMenJinDi : AnimationForm
 
     void PrepareData()
     {
-        if (Hero.MyHero.m_ShiMenJinDiInfo.WipeOutState == (uint)Shimenjindi_wipe_state.SWS_NORMAL_STATE)
+        if (Hero.MyHero.m_ShiMenJinDiInfo.WipeOutState == (uint)SMJD_WIPESTATE.WIPEOUTNOTSTART)
         {
             GetRewardBtn.gameObject.SetActive(false);
             WipeOutBtn.gameObject.SetActive(true);
@@ -128,7 +128,7 @@ public class sdmb_ShiMenJinDi : AnimationForm
                     string.Empty, 22);
             }
         }
-        else if (Hero.MyHero.m_ShiMenJinDiInfo.WipeOutState == (uint)Shimenjindi_wipe_state.SWS_WIPE_ING_STATE)
+        else if (Hero.MyHero.m_ShiMenJinDiInfo.WipeOutState == (uint)SMJD_WIPESTATE.WIPEOUTING)
         {
             GetRewardBtn.gameObject.SetActive(false);
             WipeOutBtn.gameObject.SetActive(true);
@@ -138,7 +138,7 @@ public class sdmb_ShiMenJinDi : AnimationForm
                 string.Empty, 22);
             WipeOutTimeLabel.gameObject.SetActive(true);
         }
-        else if (Hero.MyHero.m_ShiMenJinDiInfo.WipeOutState == (uint)Shimenjindi_wipe_state.SWS_WIPE_COMPLETE)
+        else if (Hero.MyHero.m_ShiMenJinDiInfo.WipeOutState == (uint)SMJD_WIPESTATE.WIPEOUTDONE_NOT_GETREWARD)
         {
             GetRewardBtn.gameObject.SetActive(true);
             UnityHelper.ShowOrHideBtn(GetRewardBtn,
@@ -148,7 +148,7 @@ public class sdmb_ShiMenJinDi : AnimationForm
             WipeOutBtn.gameObject.SetActive(false);
             WipeOutTimeLabel.gameObject.SetActive(false);
         }
-        else if (Hero.MyHero.m_ShiMenJinDiInfo.WipeOutState == (uint)Shimenjindi_wipe_state.SWS_WIPE_REWARD)
+        else if (Hero.MyHero.m_ShiMenJinDiInfo.WipeOutState == (uint)SMJD_WIPESTATE.WIPEOUTDONE_GETREWARD)
         {
             GetRewardBtn.gameObject.SetActive(true);
             UnityHelper.ShowOrHideBtn(GetRewardBtn,
@@ -204,7 +204,7 @@ public class sdmb_ShiMenJinDi : AnimationForm
     /// </summary>
     public void CheckWipeOutReward()
     {
-        if (Hero.MyHero.m_ShiMenJinDiInfo.WipeOutState == (uint)Shimenjindi_wipe_state.SWS_WIPE_COMPLETE)
+        if (Hero.MyHero.m_ShiMenJinDiInfo.WipeOutState == (uint)SMJD_WIPESTATE.WIPEOUTDONE_NOT_GETREWARD)
         {
             Hero.MyHero.GameServerSession.m_TeamHandler.SendGetSMJDWipeOutReward();
         }
@@ -348,9 +348,7 @@ public class sdmb_ShiMenJinDi : AnimationForm
 
     public void OnClickChallenge()
     {
-        // ShowInfo is read here before the null check further down, so it must have been set by
-        // PrepareData before this point.
-        if (ShowInfo.type == 1)
+        if (ShowInfo != null && ShowInfo.type == 1)
         {
             // A leader with online members, or a player who is not following anyone, passes
             // straight through. Only a follower is asked to leave first.
@@ -369,7 +367,7 @@ public class sdmb_ShiMenJinDi : AnimationForm
                 return;
             }
         }
-        else if (ShowInfo.type > 1)
+        else if (ShowInfo != null && ShowInfo.type > 1)
         {
             if (Hero.MyHero.m_Team == null)
             {
@@ -402,7 +400,7 @@ public class sdmb_ShiMenJinDi : AnimationForm
             PromptBoxMgr.Instance.PopPromtpBubblingBox(DataManager.GetStringLangById(17021), true);
             return;
         }
-        if (Hero.MyHero.m_ShiMenJinDiInfo.WipeOutState == (uint)Shimenjindi_wipe_state.SWS_WIPE_COMPLETE)
+        if (Hero.MyHero.m_ShiMenJinDiInfo.WipeOutState == (uint)SMJD_WIPESTATE.WIPEOUTDONE_NOT_GETREWARD)
         {
             PromptBoxMgr.Instance.PopPromtpBubblingBox(DataManager.GetStringLangById(17047),true);
             return;

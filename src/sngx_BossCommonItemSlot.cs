@@ -61,7 +61,7 @@ public class sngx_BossCommonItemSlot : UIItemSlot
 		this.gbDead.SetActive(true);
 		this.mItemData = base.GetItemData<BossTreasure>();
 		// mOpenView minus 2261 gives the main type, e.g. 2261 maps to 0.
-		this.nMainType = (BossTreasure.MainType)(sngx_BossTreasureTableForm.mInstance.mOpenView - 2260u - 1u);
+		this.nMainType = (BossTreasure.MainType)((uint)sngx_BossTreasureTableForm.mInstance.mOpenView - 2260u - 1u);
 		if (this.mItemData != null && this.mItemData.mCreature != null)
 		{
 			CreaturePrototype mCreature = this.mItemData.mCreature;
