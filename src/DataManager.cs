@@ -105,6 +105,10 @@ public static class DataManager
         MountAyakashiLevelUp.mTemplateList = LoadTable<MountAyakashiLevelUp>(ReadData("MountAyakashiLevelUp"));
         MountIllusionLevelUp.mTemplateList = LoadTable<MountIllusionLevelUp>(ReadData("MountIllusionLevelUp"));
         ItemMount.mTemplateList = LoadTable<ItemMount>(ReadData("ItemMount"));
+        Struct_SMJDInfo.mTemplateList = LoadTable<Struct_SMJDInfo>(ReadData("Struct_SMJDInfo"));
+        Struct_Duplicate.mTemplateList = LoadTable<Struct_Duplicate>(ReadData("Struct_Duplicate"));
+        CreaturePrototype.mTemplateList = LoadTable<CreaturePrototype>(ReadData("CreaturePrototype"));
+        MapInfo.mTemplateList = LoadTable<MapInfo>(ReadData("MapInfo"));
         AudioPrototype.mTemplateList.Clear();
         foreach (AudioPrototype row in LoadRows<AudioPrototype>(ReadData("AudioPrototype")))
         {
@@ -409,6 +413,32 @@ public static class DataManager
             return StringBuilderManager.FormatStr((seconds / 3600).ToString(format), ":", (seconds / 60 % 60).ToString(format), ":", (seconds % 60).ToString(format));
         }
         return StringBuilderManager.FormatStr((seconds / 60).ToString(format), ":", (seconds % 60).ToString(format));
+    }
+
+    /// <summary>The items a copy (by map id) rewards, with their counts; none for an unknown copy.</summary>
+    public static List<ZalleVik.UIItemData> GetDuplicateReward(uint mapId)
+    {
+        List<ZalleVik.UIItemData> rewards = new List<ZalleVik.UIItemData>();
+        Struct_Duplicate duplicate;
+        if (Struct_Duplicate.mTemplateList.TryGetValue(mapId, out duplicate))
+        {
+            for (int i = 0; i < duplicate.reward_item.Length; i++)
+            {
+                RewardItem item = new RewardItem();
+                item.mItemId = duplicate.reward_item[i];
+                item.mCount = i < duplicate.reward_num.Length ? duplicate.reward_num[i] : 1;
+                item.mCanShowIntro = true;
+                rewards.Add(item);
+            }
+        }
+        return rewards;
+    }
+
+    /// <summary>The sprite of a copy grade: common_normal_ and the grade in small letters (common_normal_sss).</summary>
+    public static string GetappraiseSpName(DuplicateHandler.ActInsRate rate)
+    {
+        string name = rate.ToString();
+        return "common_normal_" + name.Substring(name.LastIndexOf('_') + 1).ToLowerInvariant();
     }
 
     /// <summary>The avatar model of a player class.</summary>

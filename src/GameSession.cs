@@ -33,6 +33,7 @@ public class GameSession : NetSession
     public ArenaHandler m_ArenaHandler;
     public MarrySysHandle m_MarrySysHandle;
     public ModuleHandler m_ModuleHandler;
+    public GangLeagueHandler m_GangLeagueHandler;
 
     public GameSession(Hero hero)
     {
@@ -53,6 +54,7 @@ public class GameSession : NetSession
         m_ArenaHandler = new ArenaHandler(this);
         m_MarrySysHandle = new MarrySysHandle(this);
         m_ModuleHandler = new ModuleHandler(this);
+        m_GangLeagueHandler = new GangLeagueHandler(this);
     }
 
     public override void HandlePacket(NetPacket packet)
@@ -81,6 +83,15 @@ public class GameSession : NetSession
             text = StringBuilderManager.Format(text, args);
         }
         PromptBoxMgr.Instance.PopPromtpBubblingBox(text, true);
+    }
+
+    /// <summary>Leaves the copy the hero is in; bLeave false stays.</summary>
+    public void SendLeaveInstance(bool bLeave)
+    {
+        NetPacket packet = NetPacket.CreateNetPacket((ushort)GAME_OPCODE.CMSG_LEAVE_INSTANCE, 0);
+        packet.InitMemory();
+        packet.Write(bLeave);
+        SendPacket(packet);
     }
 
     /// <summary>Ends the talk with an NPC that was about a quest.</summary>

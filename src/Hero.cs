@@ -98,6 +98,11 @@ public class Hero : Locatable
     /// <summary>Seconds until the siege's snap starts; whether the hero's gang holds the city.</summary>
     public float m_battleSnapCountDown;
     public bool m_isCountryGang;
+    /// <summary>The hero's ShiMenJinDi challenge (floors, record, wipe-out), as the server last told it.</summary>
+    public CShiMenJinDiInfo m_ShiMenJinDiInfo;
+
+    /// <summary>When each boss comes back (server time), by MAKE_UInt64(server id, creature id).</summary>
+    public Dictionary<ulong, uint> m_BossRefreshTime = new Dictionary<ulong, uint>();
 
     public Hero() : base(ObjectDef.OBJECT_TYPE.TYPE_PLAYER)
     {
@@ -227,6 +232,13 @@ public class Hero : Locatable
             return 0;
         }
         return value * row.ratios[playerClass - 1] / 100;
+    }
+
+    /// <summary>When a boss of a server comes back (server time); 0 when it is up or unknown.</summary>
+    public uint GetBossRefreshTime(uint creatureId, uint sid)
+    {
+        uint time;
+        return m_BossRefreshTime.TryGetValue((ulong)sid << 32 | creatureId, out time) ? time : 0;
     }
 
     public int GetI32Value(uint field)
