@@ -60,6 +60,7 @@ public class AppGame : MonoBehaviour
         {
             GameSession.Instance.Update();
         }
+        CombatLogMgr.Instance.Update();
     }
 
     /// <summary>The kind of device: 1 Android, 2 iPhone, 0 any other.</summary>
@@ -92,6 +93,13 @@ public class AppGame : MonoBehaviour
             }
         }
         return null;
+    }
+
+    /// <summary>The controller of a server object, null when it is not in the scene.</summary>
+    public LocatableController GetLocatableController(ObjGUID guid)
+    {
+        GameObject go = GetGameObject(guid);
+        return go != null ? go.GetComponent<LocatableController>() : null;
     }
 
     /// <summary>The quests have changed: the NPCs of the map redraw their quest marks.</summary>

@@ -25,6 +25,8 @@ public class AppStart : MonoBehaviour
         DataManager.Init();
         ActivityMgr.Instance.LoadAllActivity();
         gameObject.AddComponent<MPEventManager>();
+        gameObject.AddComponent<CoolDownMgr>();
+        CombatLogMgr.Instance.Init();
         CreateUILayer();
         Hero.MyHero = new Hero();
         new GameSession(Hero.MyHero);

@@ -57,16 +57,13 @@ public class CombatLogMgr
         for (int i = 0; i < m_list.Count; ++i)
         {
             LocatableController controler = AppGame.Instance.GetLocatableController(m_list[i].m_defender);
-            // Time.time is cast to uint before the multiply, so whole seconds only: 2.9 s gives
-            // 2000 ms. The subtraction is unsigned, so a timer later than now wraps to a huge
-            // value.
-            uint uTimer = (uint)Time.time * 1000 - m_list[i].m_infoshowTimer;
+            // The subtraction is unsigned, so a timer later than now wraps to a huge value.
+            uint uTimer = (uint)(Time.time * 1000) - m_list[i].m_infoshowTimer;
             // An entry is kept while its defender has no controller, however long it has waited.
             if (controler != null && uTimer > m_list[i].m_infoshowDelay)
             {
-                // After RemoveAt the next entry shifts into slot i and the loop still increments,
-                // so that entry is not checked until the next frame.
                 m_list.RemoveAt(i);
+                --i;
             }
         }
     }

@@ -43,7 +43,7 @@ public class CoolDown
     public bool IsNeedNotifyObserver()
     {
         //通用技能冷却和全局冷却，结束时不需要通知界面
-        bool bNeedNotify = (m_nType != (uint)COOLDOWN_TYPE.COOLDOWN_GLOBAL && m_nSubType == (uint)COOLDOWN_SPELL_SUBTYPE.COOLDOWN_SPELL);
+        bool bNeedNotify = (m_nType != (uint)CooldownTypes.COOLDOWN_TYPE_GLOBAL && m_nSubType == (uint)COOLDOWN_SPELL_SUBTYPE.COOLDOWN_SPELL);
         return bNeedNotify;
     }
 
@@ -121,7 +121,7 @@ public class CoolDownMgr : MonoBehaviour
 {
     //主类型的处理
     public delegate void t_handler_ptr(CoolDown pCoolDown);
-    public static t_handler_ptr[] m_handlerType = new t_handler_ptr[(int)COOLDOWN_TYPE.COOLDOWN_MAX] { null, null, null };
+    public static t_handler_ptr[] m_handlerType = new t_handler_ptr[(int)CooldownTypes.COOLDOWN_TYPE_NUM] { null, null, null };
 
     //子类型的SPELL的处理 -1, 技能， - 2. 物品
     public static t_handler_ptr[] m_handlerSubTypeSpell = new t_handler_ptr[(int)COOLDOWN_SPELL_SUBTYPE.COOLDOWN_SPELL_MAX] { null, null };
@@ -137,9 +137,9 @@ public class CoolDownMgr : MonoBehaviour
     public CoolDownMgr()
     {
         //注册处理
-        m_handlerType[(int)COOLDOWN_TYPE.COOLDOWN_DEFAULT] += Handler_AddSpell;
-        m_handlerType[(int)COOLDOWN_TYPE.COOLDOWN_CATEGORY] += Handler_AddCategory;
-        m_handlerType[(int)COOLDOWN_TYPE.COOLDOWN_GLOBAL] += Handler_AddGlobal;
+        m_handlerType[(int)CooldownTypes.COOLDOWN_TYPE_SPELL] += Handler_AddSpell;
+        m_handlerType[(int)CooldownTypes.COOLDOWN_TYPE_CATEGORY] += Handler_AddCategory;
+        m_handlerType[(int)CooldownTypes.COOLDOWN_TYPE_GLOBAL] += Handler_AddGlobal;
 
         m_handlerSubTypeSpell[(int)COOLDOWN_SPELL_SUBTYPE.COOLDOWN_SPELL] += Handler_AddSpell_Spell;
         m_handlerSubTypeSpell[(int)COOLDOWN_SPELL_SUBTYPE.COOLDOWN_ITEM] += Handler_AddSpell_Item;
@@ -197,7 +197,7 @@ public class CoolDownMgr : MonoBehaviour
     public void AddCoolDownEx(uint nType, uint nSubType, uint nKey, uint nTime, uint nRemainTime, uint nId)
     {
         //类型是否有效
-        if (nType < 0 || nType >= (uint)COOLDOWN_TYPE.COOLDOWN_MAX || nSubType < 0 || nSubType >= (uint)COOLDOWN_SPELL_SUBTYPE.COOLDOWN_SPELL_MAX)
+        if (nType < 0 || nType >= (uint)CooldownTypes.COOLDOWN_TYPE_NUM || nSubType < 0 || nSubType >= (uint)COOLDOWN_SPELL_SUBTYPE.COOLDOWN_SPELL_MAX)
         {
             return;
         }
