@@ -83,7 +83,7 @@ public class Automat
     }
 
     /// <summary>
-    /// Fallback to Resources.Load with the same path. The cache is checked again because another
+    /// Fallback to Resources.Load with the same path less its extension. The cache is checked again because another
     /// instance may have loaded this ID in the meantime.
     /// </summary>
     private void BundleLoadFail(LoadFinishedProcessor _customParams)
@@ -91,7 +91,7 @@ public class Automat
         if (!m_FileAutomatData.ContainsKey(m_nScriptID))
         {
             UnityEngine.Object textObject = null;
-            string filePath = _fileName;
+            string filePath = Path.ChangeExtension(_fileName, null);
             textObject = Resources.Load(filePath);
             if (textObject != null)
             {

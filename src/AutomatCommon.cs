@@ -29,15 +29,11 @@ public class CallFunc
         return false;
     }
 
-    /// <summary>
-    /// Compares name with funcName, not with kwargc_names, so the first keyword argument is
-    /// returned whenever name equals the function name.
-    /// </summary>
     public bool GetToken(string name, ref AutomatToken tok)
     {
         for (int i = 0; i < kwargcs.Count; ++i)
         {
-            if (name == funcName)
+            if (name == kwargc_names[i])
             {
                 tok = kwargcs[i];
                 return true;

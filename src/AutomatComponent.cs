@@ -33,6 +33,7 @@ public class AutomatComponent : MonoBehaviour
     }
     
     private int m_nHeartBeatCount = 0;
+    private int m_nHeartBeatStart = 0;
     /// <summary>
     /// Used as a stack. Index Count - 1 is the running automat, and lower entries resume when the
     /// ones above reach "exit".
@@ -142,9 +143,8 @@ public class AutomatComponent : MonoBehaviour
                 // Cleared so the test script is loaded only once.
                 m_nScriptID = 0;
             }
-            // Timers get the full accumulated time, e.g. 620 ms when the counter restarted at 120
-            // and 500 ms have passed since.
-            UpdateTimer(m_nHeartBeatCount);
+            // Timers get the time since the counter restarted, not the restart offset.
+            UpdateTimer(m_nHeartBeatCount - m_nHeartBeatStart);
             while (m_auAutomatData.Count > 0)
             {
                 // 0 means the top automat waits for the next beat. 1 means it reached "exit" and
@@ -171,7 +171,7 @@ public class AutomatComponent : MonoBehaviour
         if (m_nHeartBeatCount > m_nHeartBeat)
         {
             ResetEnterLeave();
-            m_nHeartBeatCount = AutomatCommon.RandomInt(0, 300);
+            m_nHeartBeatCount = m_nHeartBeatStart = AutomatCommon.RandomInt(0, 300);
         }
     }
 
@@ -194,17 +194,17 @@ public class AutomatComponent : MonoBehaviour
 
         }
 
-        // A state named "exit", in any case, ends the automat; returning 1 tells Update to pop it.
-        if (automat.m_pState != null && String.Compare(automat.m_pState.m_strName, "exit", true) == 0)
-        {
-            return 1;
-        }
-
         // The entry instructions may have pushed another automat. Returning -1 pauses this one
         // with its new state already set.
         if (automat != m_auAutomatData[m_auAutomatData.Count - 1])
         {
             return -1;
+        }
+
+        // A state named "exit", in any case, ends the automat; returning 1 tells Update to pop it.
+        if (automat.m_pState != null && String.Compare(automat.m_pState.m_strName, "exit", true) == 0)
+        {
+            return 1;
         }
 
         UpdateState(automat.m_pState, AutomatCommon.UpdateMode.STATE_UPDATE);

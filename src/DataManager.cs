@@ -86,6 +86,7 @@ public static class DataManager
         GlobalVar.mTemplateList = LoadTable<GlobalVar>(ReadData("GlobalVar"));
         ActivityPrototype.mTemplateList = LoadTable<ActivityPrototype>(ReadData("ActivityPrototype"));
         ActivityPrize.mTemplateList = LoadTable<ActivityPrize>(ReadData("ActivityPrize"));
+        ClientScriptsDef.mTemplateList = LoadTable<ClientScriptsDef>(ReadData("ClientScriptsDef"));
         ItemBoxAct.mTemplateList = LoadTable<ItemBoxAct>(ReadData("ItemBoxAct"));
         GG_EverydayMustDoGift.mTemplateList = LoadTable<GG_EverydayMustDoGift>(ReadData("GG_EverydayMustDoGift"));
         TreasureTarget.mTemplateList = LoadTable<TreasureTarget>(ReadData("TreasureTarget"));
