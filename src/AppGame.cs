@@ -61,6 +61,11 @@ public class AppGame : MonoBehaviour
             GameSession.Instance.Update();
         }
         CombatLogMgr.Instance.Update();
+        if (m_TimeSlowEnd >= 0f && Time.unscaledTime >= m_TimeSlowEnd)
+        {
+            m_TimeSlowEnd = -1f;
+            Time.timeScale = 1f;
+        }
     }
 
     /// <summary>The kind of device: 1 Android, 2 iPhone, 0 any other.</summary>
@@ -81,6 +86,22 @@ public class AppGame : MonoBehaviour
     {
         m_PlayedAudio.Add(audioName);
     }
+
+    /// <summary>A sound played at a place in the world.</summary>
+    public void PlayAudio(string audioName, bool bLoop, Vector3 position)
+    {
+        PlayAudio(audioName, bLoop);
+        AudioController.Play(audioName);
+    }
+
+    /// <summary>Slows time to scale for duration seconds (of real time).</summary>
+    public void StartTimeSlow(float scale, float duration)
+    {
+        Time.timeScale = scale;
+        m_TimeSlowEnd = Time.unscaledTime + duration;
+    }
+
+    private float m_TimeSlowEnd = -1f;
 
     /// <summary>The scene object of a server object, null when it is not in the scene.</summary>
     public GameObject GetGameObject(ObjGUID guid)

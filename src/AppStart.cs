@@ -26,6 +26,10 @@ public class AppStart : MonoBehaviour
         ActivityMgr.Instance.LoadAllActivity();
         gameObject.AddComponent<MPEventManager>();
         gameObject.AddComponent<CoolDownMgr>();
+        GameObject sceneCamera = new GameObject("SceneCamera");
+        sceneCamera.transform.parent = transform;
+        sceneCamera.AddComponent<Camera>();
+        sceneCamera.AddComponent<CameraController>();
         CombatLogMgr.Instance.Init();
         CreateUILayer();
         Hero.MyHero = new Hero();

@@ -205,6 +205,12 @@ public static class DataManager
         return mErrorPrompts.TryGetValue(errorCode, out row) ? GetStringLangById(row.langId) : string.Empty;
     }
 
+    /// <summary>The music clip of an audio id (Names table, kind Audio).</summary>
+    public static string GetAudioClipById(uint id)
+    {
+        return GetName("Audio", id);
+    }
+
     private static string GetName(string kind, uint id)
     {
         string text;

@@ -85,8 +85,8 @@ public class EffectEventDelegate
 
     /// <summary>
     /// Argument count picks the overload: "musicsfx|clipId", "|clipId|volume" or
-    /// "|clipId|volume|interval". A bad volume or interval parses to 0, not the default, because
-    /// TryParse overwrites its out value. A non-numeric clip id throws.
+    /// "|clipId|volume|interval". A bad interval parses to 0 and a bad volume keeps 1. A non-numeric
+    /// clip id throws.
     /// </summary>
     public static void ParseSoundMusic(GameObject gameObject, string[] commands)
     {
@@ -95,13 +95,13 @@ public class EffectEventDelegate
             float atk_interval = 0f;
             float.TryParse(commands[3], out atk_interval);
             float vol2 = 1f;
-            float.TryParse(commands[2], out vol2);
+            if (!float.TryParse(commands[2], out vol2)) vol2 = 1f;
             AudioController.PlayMusic(DataManager.GetAudioClipById(uint.Parse(commands[1])), vol2, 0f, atk_interval);
         }
         else if (commands.Length >= 3)
         {
             float vol = 1f;
-            float.TryParse(commands[2], out vol);
+            if (!float.TryParse(commands[2], out vol)) vol = 1f;
             AudioController.PlayMusic(DataManager.GetAudioClipById(uint.Parse(commands[1])), vol);
         }
         else if (commands.Length >= 2)

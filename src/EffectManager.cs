@@ -47,6 +47,18 @@ public class EffectManager
     /// </summary>
     public long PlayEffect(string effectName, GameObject parent, bool loop, Vector3 position, Quaternion rotation, Vector3 scale)
     {
+        return PlayEffect(effectName, parent, loop, position, rotation, scale, false, null, null);
+    }
+
+    /// <summary>An effect at its parent's place, its scale one.</summary>
+    public long PlayEffect(string effectName, GameObject parent, bool loop, bool uiLayer, LoadFinishedProcessor.LoadFinishedCallback onLoaded, LoadFinishedProcessor.LoadEventCallback onFailed)
+    {
+        return PlayEffect(effectName, parent, loop, parent.transform.position, parent.transform.rotation, Vector3.one, uiLayer, onLoaded, onFailed);
+    }
+
+    /// <summary>As above; uiLayer puts the effect on the UI layer, and onLoaded / onFailed hear how the load ended.</summary>
+    public long PlayEffect(string effectName, GameObject parent, bool loop, Vector3 position, Quaternion rotation, Vector3 scale, bool uiLayer, LoadFinishedProcessor.LoadFinishedCallback onLoaded, LoadFinishedProcessor.LoadEventCallback onFailed)
+    {
         List<long> gone = new List<long>();
         foreach (KeyValuePair<long, GameObject> effect in m_Effects)
         {
@@ -70,6 +82,10 @@ public class EffectManager
         holder.transform.position = position;
         holder.transform.rotation = rotation;
         holder.transform.localScale = scale;
+        if (uiLayer)
+        {
+            holder.layer = LayerMask.NameToLayer("UI");
+        }
         m_Effects[effectId] = holder;
 
         ResourceManager.Instance.LoadGameObjectBundle(holder, EffectDir + effectName, effectName,
@@ -84,10 +100,18 @@ public class EffectManager
                     }
                     Object.Destroy(holder, duration);
                 }
+                if (onLoaded != null)
+                {
+                    onLoaded(obj, customParams);
+                }
             },
             delegate (LoadFinishedProcessor customParams)
             {
                 RemoveEffect(effectId);
+                if (onFailed != null)
+                {
+                    onFailed(customParams);
+                }
             });
         return effectId;
     }

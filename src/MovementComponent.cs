@@ -13,6 +13,16 @@ public class MovementComponent : MonoBehaviour
         m_FindWayQuestId = questId;
     }
 
+    /// <summary>The three fly speeds an animation applies (as the event gives them).</summary>
+    public int[] m_FlySpeed = new int[3];
+
+    public void ApplyFlySpeed(int speed0, int speed1, int speed2)
+    {
+        m_FlySpeed[0] = speed0;
+        m_FlySpeed[1] = speed1;
+        m_FlySpeed[2] = speed2;
+    }
+
     public void StopFindWay()
     {
         m_FindWayQuestId = 0;

@@ -7,6 +7,14 @@ public class PlayerController : LocatableController
 {
     public TutorialComponent m_TutorialComponent;
     public MovementComponent m_MovementComponent;
+    public AnimationComponent m_AnimationComponent;
+
+    /// <summary>The object the player aims at; ObjGUID_NULL when none.</summary>
+    public ObjGUID m_TargetGuid = ObjGUID.ObjGUID_NULL;
+    /// <summary>Until this time (Time.time) the player may not move.</summary>
+    public float m_PreventMoveEndTime;
+    public bool IsInWater;
+    private float m_WaterHeight;
 
     /// <summary>The boss the team fights, shown as the hero's team target.</summary>
     public ObjGUID m_TeamTargetGuid = ObjGUID.ObjGUID_NULL;
@@ -16,6 +24,7 @@ public class PlayerController : LocatableController
     {
         m_TutorialComponent = gameObject.AddComponent<TutorialComponent>();
         m_MovementComponent = gameObject.AddComponent<MovementComponent>();
+        m_AnimationComponent = gameObject.AddComponent<AnimationComponent>();
     }
 
     public void SetTeamTarget(ObjGUID targetGuid)
@@ -34,6 +43,33 @@ public class PlayerController : LocatableController
     {
         Hero.MyHero.IsFollowLeader = false;
         m_MovementComponent.StopFindWay();
+    }
+
+    public ObjGUID GetTargetNew()
+    {
+        return m_TargetGuid;
+    }
+
+    public void PreventMove(float time)
+    {
+        m_PreventMoveEndTime = Time.time + time;
+    }
+
+    public void EnterWater(float waterHeight)
+    {
+        IsInWater = true;
+        m_WaterHeight = waterHeight;
+    }
+
+    public void LeaveWater()
+    {
+        IsInWater = false;
+    }
+
+    /// <summary>The height of the surface of the water the player is in.</summary>
+    public float GetWaterHeight()
+    {
+        return m_WaterHeight;
     }
 
     public void BreakAutoCombat()
