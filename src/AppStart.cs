@@ -13,6 +13,9 @@ public class AppStart : MonoBehaviour
     public bool useExternalServer = false;
     public string External_Server_IP = string.Empty;
     public uint accountType = 0;
+    /// <summary>The colours of a refused and of an accepted aim.</summary>
+    public Color32 Red = new Color32(255, 0, 0, 255);
+    public Color32 Blue = new Color32(0, 0, 255, 255);
 
     void Awake()
     {

@@ -14,6 +14,13 @@ public class PlayerController : LocatableController
     /// <summary>Until this time (Time.time) the player may not move.</summary>
     public float m_PreventMoveEndTime;
     public bool IsInWater;
+    /// <summary>The player aims a spell by hand: the hint's direction leads.</summary>
+    public bool InManulControll;
+    /// <summary>The spell whose cast hint shows (0: none), its direction, length factor and colour.</summary>
+    public uint m_SpellHintId;
+    public Vector3 m_SpellHintDir;
+    public float m_SpellHintFactor;
+    public Color m_SpellHintColor;
     private float m_WaterHeight;
 
     /// <summary>The boss the team fights, shown as the hero's team target.</summary>
@@ -70,6 +77,42 @@ public class PlayerController : LocatableController
     public float GetWaterHeight()
     {
         return m_WaterHeight;
+    }
+
+    public void ShowSpellHintEffect(uint spellId)
+    {
+        m_SpellHintId = spellId;
+    }
+
+    public void HideSpellHintEffect()
+    {
+        m_SpellHintId = 0;
+    }
+
+    public void SetSpellHint(Vector3 dir, float factor)
+    {
+        m_SpellHintDir = dir;
+        m_SpellHintFactor = factor;
+    }
+
+    public void SetSpellHintColorError()
+    {
+        m_SpellHintColor = AppStart.Instance.Red;
+    }
+
+    /// <summary>The hint shows the accepted colour (white when highlight is off).</summary>
+    public void SetSpellHintColorRight(bool highlight)
+    {
+        m_SpellHintColor = highlight ? (Color)AppStart.Instance.Blue : Color.white;
+    }
+
+    /// <summary>The player turns to where the hint points.</summary>
+    public void SetPlayerDirBySpellHint()
+    {
+        if (m_SpellHintDir != Vector3.zero)
+        {
+            transform.forward = m_SpellHintDir;
+        }
     }
 
     public void BreakAutoCombat()

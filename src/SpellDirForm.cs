@@ -182,7 +182,8 @@ public class SpellDirForm : UIDragDropItem
         Vector3 move = UICamera.currentTouch.totalDelta * mRoot.pixelSizeAdjustment;
 		// Offsets the drag by the background anchor's local position so the vector is measured
 		// from the visual centre.
-		move -= m_CorrectBgInitPosition.transform.localPosition;
+		if (m_CorrectBgInitPosition != null)
+			move -= m_CorrectBgInitPosition.transform.localPosition;
         Vector3 moveNormal = Vector3.Normalize(move);
         float magnitude = move.magnitude;
         float factor = 1.0f;

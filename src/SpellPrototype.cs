@@ -9,4 +9,6 @@ public class SpellPrototype
 
     public uint id;
     public string spellName = string.Empty;
+    /// <summary>How the spell is aimed (SpellCastHintType); NotHint casts on a tap.</summary>
+    public uint hintType;
 }
