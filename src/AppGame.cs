@@ -63,6 +63,12 @@ public class AppGame : MonoBehaviour
         {
             GameSession.Instance.Update();
         }
+        CombatLogMgr.Instance.Update();
+        if (m_TimeSlowEnd >= 0f && Time.unscaledTime >= m_TimeSlowEnd)
+        {
+            m_TimeSlowEnd = -1f;
+            Time.timeScale = 1f;
+        }
     }
 
     /// <summary>The height of the screen in UI units (the UI root's adapted height); the screen's own without a root.</summary>
@@ -90,6 +96,22 @@ public class AppGame : MonoBehaviour
         m_PlayedAudio.Add(audioName);
     }
 
+    /// <summary>A sound played at a place in the world.</summary>
+    public void PlayAudio(string audioName, bool bLoop, Vector3 position)
+    {
+        PlayAudio(audioName, bLoop);
+        AudioController.Play(audioName);
+    }
+
+    /// <summary>Slows time to scale for duration seconds (of real time).</summary>
+    public void StartTimeSlow(float scale, float duration)
+    {
+        Time.timeScale = scale;
+        m_TimeSlowEnd = Time.unscaledTime + duration;
+    }
+
+    private float m_TimeSlowEnd = -1f;
+
     /// <summary>The scene object of a server object, null when it is not in the scene.</summary>
     public GameObject GetGameObject(ObjGUID guid)
     {
@@ -108,6 +130,13 @@ public class AppGame : MonoBehaviour
     {
         GameObject go = GetGameObject(guid);
         return go != null ? go.GetComponent<T>() : null;
+    }
+
+    /// <summary>The controller of a server object, null when it is not in the scene.</summary>
+    public LocatableController GetLocatableController(ObjGUID guid)
+    {
+        GameObject go = GetGameObject(guid);
+        return go != null ? go.GetComponent<LocatableController>() : null;
     }
 
     /// <summary>The quests have changed: the NPCs of the map redraw their quest marks.</summary>

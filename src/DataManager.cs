@@ -86,6 +86,7 @@ public static class DataManager
         GlobalVar.mTemplateList = LoadTable<GlobalVar>(ReadData("GlobalVar"));
         ActivityPrototype.mTemplateList = LoadTable<ActivityPrototype>(ReadData("ActivityPrototype"));
         ActivityPrize.mTemplateList = LoadTable<ActivityPrize>(ReadData("ActivityPrize"));
+        ClientScriptsDef.mTemplateList = LoadTable<ClientScriptsDef>(ReadData("ClientScriptsDef"));
         ItemBoxAct.mTemplateList = LoadTable<ItemBoxAct>(ReadData("ItemBoxAct"));
         GG_EverydayMustDoGift.mTemplateList = LoadTable<GG_EverydayMustDoGift>(ReadData("GG_EverydayMustDoGift"));
         TreasureTarget.mTemplateList = LoadTable<TreasureTarget>(ReadData("TreasureTarget"));
@@ -230,6 +231,12 @@ public static class DataManager
     {
         ErrorPromptRow row;
         return mErrorPrompts.TryGetValue(errorCode, out row) ? GetStringLangById(row.langId) : string.Empty;
+    }
+
+    /// <summary>The music clip of an audio id (Names table, kind Audio).</summary>
+    public static string GetAudioClipById(uint id)
+    {
+        return GetName("Audio", id);
     }
 
     private static string GetName(string kind, uint id)

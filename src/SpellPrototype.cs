@@ -12,4 +12,6 @@ public class SpellPrototype
     public uint iconId;
     public string spellDes = string.Empty;
     public uint recoveryTime;
+    /// <summary>How the spell is aimed (SpellCastHintType); NotHint casts on a tap.</summary>
+    public uint hintType;
 }

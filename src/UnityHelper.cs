@@ -9,6 +9,24 @@ public static class UnityHelper
         return new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc).AddSeconds(time);
     }
 
+    /// <summary>The first object named name under go (go itself included), depth first; null when none.</summary>
+    public static UnityEngine.GameObject Find(UnityEngine.GameObject go, string name)
+    {
+        if (go.name == name)
+        {
+            return go;
+        }
+        foreach (UnityEngine.Transform child in go.transform)
+        {
+            UnityEngine.GameObject found = Find(child.gameObject, name);
+            if (found != null)
+            {
+                return found;
+            }
+        }
+        return null;
+    }
+
     /// <summary>Tells the player that he has too few ingots and should recharge.</summary>
     public static void ShowChargeMsg()
     {
@@ -32,23 +50,5 @@ public static class UnityHelper
             label.text = text;
             label.fontSize = fontSize;
         }
-    }
-
-    /// <summary>The first object named name below root (root itself not included), searched depth first; null when none.</summary>
-    public static UnityEngine.GameObject Find(UnityEngine.GameObject root, string name)
-    {
-        foreach (UnityEngine.Transform child in root.transform)
-        {
-            if (child.name == name)
-            {
-                return child.gameObject;
-            }
-            UnityEngine.GameObject found = Find(child.gameObject, name);
-            if (found != null)
-            {
-                return found;
-            }
-        }
-        return null;
     }
 }
