@@ -35,6 +35,9 @@ public class AppGame : MonoBehaviour
     /// <summary>Holds pooled objects while they wait unused (inactive).</summary>
     public GameObject _CacheRoot;
 
+    /// <summary>The other players in the scene, by guid.</summary>
+    public Dictionary<ObjGUID, PlayerController> m_PlayersDir = new Dictionary<ObjGUID, PlayerController>();
+
     /// <summary>Seconds the map stays frozen (a floor's start banner counts it down).</summary>
     public float m_MapFreezeTime;
 

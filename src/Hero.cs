@@ -52,6 +52,8 @@ public class Hero : Locatable
 
     /// <summary>The map the hero is on and the instance of it (server id, instance id).</summary>
     public MapInfo MyMapInfo;
+    /// <summary>The siege war the hero is in; null outside one.</summary>
+    public SeizesWar m_ActiveSeizesWar;
     public SIDUID InstanceID;
 
     /// <summary>The hero's gang: its id and name, and its data once loaded.</summary>

@@ -17,6 +17,9 @@ public class Locatable
 
     protected ObjectDef.OBJECT_TYPE m_ObjectType;
 
+    /// <summary>The 64-bit attribute values the server sent, by attribute id (PropertyDefine).</summary>
+    public Dictionary<int, long> m_I64Values = new Dictionary<int, long>();
+
     public Locatable(ObjectDef.OBJECT_TYPE objectType)
     {
         m_ObjectType = objectType;
@@ -53,6 +56,13 @@ public class Locatable
         {
             onAttrDataChanged(type);
         }
+    }
+
+    /// <summary>A 64-bit attribute value; 0 when the server has not sent it.</summary>
+    public long GetI64Value(int index)
+    {
+        long value;
+        return m_I64Values.TryGetValue(index, out value) ? value : 0;
     }
 
     /// <summary>Whether the object takes part in one of the hero's quests.</summary>

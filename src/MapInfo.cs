@@ -13,4 +13,6 @@ public class MapInfo
     public uint subType;
     /// <summary>The lowest hero level that may enter.</summary>
     public uint min_level;
+    /// <summary>Whether the map holds the plague game (red and blue medicine men), whose values change the player icons.</summary>
+    public bool IsMedicineMap;
 }

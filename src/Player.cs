@@ -8,6 +8,9 @@ public class Player : Locatable
     public SIDUID m_gangId;
     /// <summary>Whether his gang holds the city (siege master).</summary>
     public bool m_isCountryGang;
+    public string m_gangName = string.Empty;
+    /// <summary>The title he wears (0: none).</summary>
+    public uint m_titleId;
 
     public Player()
         : base(ObjectDef.OBJECT_TYPE.TYPE_PLAYER)

@@ -26,6 +26,9 @@ public class PlayerController : LocatableController
     /// <summary>The boss the team fights, shown as the hero's team target.</summary>
     public ObjGUID m_TeamTargetGuid = ObjGUID.ObjGUID_NULL;
     public bool m_bAutoCombat;
+    /// <summary>The mount the player rides in the scene (0: on foot) and the angel he has called out (0: none).</summary>
+    public uint m_MountIdInClient;
+    public uint m_PlayOutAngel;
 
     void Awake()
     {
@@ -113,6 +116,12 @@ public class PlayerController : LocatableController
         {
             transform.forward = m_SpellHintDir;
         }
+    }
+
+    /// <summary>Whether the player sits on a mount in the scene.</summary>
+    public bool IsMountInClient()
+    {
+        return m_MountIdInClient != 0;
     }
 
     public void BreakAutoCombat()

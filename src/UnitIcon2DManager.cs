@@ -1,5 +1,5 @@
 using UnityEngine;
-using ObjectDef;
+using static ObjectDef;
 using System.Collections.Generic;
 using ZalleVik;
 

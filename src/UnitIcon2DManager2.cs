@@ -1,7 +1,6 @@
 using UnityEngine;
-using ObjectDef;
+using static ObjectDef;
 using System.Collections.Generic;
-using MobaProtocol;
 using ZalleVik;
 
 /// <summary>
@@ -264,11 +263,11 @@ public class UnitIcon2DManager2 : Form
             m_fLastUpdateTime = Time.realtimeSinceStartup;
             bLayerUpdate = true;
             // Adapts the radius using the previous pass's count. At 20 or more shown it shrinks by
-            // 1; at 15 or fewer it grows by 1. The checks keep it between 2 and 16.
-            if(m_nLastIconCount >= MAX_PLAYERCOUNT_REDUCE && m_nCurCheckDis >= MIN_SHOWICON_DIS) {
+            // 1; at 15 or fewer it grows by 1. The checks keep it between 3 and 15.
+            if(m_nLastIconCount >= MAX_PLAYERCOUNT_REDUCE && m_nCurCheckDis > MIN_SHOWICON_DIS) {
                 m_nCurCheckDis--;
             }
-            else if(m_nLastIconCount <= MIN_PLAYERCOUNT_ADD && m_nCurCheckDis <= MAX_SHOWICON_DIS) {
+            else if(m_nLastIconCount <= MIN_PLAYERCOUNT_ADD && m_nCurCheckDis < MAX_SHOWICON_DIS) {
                 m_nCurCheckDis++;
             }
             // Outer radius is the current radius plus 4, and both are squared. For example, radius

@@ -40,12 +40,12 @@ public class UnitIconBuilder : MonoBehaviour
 
     private void OnDestroy()
     {
+        MPEventManager.Instance.onMPEvent -= OnMPEventHandler;
         RemoveAllEvents();
     }
     public void RemoveAllEvents()
     {
         // Also called from Reset, so it must tolerate handlers that were never added.
-        MPEventManager.Instance.onMPEvent -= OnMPEventHandler;
         if (BindController != null && BindController._locatable != null)
             BindController._locatable.onAttrDataChanged -= AttrChange;
     }

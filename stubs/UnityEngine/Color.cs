@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (Color, Color32).
+// Stand-in for the Unity engine (Color, Color32, ColorUtility).
 using System;
 
 namespace UnityEngine
@@ -54,6 +54,16 @@ namespace UnityEngine
         {
             return new Color32((byte)Mathf.Round(Mathf.Clamp01(c.r) * 255f), (byte)Mathf.Round(Mathf.Clamp01(c.g) * 255f),
                 (byte)Mathf.Round(Mathf.Clamp01(c.b) * 255f), (byte)Mathf.Round(Mathf.Clamp01(c.a) * 255f));
+        }
+    }
+
+    public static class ColorUtility
+    {
+        /// <summary>The colour as eight hex digits RRGGBBAA, each channel rounded to a byte.</summary>
+        public static string ToHtmlStringRGBA(Color color)
+        {
+            Color32 c = color;
+            return string.Format("{0:X2}{1:X2}{2:X2}{3:X2}", c.r, c.g, c.b, c.a);
         }
     }
 }

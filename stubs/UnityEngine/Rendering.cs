@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's rendering classes: no renderer. Cameras project with a plain
+// Stand-in for the Unity engine's rendering classes (and Gizmos): no renderer. Cameras project with a plain
 // pinhole formula; materials keep their properties; meshes keep their arrays and bounds.
 using System;
 using System.Collections.Generic;
@@ -251,5 +251,12 @@ namespace UnityEngine
     public class SkinnedMeshRenderer : Renderer
     {
         public Mesh sharedMesh { get; set; }
+    }
+
+    /// <summary>Editor drawing aids: the colour set is kept; with no renderer a mesh draws nothing.</summary>
+    public static class Gizmos
+    {
+        public static Color color { get; set; } = Color.white;
+        public static void DrawMesh(Mesh mesh) { }
     }
 }
