@@ -1,11 +1,10 @@
-using System.Collections.Generic;
 using System.IO;
 
 /// <summary>
 /// The happy plant event's tiers, sent in the event's packet: the kind of each tier (0 claimed by
 /// hand) and the server-wide progress it needs.
 /// </summary>
-public class HappyPlantPrototype : StreamHelper.ISerializable
+public class HappyPlantPrototype : TierListPrototype<HappyPlantPrototype.RewardData>
 {
     public class RewardData : StreamHelper.ISerializable
     {
@@ -23,22 +22,5 @@ public class HappyPlantPrototype : StreamHelper.ISerializable
             StreamHelper.ToStream(rewardType, stream);
             StreamHelper.ToStream(reqScore, stream);
         }
-    }
-
-    public List<RewardData> allRewardDataList = new List<RewardData>();
-
-    /// <summary>A count of tiers, then each tier; no tiers read as an empty list.</summary>
-    public void LoadFromStream(MemoryStream stream)
-    {
-        StreamHelper.BlockSequenceFromStream(out allRewardDataList, stream);
-        if (allRewardDataList == null)
-        {
-            allRewardDataList = new List<RewardData>();
-        }
-    }
-
-    public void SaveToStream(MemoryStream stream)
-    {
-        StreamHelper.BlockSequenceToStream(allRewardDataList, stream);
     }
 }

@@ -1,10 +1,9 @@
-using System.Collections.Generic;
 using System.IO;
 
 /// <summary>
 /// The play reach event's tiers, sent in the event's packet: how many plays each tier needs.
 /// </summary>
-public class PlayReachPrototype : StreamHelper.ISerializable
+public class PlayReachPrototype : TierListPrototype<PlayReachPrototype.RewardData>
 {
     public class RewardData : StreamHelper.ISerializable
     {
@@ -19,22 +18,5 @@ public class PlayReachPrototype : StreamHelper.ISerializable
         {
             StreamHelper.ToStream(playGoalCnt, stream);
         }
-    }
-
-    public List<RewardData> allRewardDataList = new List<RewardData>();
-
-    /// <summary>A count of tiers, then each tier; no tiers read as an empty list.</summary>
-    public void LoadFromStream(MemoryStream stream)
-    {
-        StreamHelper.BlockSequenceFromStream(out allRewardDataList, stream);
-        if (allRewardDataList == null)
-        {
-            allRewardDataList = new List<RewardData>();
-        }
-    }
-
-    public void SaveToStream(MemoryStream stream)
-    {
-        StreamHelper.BlockSequenceToStream(allRewardDataList, stream);
     }
 }

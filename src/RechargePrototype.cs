@@ -1,10 +1,9 @@
-using System.Collections.Generic;
 using System.IO;
 
 /// <summary>
 /// The recharge event's tiers, sent in the event's packet: the score each tier needs.
 /// </summary>
-public class RechargePrototype : StreamHelper.ISerializable
+public class RechargePrototype : TierListPrototype<RechargePrototype.RewardData>
 {
     public class RewardData : StreamHelper.ISerializable
     {
@@ -19,22 +18,5 @@ public class RechargePrototype : StreamHelper.ISerializable
         {
             StreamHelper.ToStream(reqScore, stream);
         }
-    }
-
-    public List<RewardData> allRewardDataList = new List<RewardData>();
-
-    /// <summary>A count of tiers, then each tier; no tiers read as an empty list.</summary>
-    public void LoadFromStream(MemoryStream stream)
-    {
-        StreamHelper.BlockSequenceFromStream(out allRewardDataList, stream);
-        if (allRewardDataList == null)
-        {
-            allRewardDataList = new List<RewardData>();
-        }
-    }
-
-    public void SaveToStream(MemoryStream stream)
-    {
-        StreamHelper.BlockSequenceToStream(allRewardDataList, stream);
     }
 }
