@@ -158,53 +158,20 @@ public class NetPacket
         StreamHelper.FromStream(out value, mContent);
     }
 
-    /// <summary>An enum field, read at the width of its underlying type.</summary>
+    /// <summary>An enum field, read little-endian at the width of its underlying type.</summary>
     public void Read<T>(out T value) where T : struct, Enum
     {
-        object raw;
-        switch (Type.GetTypeCode(Enum.GetUnderlyingType(typeof(T))))
+        int size = System.Runtime.InteropServices.Marshal.SizeOf(Enum.GetUnderlyingType(typeof(T)));
+        Need(size);
+        byte[] buffer = mContent.GetBuffer();
+        long start = mContent.Position;
+        ulong raw = 0;
+        for (int i = 0; i < size; i++)
         {
-            case TypeCode.SByte:
-                sbyte s8;
-                Read(out s8);
-                raw = s8;
-                break;
-            case TypeCode.Byte:
-                byte u8;
-                Read(out u8);
-                raw = u8;
-                break;
-            case TypeCode.Int16:
-                short s16;
-                Read(out s16);
-                raw = s16;
-                break;
-            case TypeCode.UInt16:
-                ushort u16;
-                Read(out u16);
-                raw = u16;
-                break;
-            case TypeCode.UInt32:
-                uint u32;
-                Read(out u32);
-                raw = u32;
-                break;
-            case TypeCode.Int64:
-                long s64;
-                Read(out s64);
-                raw = s64;
-                break;
-            case TypeCode.UInt64:
-                ulong u64;
-                Read(out u64);
-                raw = u64;
-                break;
-            default:
-                int s32;
-                Read(out s32);
-                raw = s32;
-                break;
+            raw |= (ulong)buffer[start + i] << (8 * i);
         }
+        mContent.Position += size;
+        // Enum.ToObject truncates to the underlying width, which keeps the sign of signed values.
         value = (T)Enum.ToObject(typeof(T), raw);
     }
 

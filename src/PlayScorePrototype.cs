@@ -1,22 +1,6 @@
-using System.IO;
-
 /// <summary>
 /// The play score event's tiers, sent in the event's packet: the score each tier needs.
 /// </summary>
-public class PlayScorePrototype : TierListPrototype<PlayScorePrototype.RewardData>
+public class PlayScorePrototype : TierListPrototype<ScoreRewardData>
 {
-    public class RewardData : StreamHelper.ISerializable
-    {
-        public uint reqScore;
-
-        public void LoadFromStream(MemoryStream stream)
-        {
-            StreamHelper.FromStream(out reqScore, stream);
-        }
-
-        public void SaveToStream(MemoryStream stream)
-        {
-            StreamHelper.ToStream(reqScore, stream);
-        }
-    }
 }
