@@ -29,7 +29,7 @@ public class AppStart : MonoBehaviour
         ActivityMgr.Instance.LoadAllActivity();
         gameObject.AddComponent<MPEventManager>();
         gameObject.AddComponent<CoolDownMgr>();
-        GameObject sceneCamera = new GameObject("SceneCamera");
+        GameObject sceneCamera = new GameObject("SceneCamera") { tag = "MainCamera" };
         sceneCamera.transform.parent = transform;
         sceneCamera.AddComponent<Camera>();
         sceneCamera.AddComponent<CameraController>();
@@ -37,6 +37,7 @@ public class AppStart : MonoBehaviour
         CreateUILayer();
         Hero.MyHero = new Hero();
         new GameSession(Hero.MyHero);
+        MPEventManager.Instance.AddEventHandlerOfObj(this, OnMPEvent);
         // The login server is asked for the resource configuration as soon as it answers.
         GlobalSession.m_Instance = new GlobalSession(Hero.MyHero);
         GlobalSession.m_Instance.m_opStatus = GlobalSession.OpStatus.eOpStat_GetRes;
@@ -44,7 +45,19 @@ public class AppStart : MonoBehaviour
         Debug.Log("AppStart: awake, server " + Server_IP);
     }
 
-    /// <summary>The UI root with its camera, the form manager, the main layer and the bubble managers.</summary>
+    /// <summary>The login server has listed the account's characters: the game enters with the first.</summary>
+    private void OnMPEvent(MPEventArgs args)
+    {
+        if (args.Type == MPETypes.CHARACTER_LIST_UPDATE)
+        {
+            GameSession.Instance.EnterGame(ServerDataCache.Instance.CharacterList.m_Characters[0]);
+        }
+    }
+
+    /// <summary>
+    /// The UI root with its camera, the form manager, the main layer, the bubble managers, the main
+    /// screen with its shortcut hints and the select popup.
+    /// </summary>
     private void CreateUILayer()
     {
         GameObject uiRoot = new GameObject("UI Root");
@@ -62,6 +75,9 @@ public class AppStart : MonoBehaviour
         uiRoot.AddComponent<UIMainLayer>();
         uiRoot.AddComponent<BubblingBoxManager>();
         uiRoot.AddComponent<PromptBoxMgr>();
+        MainView mainView = NGUITools.AddChild(uiRoot, Resources.Load<GameObject>("UI/MainView")).GetComponent<MainView>();
+        mainView.m_ShortcutHint = NGUITools.AddChild(mainView.gameObject, Resources.Load<GameObject>("UI/ShortcutHint")).GetComponent<ShortcutHint>();
+        NGUITools.AddChild(uiRoot, Resources.Load<GameObject>("UI/sdm_SelectView"));
     }
 
     void Start()

@@ -1,9 +1,20 @@
 /// <summary>
-/// Opcodes of the game server's packets that the team, quest, escort, chat, social and item handlers
-/// send and take.
+/// Opcodes of the game server's packets that the session (entering the game) and the team, quest,
+/// escort, chat, social and item handlers send and take.
 /// </summary>
 internal enum GAME_OPCODE : ushort
 {
+    /// <summary>Client: enter the game with a character: account id, token, character guid.</summary>
+    CMSG_ENTER_GAME = 100,
+    /// <summary>Server: the hero's own data (Hero.ReadFromCreatePacket).</summary>
+    SMSG_HERO_DATA,
+    /// <summary>Server: the hero's items: a count, then guid, item id, slot and count of each.</summary>
+    SMSG_ITEM_LIST,
+    /// <summary>Server: one item of the hero's has changed: guid, item id, slot, count (0: gone).</summary>
+    SMSG_ITEM_CHANGE,
+    /// <summary>Server: the hero's VIP data (VipManager.LoadPlayerVipPacket).</summary>
+    SMSG_VIP_INFO,
+
     /// <summary>Client: the details of an item, by its guid.</summary>
     CMSG_ITEM_GET_INFO = 500,
 

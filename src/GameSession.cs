@@ -55,6 +55,43 @@ public class GameSession : NetSession
         m_MarrySysHandle = new MarrySysHandle(this);
         m_ModuleHandler = new ModuleHandler(this);
         m_GangLeagueHandler = new GangLeagueHandler(this);
+        _handles[(int)GAME_OPCODE.SMSG_HERO_DATA] += HandleHeroData;
+        _handles[(int)GAME_OPCODE.SMSG_VIP_INFO] += hero.m_VipManager.LoadPlayerVipPacket;
+    }
+
+    /// <summary>Enters the game with a character: connects to its game server, which is asked to enter once connected.</summary>
+    public void EnterGame(CharacterBriefInfo character)
+    {
+        GameServerInfo server = ServerDataCache.Instance.CharacterList.m_Servers[character.serverId];
+        GsLoginId = character.serverId;
+        GsName = server.ServerName;
+        MyHero.Guid = character.guid;
+        OpenSession(server.ServerIp, server.Port);
+    }
+
+    public override void OnConnect(int errCode)
+    {
+        base.OnConnect(errCode);
+        if (errCode == CONNECTRESULT_CODE.CONNECTED)
+        {
+            NetPacket packet = NetPacket.CreateNetPacket((ushort)GAME_OPCODE.CMSG_ENTER_GAME, 0);
+            packet.InitMemory();
+            packet.Write(MyHero.accountId);
+            packet.Write(MyHero.accountToken);
+            packet.Write(MyHero.Guid);
+            SendPacket(packet);
+        }
+    }
+
+    /// <summary>The hero's own data; the first time, the hero comes into the scene.</summary>
+    private void HandleHeroData(NetPacket packet)
+    {
+        MyHero.ReadFromCreatePacket(packet);
+        if (MyHero.Controller == null)
+        {
+            MyHero.Controller = new GameObject(MyHero.Name).AddComponent<PlayerController>();
+            MyHero.Controller._locatable = MyHero;
+        }
     }
 
     public override void HandlePacket(NetPacket packet)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// The player's own character.
@@ -22,11 +23,20 @@ public class Hero : Locatable
     public bool isWhitelist;
     /// <summary>The login server's clock (seconds) when it greeted the client.</summary>
     public uint GlobalServerTime;
-    /// <summary>The game server's clock (seconds).</summary>
-    public uint GameServerTime;
+    /// <summary>The game server's clock (seconds): as the server last set it, advanced by the frames since.</summary>
+    public uint GameServerTime
+    {
+        get { return mGameServerTime + (uint)(Time.unscaledTime - mGameServerTimeSetAt); }
+        set
+        {
+            mGameServerTime = value;
+            mGameServerTimeSetAt = Time.unscaledTime;
+        }
+    }
+    private uint mGameServerTime;
+    private float mGameServerTimeSetAt;
 
     public int Level;
-    public uint m_vipLv;
     /// <summary>The hero's money by CurrencyType.</summary>
     public Dictionary<uint, ulong> m_Moneys = new Dictionary<uint, ulong>();
     /// <summary>The shop's limited-time sales.</summary>
@@ -81,9 +91,6 @@ public class Hero : Locatable
     /// <summary>Names that NPCs wear in the school defence, by GMAP_MAKE(type, template id).</summary>
     public Dictionary<ulong, string> SchoolDefenceFakeName = new Dictionary<ulong, string>();
 
-    /// <summary>The hero's 32-bit attributes by HUMAN_FIELD.</summary>
-    public Dictionary<uint, int> m_I32Values = new Dictionary<uint, int>();
-
     /// <summary>The hero's draw details (free draws).</summary>
     public LotteryConfigData LConfigData = new LotteryConfigData();
 
@@ -108,6 +115,34 @@ public class Hero : Locatable
 
     public Hero() : base(ObjectDef.OBJECT_TYPE.TYPE_PLAYER)
     {
+    }
+
+    /// <summary>
+    /// The hero's own data after the guid: name, level, base class and class bits, the money (a
+    /// count, then currency type and amount of each), the map id and instance, the gang and the
+    /// server's clock.
+    /// </summary>
+    public override void ReadFromCreatePacket(NetPacket recvPacket)
+    {
+        base.ReadFromCreatePacket(recvPacket);
+        recvPacket.Read(out Name);
+        recvPacket.Read(out Level);
+        recvPacket.Read(out BaseClass);
+        recvPacket.Read(out Class);
+        m_Moneys.Clear();
+        recvPacket.Read(out uint count);
+        for (uint i = 0; i < count; i++)
+        {
+            recvPacket.Read(out uint currencyType);
+            recvPacket.Read(out ulong amount);
+            m_Moneys[currencyType] = amount;
+        }
+        recvPacket.Read(out uint mapId);
+        MapInfo.mTemplateList.TryGetValue(mapId, out MyMapInfo);
+        recvPacket.Read(out InstanceID);
+        recvPacket.Read(out m_gangId);
+        recvPacket.Read(out uint serverTime);
+        GameServerTime = serverTime;
     }
 
     private static List<T>[] NewLists<T>(int count)
@@ -241,12 +276,6 @@ public class Hero : Locatable
     {
         uint time;
         return m_BossRefreshTime.TryGetValue((ulong)sid << 32 | creatureId, out time) ? time : 0;
-    }
-
-    public int GetI32Value(uint field)
-    {
-        int value;
-        return m_I32Values.TryGetValue(field, out value) ? value : 0;
     }
 
     /// <summary>The spouse is in the team: the hero gets the team buff.</summary>

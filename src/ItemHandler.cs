@@ -15,6 +15,51 @@ public class ItemHandler
     {
         m_GameSession = gameSession;
         m_GameSession._handles[(int)GAME_OPCODE.SMSG_STORE_ITEMS] += HandleStoreItems;
+        m_GameSession._handles[(int)GAME_OPCODE.SMSG_ITEM_LIST] += HandleItemList;
+        m_GameSession._handles[(int)GAME_OPCODE.SMSG_ITEM_CHANGE] += HandleItemChange;
+    }
+
+    /// <summary>An item as the server reports it: guid, item id, slot and count.</summary>
+    private static Item ReadItem(NetPacket recvPacket)
+    {
+        SIDUID guid;
+        uint itemId, slot, count;
+        recvPacket.Read(out guid);
+        recvPacket.Read(out itemId);
+        recvPacket.Read(out slot);
+        recvPacket.Read(out count);
+        return new Item(itemId, guid, slot, count);
+    }
+
+    /// <summary>The hero's items: a count, then each item; they fill the bag and raise ITEM_UPDATE.</summary>
+    public void HandleItemList(NetPacket recvPacket)
+    {
+        UInt32 count;
+        recvPacket.Read(out count);
+        for (int i = 0; i < count; ++i)
+        {
+            m_GameSession.MyHero.GetItemStorage().SetItem(ReadItem(recvPacket));
+        }
+        MPEventManager.Instance.AddNewEvent(MPETypes.ITEM_UPDATE);
+    }
+
+    /// <summary>
+    /// One item has changed: a new one raises ITEM_ADD, a count of 0 empties its slot and raises
+    /// ITEM_REMOVE, another count ITEM_CHANGE_COUNT.
+    /// </summary>
+    public void HandleItemChange(NetPacket recvPacket)
+    {
+        Item item = ReadItem(recvPacket);
+        ItemStorage storage = m_GameSession.MyHero.GetItemStorage();
+        Item old = storage.GetItem(item.GetSlot());
+        if (item.GetCount() == 0)
+        {
+            storage.RemoveItem(item.GetSlot());
+            MPEventManager.Instance.AddNewEvent(MPETypes.ITEM_REMOVE, item.GetItemId());
+            return;
+        }
+        storage.SetItem(item);
+        MPEventManager.Instance.AddNewEvent(old == null ? MPETypes.ITEM_ADD : MPETypes.ITEM_CHANGE_COUNT, item.GetItemId());
     }
 
     /// <summary>Asks for the goods of a store (its type and page).</summary>

@@ -14,6 +14,12 @@ public class ItemStorage
         mItems[item.GetSlot()] = item;
     }
 
+    /// <summary>Empties a slot.</summary>
+    public void RemoveItem(uint slot)
+    {
+        mItems.Remove(slot);
+    }
+
     /// <summary>The item in a slot, null when the slot is empty.</summary>
     public Item GetItem(uint slot)
     {

@@ -1040,9 +1040,9 @@ public class NpcViewForm : Form
 
     public void FastFinishedNext(MessageBox messageBox)
     {
-        // Checked only after confirmation. Below 25 of this field, a prompt and the charge message
+        // Checked only after confirmation. Below 25 ingots, a prompt and the charge message
         // are shown and nothing is sent.
-        if (Hero.MyHero.GetI32Value((uint)HUMAN_FIELD.HUMAN_FIELD_THEN01_POINTS) < 25)
+        if (Hero.MyHero.GetMoney((uint)CurrencyType.eGold) < 25)
         {
             PromptBoxMgr.Instance.PopPromtpBubblingBox(DataManager.GetStringLangById(40000075), true);
             UnityHelper.ShowChargeMsg();

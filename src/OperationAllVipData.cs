@@ -31,7 +31,7 @@ public class OperationAllVipData : OperationClassBase
                 {
                     return OPERATION_PRIZE_STATE.OPERATION_PRIZE_STATE_HAVE_OBTAIN;
                 }
-                else if (!bVipLvLimit || Hero.MyHero.m_vipLv >= m_ListExtParam[0])
+                else if (!bVipLvLimit || Hero.MyHero.m_VipManager.m_vipLevel >= m_ListExtParam[0])
                 {
                     return OPERATION_PRIZE_STATE.OPERATION_PRIZE_STATE_ACCEPT_OBTAIN;
                 }

@@ -23,6 +23,7 @@ public class sdm_SelectView : MonoBehaviour
     void Awake()
     {
         Instance = this;
+        itemGrid._OnSelect = OnSelectItem;
         // Starts hidden. SetItem shows it and OnClose hides it again.
         gameObject.SetActive(false);
     }
@@ -89,6 +90,17 @@ public class sdm_SelectView : MonoBehaviour
         }
         // For example, depth 5 gives panel depth 6, which keeps the popup above the opener.
         panel.depth = depth + 1;
+    }
+
+    /// <summary>An entry is chosen: the caller gets its data and the popup closes (a refresh selects none).</summary>
+    private void OnSelectItem(UIItemSlot selected)
+    {
+        if (selected == null)
+        {
+            return;
+        }
+        callFunc(selected.GetItemData<UIItemData>());
+        OnClose();
     }
 
     public void OnClose()

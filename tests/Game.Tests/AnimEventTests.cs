@@ -10,9 +10,8 @@ public class AnimEventTests : Scene
         TestFiles.NewPersistentFolder();
         Make<AppStart>("AppStart");
         Hero hero = Hero.MyHero;
-        hero.Guid = Guid(5);
-        PlayerController pc = Make<PlayerController>("Hero", c => c._locatable = hero);
-        hero.Controller = pc;
+        Recv(HeroData);
+        PlayerController pc = hero.Controller;
         GameObject model = new GameObject("model");
         model.transform.parent = pc.transform;
         GameObject bone = new GameObject("bone");

@@ -7,7 +7,6 @@ public class BattleTipTests : Scene
     static BattleTipForm OpenTips()
     {
         Make<AppStart>("AppStart");
-        MainCamera();
         return (BattleTipForm)UIMainLayer.Instance.PushForm("BattleTipForm");
     }
 

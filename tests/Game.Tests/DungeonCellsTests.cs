@@ -24,10 +24,7 @@ public class DungeonCellsTests : Scene
     public void GradeBannerShowsGradeRewardAndCountdownThenResets()
     {
         Make<AppStart>("AppStart");
-        MainView main = Make<MainView>("MainView");
-        GameObject buttons = new GameObject("gridBtns");
-        buttons.transform.SetParent(new GameObject("Menu").transform);
-        buttons.transform.parent.SetParent(main.transform);
+        GameObject buttons = MainView.Instance.transform.Find("Menu/gridBtns").gameObject;
         Hero.MyHero.MyMapInfo = new MapInfo { maptype = 2 };
         Hero.MyHero.GameServerTime = 5000;
         sngx_FbAppriaseChange banner = (sngx_FbAppriaseChange)UIMainLayer.Instance.PushForm("sngx_FbAppriaseChange");
@@ -49,13 +46,13 @@ public class DungeonCellsTests : Scene
         Assert.True(buttons.activeSelf && !banner.appriaseObj.activeSelf && !banner.MoveObj.activeSelf);
 
         // With the main view hidden the slide-in waits for it.
-        main.gameObject.SetActive(false);
+        MainView.Instance.gameObject.SetActive(false);
         banner.OnSetValue(DuplicateHandler.ActInsRate.e_Act_Ins_Rate_B, 1000);
         Assert.Equal(new[] { "common_normal_b", "Reward of grade B" }, new[] { banner.appriaseSp.spriteName, banner.moveLb.text });
         Assert.Equal(47, banner.appriaseSp.width);
         Frames(20);
         Assert.False(banner.appriaseObj.activeSelf);
-        main.gameObject.SetActive(true);
+        MainView.Instance.gameObject.SetActive(true);
         banner.playCoroutine();
         Assert.True(banner.appriaseObj.activeSelf);
     }

@@ -6,7 +6,8 @@ public class EngineScriptTests : Scene
     [Fact]
     public void GlowFadesWithGroundDistanceAndPulses()
     {
-        MainCamera().transform.position = new Vector3(0, 30, 0);
+        Make<AppStart>("AppStart");
+        Camera.main.transform.position = new Vector3(0, 30, 0);
         Mesh mesh = new Mesh { vertices = new[] { new Vector3(-2, -1, 0), new Vector3(2, 1, 0) } };
         Material shared = new Material(Shader.Find("Particles/Additive"));
         shared.SetColor("_TintColor", new Color(1, 1, 1, 0.5f));
@@ -74,7 +75,8 @@ public class EngineScriptTests : Scene
     [Fact]
     public void BoardCopiesTheCameraRotationEverySixthFrame()
     {
-        Camera cam = MainCamera();
+        Make<AppStart>("AppStart");
+        Camera cam = Camera.main;
         CameraBoard board = Make<CameraBoard>("board");
         Frames(1);
         cam.transform.localRotation = Quaternion.Euler(30, 45, 0);
@@ -93,7 +95,8 @@ public class EngineScriptTests : Scene
     public void ViewportFollowsItsMarkers()
     {
         Screen.width = 1000; Screen.height = 800;
-        Camera source = MainCamera();
+        Make<AppStart>("AppStart");
+        Camera source = Camera.main;
         source.orthographic = true;
         source.orthographicSize = 4f;
         Transform topLeft = new GameObject("tl").transform, bottomRight = new GameObject("br").transform;

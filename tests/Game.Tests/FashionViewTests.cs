@@ -25,7 +25,7 @@ public class FashionViewTests : Scene
             "504\t1\tHat\t9301\tFFFFFF\t0\t0\t0\t0\t0\t0");
         Hero.MyHero.GetItemStorage().SetItem(new Item(7001, default, 40, 2));
         Hero.MyHero.GetItemStorage().SetItem(new Item(7002, default, 41, 1));
-        ServerLink.Receive("5400 u32:2 u32:502 u32:1 u32:1 u32:1 u32:0 u32:501 u32:0 u32:2 u32:1 u32:103661 u32:2 u32:99999");
+        Packets.Recv("5400 u32:2 u32:502 u32:1 u32:1 u32:1 u32:0 u32:501 u32:0 u32:2 u32:1 u32:103661 u32:2 u32:99999");
         UIMainLayer.Instance.PushForm("sg_AllFashionView");
         Frames(1);
         return FormManager.Instance.GetComponentInChildren<sdmb_FashionView>();
@@ -54,7 +54,7 @@ public class FashionViewTests : Scene
         Frames(2);
         Assert.Equal(2, view.m_FashionGrid.SelectIndex);
         Assert.Equal(9301u, view.m_AllFashionView.m_ModelId);
-        ServerLink.Receive("5400 u32:1 u32:501 u32:2 u32:1 u32:2 u32:0");
+        Packets.Recv("5400 u32:1 u32:501 u32:2 u32:1 u32:2 u32:0");
         Frames(2);
         Assert.Equal(new uint[] { 501, 502, 504 }, view.m_FashionGrid.DataProvider.Select(d => ((FashionStruct)d).m_nFashionId));
         Assert.Equal(0, view.m_FashionGrid.SelectIndex);
@@ -129,7 +129,8 @@ public class FashionViewTests : Scene
     public void WearAndTakeOffSendRequestsUnlockAndMaterialOpenTheirForms()
     {
         sdmb_FashionView view = Open();
-        StandInServer server = ServerLink.Connect();
+        StandInServer server = Packets.Connect();
+        Hero.MyHero.GameServerTime = Now;
         UICamera.Click(view.m_BtnUnload);
         Assert.Equal(new uint[] { 1 }, ServerLink.Take(server, (ushort)FashionOpcode.CS_FASHION_DEQUIP));
 

@@ -49,7 +49,7 @@ public class FormTests : Scene
               "children": [ { "name": "Anchor", "components": [ { "type": "UIAnchor", "enabled": false } ] } ] }
             """);
         TestViews.Write("TestGuideForm", """{ "components": [ { "type": "TestGuideForm" } ] }""");
-        Hero.MyHero = new Hero { Controller = Make<PlayerController>("Hero") };
+        Packets.Recv(Packets.HeroData);
         TestGuideForm guide = (TestGuideForm)UIMainLayer.Instance.PushForm("TestGuideForm");
         int resets = guide.Resets;
 

@@ -24,7 +24,7 @@ public class HorcruxesTests : Scene
         ItemPrototype.mTemplateList = DataManager.LoadTable<ItemPrototype>("id\tquality\n7001\t1\n7002\t2\n7003\t3");
         Hero.MyHero.GetItemStorage().SetItem(new Item(7002, default, 40, 5));
         UIMainLayer.Instance.PushForm("sg_HorcruxesView");
-        ServerLink.Receive("4901 u32:1 u32:1 u32:1 u32:30");
+        Packets.Recv("4901 u32:1 u32:1 u32:1 u32:30");
         Frames(2);
         return FormManager.Instance.GetComponentInChildren<sdmb_HorcruxesView>();
     }
@@ -61,12 +61,12 @@ public class HorcruxesTests : Scene
     public void LevelUpSendsOneItemAndTheReplyPlaysTheEffectsAndUnlocksTheSkill()
     {
         sdmb_HorcruxesView view = Open();
-        StandInServer server = ServerLink.Connect();
+        StandInServer server = Packets.Connect();
         UICamera.Click(view.gridConsumeList.GetUIItemSlot(1).gameObject);
         UICamera.Click(view.transform.Find("LevelUp").gameObject);
         Assert.Equal(new uint[] { 1, 1, 1 }, ServerLink.Take(server, (ushort)ModuleOpcode.CS_HORCRUXES_UPGRADE));
 
-        ServerLink.Receive("4903 u32:4900 u32:1 u32:2 u32:10");
+        Packets.Recv("4903 u32:4900 u32:1 u32:2 u32:10");
         Frames(2);
         Assert.True(view.gbSfxList[3].activeSelf);
         Assert.True(view.gbSfxList[1].activeSelf);
@@ -81,13 +81,13 @@ public class HorcruxesTests : Scene
         UICamera.Click(box.btnOK);
         Assert.Equal(new uint[] { 1, 1, 5 }, ServerLink.Take(server, (ushort)ModuleOpcode.CS_HORCRUXES_UPGRADE));
         // Exp exactly at the need still sends one item, never none.
-        ServerLink.Receive("4903 u32:4900 u32:1 u32:2 u32:200");
+        Packets.Recv("4903 u32:4900 u32:1 u32:2 u32:200");
         Frames(2);
         UICamera.Click(view.transform.Find("LevelUpOneKey").gameObject);
         Assert.Equal(new uint[] { 1, 1, 1 }, ServerLink.Take(server, (ushort)ModuleOpcode.CS_HORCRUXES_UPGRADE));
         server.Stop();
 
-        ServerLink.Receive("4903 u32:4900 u32:1 u32:3 u32:0");
+        Packets.Recv("4903 u32:4900 u32:1 u32:3 u32:0");
         Frames(2);
         Assert.True(view.gbShowMaxLevel.activeSelf && !view.gbShowNextLevel.activeSelf);
         Assert.Equal("Max level 3/Max", view.lblIsMaxLevel.text + "/" + view.lblExp.text);
@@ -101,7 +101,7 @@ public class HorcruxesTests : Scene
         FunctionLockDef.mTemplateList = DataManager.LoadTable<FunctionLockDef>("id\tbEnable\tlevel\ttipId\n2046\t1\t20\t0");
         Assert.False(sdmb_HorcruxesView.CheckRedDot());
         FunctionLockDef.mTemplateList.Clear();
-        ServerLink.Receive("4901 u32:1 u32:1 u32:3 u32:0");
+        Packets.Recv("4901 u32:1 u32:1 u32:3 u32:0");
         Assert.False(sdmb_HorcruxesView.CheckRedDot());
     }
 

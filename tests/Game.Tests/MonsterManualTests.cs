@@ -15,7 +15,7 @@ public class MonsterManualTests : Scene
         MonsterManual.mTemplateList = DataManager.LoadTable<MonsterManual>("nId\tnItemId\tnMainType\tstrMainName\tnSubType\tstrSubName\tnQuality\tnMaxlevel\n" +
             "1\t8001\t1\tBeasts\t2\tWolf\t2\t5\n2\t8002\t1\tBeasts\t1\tBoar\t2\t5\n3\t8003\t2\tSpirits\t1\tWisp\t3\t3\n4\t8004\t1\tBeasts\t1\tBear\t4\t5");
         MonsterManualLevelUp.mTemplateList = DataManager.LoadTable<MonsterManualLevelUp>("nId\tnMonsterId\tnLevel\tnNeedExp\n1\t1\t2\t3\n2\t2\t0\t1\n3\t3\t1\t2\n4\t4\t0\t1");
-        ServerLink.Receive("4904 u32:2 u32:1 u32:2 u32:3 u32:1 u32:1 u32:8001 i32:3");
+        Packets.Recv("4904 u32:2 u32:1 u32:2 u32:3 u32:1 u32:1 u32:8001 i32:3");
     }
 
     static string[] Names(UIItemGrid grid)
@@ -34,7 +34,7 @@ public class MonsterManualTests : Scene
             .Select(t => t.strTypeName + " " + t.nLevel + "/" + t.nTotalLevel + " " + t.bRedDot));
         Assert.Equal(new[] { "Boar+0", "Bear+0", "Wolf+2" }, Names(view.gridMonsterList));
 
-        ServerLink.Receive("4905 u32:4900 u32:4 u32:1");
+        Packets.Recv("4905 u32:4900 u32:4 u32:1");
         Frames(2);
         Assert.Equal(new[] { "Boar+0", "Bear+1", "Wolf+2" }, Names(view.gridMonsterList));
         Assert.True(((sngx_MonsterItemSlot)view.gridMonsterList.GetUIItemSlot(1)).gbSfx.activeSelf);
@@ -47,7 +47,7 @@ public class MonsterManualTests : Scene
         Assert.Equal(1, view.gridMonsterTypeList.SelectIndex);
         Assert.Equal(new[] { "Wisp+1" }, Names(view.gridMonsterList));
 
-        ServerLink.Receive("4904 u32:1 u32:1 u32:3 u32:0");
+        Packets.Recv("4904 u32:1 u32:1 u32:3 u32:0");
         Assert.False(sngx_MonsterManualCollectView.CheckRedDot());
     }
 
@@ -55,7 +55,7 @@ public class MonsterManualTests : Scene
     public void EquipCandidateSendsOrPromptsByItsState()
     {
         Start();
-        StandInServer server = ServerLink.Connect();
+        StandInServer server = Packets.Connect();
         sngx_MonsterManualEquipItemSlot slot = Cells.Make<sngx_MonsterManualEquipItemSlot>();
         string Click(MonsterManualDef.EquipItemState state)
         {

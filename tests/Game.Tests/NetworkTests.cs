@@ -86,6 +86,40 @@ public class NetworkTests : Scene, IDisposable
         Assert.True(Until(() => Got(again, 17)));
     }
 
+    [Fact]
+    public void TheFirstCharacterListedEntersTheGameOnItsServerWithItsDataBagAndVip()
+    {
+        StandInServer server = Server("on 100 send 101 " + Packets.Player(7) + " str:Anna i32:35 i32:2 i32:6 u32:1 u32:3 u64:120 u32:1 u64:"
+            + ((5ul << 32) | 1) + " u64:9 u32:1700000000\non 100 send 102 u32:1 u64:9 u32:501 u32:40 u32:3\non 100 send 104 i32:3 i32:3 u32:0 u32:0 u8:0 u32:0 u8:0");
+        StartGame();
+        ServerDataCache.Instance.CharacterList.m_Characters.Clear();
+        Assert.True(Until(() => Got(server, 17)));
+        server.Push("27 u32:1 str:Game u32:4 u32:1 str:127.0.0.1 u16:" + server.Port + " u32:1 " + Packets.Player(7) + " str:Anna u32:35");
+        Hero hero = Hero.MyHero;
+        Assert.True(Until(() => hero.Controller != null && hero.m_VipManager.m_vipLevel == 3));
+        NetPacket enter = Last(server, 100);
+        enter.Read(out uint account);
+        enter.Read(out ulong token);
+        enter.Read(out ObjGUID guid);
+        Assert.True(guid == Packets.Guid(7) && account == 0 && token == 0);
+        Assert.Equal((4u, "Game"), (GameSession.Instance.GsLoginId, GameSession.Instance.GsName));
+        Assert.Equal(("Anna", 35, PlayerClass.CLASS_XINGGUAN, 6), (hero.Name, hero.Level, hero.BaseClass, hero.Class));
+        Assert.True(hero.Guid == guid && hero.InstanceID.SID == 5 && hero.m_gangId.sidUID == 9);
+        Assert.Equal((120ul, 1u), (hero.GetMoney((uint)CurrencyType.eGold), hero.MyMapInfo.id));
+        Assert.Equal(3u, hero.GetItemStorage().GetItemCount(501));
+        Assert.Same(hero, hero.Controller._locatable);
+        Assert.Same(AppStart.Instance.transform.Find("SceneCamera").GetComponent<Camera>(), Camera.main);
+
+        // The clock runs on; pushes reach their handlers through the game's own connection.
+        PlayerLoop.RunFrame(2f);
+        Assert.InRange(hero.GameServerTime, 1700000002u, 1700000003u);
+        server.Push("103 u64:9 u32:501 u32:40 u32:1");
+        server.Push("1518 u32:1 u64:77 u32:1");
+        Assert.True(Until(() => OpenMessage() == "Enter the arena now?"));
+        Assert.Equal(1u, hero.GetItemStorage().GetItemCount(501));
+        Assert.Contains(MPETypes.ITEM_CHANGE_COUNT, mEvents);
+    }
+
     const string AndroidRes = "str:Android str:\"\" i32:-1";
     const string IosRes = "str:iOS str:\"\" i32:-1 i32:-1 str:app.ipa i32:0 i32:3 str:http://127.0.0.1/ str:a.png i32:2 str:code.dll i32:10";
 

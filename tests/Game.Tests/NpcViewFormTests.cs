@@ -151,7 +151,7 @@ public class NpcViewFormTests : Scene
         Assert.Contains("Not enough ingots", Prompts());
         Assert.Equal("Recharge to get more ingots", Object.FindObjectOfType<MessageBox>().lblContent.text);
         UICamera.Click(Object.FindObjectOfType<MessageBox>().btnOK);
-        Hero.MyHero.m_I32Values[(uint)HUMAN_FIELD.HUMAN_FIELD_THEN01_POINTS] = 25;
+        Hero.MyHero.m_Moneys[(uint)CurrencyType.eGold] = 25;
         UICamera.Click(form.m_fastFinishButton);
         UICamera.Click(Object.FindObjectOfType<MessageBox>().btnOK);
         Assert.Equal(202u, ReadU32(Sent(server, 702)[0]));

@@ -107,9 +107,9 @@ public class OperationTests : Scene
         // Param 0 the VIP level for the upper half, then the player counts: 15 players reach 10.
         OperationAllVipData vip = new OperationAllVipData();
         vip.PacketTo(P(15, 1, B("1,1|2,1|3,1|4,1", "5,10,20")));
-        Hero.MyHero.m_vipLv = 4;
+        Hero.MyHero.m_VipManager.m_vipLevel = 4;
         Assert.Equal(new[] { Got, No, No, No }, States(4, i => vip.GetRewardState(i)));
-        Hero.MyHero.m_vipLv = 5;
+        Hero.MyHero.m_VipManager.m_vipLevel = 5;
         Assert.Equal(Can, vip.GetRewardState(2));
         Assert.Equal(20, vip.GetVipRequiredCount(3));
     }

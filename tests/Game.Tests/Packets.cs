@@ -32,13 +32,27 @@ public static class Packets
         return ObjectDef.MAKE_GUID(type, uid);
     }
 
-    /// <summary>The game session connected to a stand-in server that answers nothing.</summary>
-    public static StandInServer Connect()
+    /// <summary>The hero's data as the game server sends it: player 1 "Hero", level 10, class 1, map 1, clock 1000.</summary>
+    public static readonly string HeroData = "101 " + Player(1) + " str:Hero i32:10 i32:1 i32:1 u32:0 u32:1 u64:0 u64:0 u32:1000";
+
+    /// <summary>
+    /// The started game enters: the login session gets a character list that names a stand-in game
+    /// server on loopback, which answers the enter request with the hero's data (and the script's
+    /// lines). Returns once the hero is in the scene, with what the server got so far cleared.
+    /// </summary>
+    public static StandInServer Connect(string script = "")
     {
-        StandInServer server = new StandInServer(0, "", TextWriter.Null);
+        StandInServer server = new StandInServer(0, "on 100 send " + HeroData + "\n" + script, TextWriter.Null);
         server.Start();
-        GameSession.Instance.OpenSession("127.0.0.1", server.Port);
-        for (int i = 0; i < 400 && !GameSession.Instance.IsConnectionOk(); i++) Thread.Sleep(5);
+        // The character cache outlives a test: this one lists only the stand-in's character.
+        ServerDataCache.Instance.CharacterList.m_Characters.Clear();
+        GlobalSession.m_Instance.HandlePacket(Packet("27 u32:1 str:Game u32:1 u32:1 str:127.0.0.1 u16:" + server.Port + " u32:1 " + Player(1) + " str:Hero u32:10"));
+        for (int i = 0; i < 400 && Hero.MyHero.Controller == null; i++)
+        {
+            PlayerLoop.RunFrame();
+            Thread.Sleep(5);
+        }
+        lock (server.Received) server.Received.Clear();
         return server;
     }
 

@@ -16,7 +16,7 @@ public class QuestTests : Scene
             "Id\tquestType\tcondition_type\tcondition_id\tcondition_num\tnext_quest_id\tIsDoInOtherGang\n"
             + "101\t1\t3\t501\t5\t102\t0\n102\t1\t18\t301\t1\t103\t0\n103\t13\t14\t1001\t3\t0\t0\n104\t18\t2\t0\t1\t0\t1");
         SpellPrototype.mTemplateList = DataManager.LoadTable<SpellPrototype>("id\tspellName\n301\tFire Ball");
-        Hero.MyHero.Controller = Make<PlayerController>("HeroObject");
+        Recv(HeroData);
         return Hero.MyHero;
     }
 

@@ -23,10 +23,4 @@ public abstract class Scene
         go.SetActive(true);
         return c;
     }
-
-    protected static Camera MainCamera()
-    {
-        GameObject go = new GameObject("Main Camera") { tag = "MainCamera" };
-        return go.AddComponent<Camera>();
-    }
 }

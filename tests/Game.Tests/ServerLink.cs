@@ -1,20 +1,10 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Threading;
 using Xunit;
 
-/// <summary>The game session linked to a stand-in server on loopback, and packets for the handlers.</summary>
+/// <summary>What the stand-in game server got from the game.</summary>
 static class ServerLink
 {
-    public static StandInServer Connect()
-    {
-        StandInServer server = new StandInServer(0, "", TextWriter.Null);
-        server.Start();
-        GameSession.Instance.OpenSession("127.0.0.1", server.Port);
-        Assert.True(SpinWait.SpinUntil(() => GameSession.Instance.IsConnectionOk(), 5000));
-        return server;
-    }
-
     /// <summary>The uint fields of the next packet the server gets, which must have this opcode.</summary>
     public static uint[] Take(StandInServer server, ushort opCode)
     {
@@ -33,12 +23,5 @@ static class ServerLink
             values.Add(value);
         }
         return values.ToArray();
-    }
-
-    /// <summary>Hands the game session a packet written as "OPCODE u32:1 ...".</summary>
-    public static void Receive(string text)
-    {
-        NetPacket built = StandInServer.Build(text);
-        GameSession.Instance.HandlePacket(NetPacket.FromBody(built.OpCode, built.Content.ToArray()));
     }
 }

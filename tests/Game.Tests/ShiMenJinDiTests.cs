@@ -7,13 +7,15 @@ using static Packets;
 
 public class ShiMenJinDiTests : Scene
 {
+    StandInServer mServer;
+
     Hero Start()
     {
         Make<AppStart>("AppStart");
+        mServer = Connect();
         Hero hero = Hero.MyHero;
         hero.Level = 50;
         hero.GameServerTime = 10000;
-        hero.Controller = Make<PlayerController>("HeroObject");
         ItemPrototype.mTemplateList = DataManager.LoadTable<ItemPrototype>("id\t_nameId\n28010001\t0\n28010002\t0");
         Struct_SMJDInfo.mTemplateList = DataManager.LoadTable<Struct_SMJDInfo>("id\tMapID\tAdviseFightValue\n13\t5013\t900\n41\t5013\t950");
         Struct_Duplicate.mTemplateList = DataManager.LoadTable<Struct_Duplicate>(
@@ -54,7 +56,7 @@ public class ShiMenJinDiTests : Scene
     public void OpenAsksShowsTheFloorAndItsRewardsAndTheButtonsFollowTheWipeState()
     {
         Hero hero = Start();
-        var server = Connect();
+        var server = mServer;
         sdmb_ShiMenJinDi form = Open<sdmb_ShiMenJinDi>("sdmb_ShiMenJinDi");
         Assert.Single(Sent(server, 1230));
         Info(12, 47);
@@ -91,7 +93,7 @@ public class ShiMenJinDiTests : Scene
     public void WipeOutChecksLevelAndFloorGoesAtOnceForVipAndAsksOtherwise()
     {
         Hero hero = Start();
-        var server = Connect();
+        var server = mServer;
         sdmb_ShiMenJinDi form = Open<sdmb_ShiMenJinDi>("sdmb_ShiMenJinDi");
         Info(12, 47);
         hero.Level = 30;
@@ -119,7 +121,7 @@ public class ShiMenJinDiTests : Scene
     public void ChallengeRunsItsChecksInOrderThenAsksForTheNextFloor()
     {
         Hero hero = Start();
-        var server = Connect();
+        var server = mServer;
         sdmb_ShiMenJinDi form = Open<sdmb_ShiMenJinDi>("sdmb_ShiMenJinDi");
         // No floor template yet (floor 1): a prompt, not a crash.
         form.OnClickChallenge();
@@ -159,7 +161,7 @@ public class ShiMenJinDiTests : Scene
     public void ResultAndRewardViewsListTheRewardsAndContinueOrLeave()
     {
         Hero hero = Start();
-        var server = Connect();
+        var server = mServer;
         Info(12, 47);
         // Won: 500 exp, 300 silver, gold (no item for it here), 2 of item 801.
         Recv("1236 bool:1 u32:500 u32:2 u32:1 u32:300 u32:3 u32:9 u32:1 u32:801 u32:2");

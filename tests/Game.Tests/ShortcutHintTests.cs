@@ -11,7 +11,7 @@ public class ShortcutHintTests : Scene
     public void CostPanelPricesTheShortfallOnceAndMergesIntoOneCurrency()
     {
         Make<AppStart>("AppStart");
-        StandInServer server = ServerLink.Connect();
+        StandInServer server = Packets.Connect();
         Hero.MyHero.GetItemStorage().SetItem(new Item(501, default, 40, 1));
         Hero.MyHero.m_Moneys[(uint)CurrencyType.eGold] = 30;
         ConsumeInfo panel = NGUITools.AddChild(UIMainLayer.Instance.gameObject, Resources.Load<GameObject>("UI/ConsumeInfo")).GetComponent<ConsumeInfo>();
@@ -40,10 +40,9 @@ public class ShortcutHintTests : Scene
     public void HintsAddOnceRebuildTheGridOpenTheirFormAndTheSaleExpires()
     {
         Make<AppStart>("AppStart");
-        StandInServer server = ServerLink.Connect();
+        StandInServer server = Packets.Connect();
         TestViews.Write("sg_FlashSaleForm", """{ "components": [ { "type": "TestGuideForm" } ] }""");
-        ShortcutHint bar = NGUITools.AddChild(UIMainLayer.Instance.gameObject, Resources.Load<GameObject>("UI/ShortcutHint")).GetComponent<ShortcutHint>();
-        Make<MainView>("MainView", v => v.m_ShortcutHint = bar);
+        ShortcutHint bar = MainView.Instance.m_ShortcutHint;
         Hero h = Hero.MyHero;
         h.GameServerTime = 1000;
         h.m_ShopLimitTimeDatas.Add(new ShopLimitTimeData { shopTimes = 4, endTime = 1002 });
@@ -85,8 +84,7 @@ public class ShortcutHintTests : Scene
         ActivityMgr.Instance.LoadAllActivity();
         TestViews.Write("TestActForm", """{ "components": [ { "type": "TestGuideForm" }, { "type": "UIPanel" } ] }""");
         bar.UpdateActiviteHint(1);
-        h.GameServerTime = 1008;
-        Frames(1);
+        PlayerLoop.RunFrame(5f);
         Assert.Equal("01:55", bar.mActTime.text);
         UICamera.Click(bar.mBtnAction.gameObject);
         Assert.False(bar.mBtnAction.gameObject.activeSelf);

@@ -7,10 +7,9 @@ public class SpellDirFormTests : Scene
     public void DragAimsTheHintCancelTurnsItRedAndReleaseOrTapCasts()
     {
         Make<AppStart>("AppStart");
-        MainCamera();
         SpellPrototype.mTemplateList = DataManager.LoadTable<SpellPrototype>("id\thintType\n11\t1\n12\t0");
-        PlayerController pc = Make<PlayerController>("Hero");
-        Hero.MyHero.Controller = pc;
+        Packets.Recv(Packets.HeroData);
+        PlayerController pc = Hero.MyHero.Controller;
         GameObject button = new GameObject("Skill");
         button.SetActive(false);
         button.transform.parent = Object.FindObjectOfType<UIRoot>().transform;

@@ -7,16 +7,16 @@ public class TeamTests : Scene
 {
     readonly List<MPEventArgs> mEvents = new List<MPEventArgs>();
 
+    StandInServer mServer;
+
     Hero Start()
     {
         Make<AppStart>("AppStart");
         MPEventManager.Instance.onMPEvent += e => mEvents.Add(e);
         ServerDataCache.Instance._TeamMemberAlldataList.Clear();
+        mServer = Connect();
         Hero hero = Hero.MyHero;
-        hero.Guid = Guid(1);
-        hero.Name = "Hero";
         hero.Level = 40;
-        hero.Controller = Make<PlayerController>("HeroObject");
         return hero;
     }
 
@@ -105,7 +105,7 @@ public class TeamTests : Scene
         Assert.True(hero.IsFollowLeader);
 
         // Handing leadership over: to the leader himself no; to the first online member; none online.
-        var server = Connect();
+        var server = mServer;
         Recv("1205 bool:0 u32:1 " + Player(1));
         Assert.False(hero.IsFollowLeader);
         Assert.False(team.ChangeLeader(Guid(1)));

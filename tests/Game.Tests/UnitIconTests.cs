@@ -68,16 +68,14 @@ public class UnitIconTests : Scene
     {
         Make<AppStart>("AppStart");
         UnitIcon2DManager2 m = (UnitIcon2DManager2)UIMainLayer.Instance.PushForm("UnitIcon2DManager2");
-        Hero.MyHero.Guid = MAKE_GUID(OBJECT_TYPE.TYPE_PLAYER, 1);
-        Hero.MyHero.Controller = new GameObject("hero").AddComponent<PlayerController>();
-        Hero.MyHero.Controller._locatable = Hero.MyHero;
+        Packets.Recv(Packets.HeroData);
         m.AddUnitIcon(Hero.MyHero.Controller);
         m.AddUnitIcon(Unit(OBJECT_TYPE.TYPE_PLAYER, 2, Vector3.zero));
         LocatableController npc = Unit(OBJECT_TYPE.TYPE_NPC, 3, new Vector3(19.5f, 0, 0));
         LocatableController far = Unit(OBJECT_TYPE.TYPE_CREATURE, 4, new Vector3(30, 0, 0));
         m.AddUnitIcon(npc);
         m.AddUnitIcon(far);
-        Assert.NotNull(GameObject.Find("heroHeadIcon").GetComponent<PlayerIconBuilder>());
+        Assert.NotNull(GameObject.Find("HeroHeadIcon").GetComponent<PlayerIconBuilder>());
         Assert.Null(GameObject.Find("u2HeadIcon"));
         OtherUnitIconBuilder b = GameObject.Find("u3HeadIcon").GetComponent<OtherUnitIconBuilder>();
         CreatureUnitIconBuilder fb = GameObject.Find("u4HeadIcon").GetComponent<CreatureUnitIconBuilder>();
@@ -100,6 +98,10 @@ public class UnitIconTests : Scene
         GameObject hp = b.transform.Find("Hp").gameObject;
         Assert.Equal("50/100", hp.GetComponent<UILabel>().text);
         Assert.True(hp.activeSelf);
+        // The bar stays while the hero is on a map; off one it goes after five seconds.
+        Frames(160);
+        Assert.True(hp.activeSelf);
+        Hero.MyHero.MyMapInfo = null;
         Frames(140);
         Assert.True(hp.activeSelf);
         Frames(20);

@@ -6,9 +6,9 @@ public class VipTests : Scene
 {
     // Level, real level, gold, trial expiry, gifts, last gift time, then each service: type, used,
     // bought, extra (and a card's expiry).
-    static NetPacket Vip(int level, string services)
+    static string Vip(int level, string services)
     {
-        return Packet("0 i32:" + level + " i32:4 u32:100 u32:500 u8:1 u32:9 u32:0 " + services);
+        return "104 i32:" + level + " i32:4 u32:100 u32:500 u8:1 u32:9 u32:0 " + services;
     }
 
     [Fact]
@@ -22,18 +22,17 @@ public class VipTests : Scene
         VipServiceBuyTimesInfo.mTemplateList = DataManager.LoadTable<VipServiceBuyTimesInfo>("servicetype\tnChangeTimes\n6\t2");
         GlobalVar.mTemplateList = DataManager.LoadTable<GlobalVar>("id\tvalue\n30\t3");
         Hero hero = Hero.MyHero;
-        hero.Guid = Guid(42);
-        hero.Controller = Make<PlayerController>("HeroObject");
+        Recv(HeroData);
         List<uint> waiting = hero.Controller.m_TutorialComponent.m_WaitCommands;
         VipManager vip = hero.m_VipManager;
 
         string services = "u8:2 u32:6 u32:2 u32:1 u32:1 u32:10000 u32:0 u32:0 u32:0 u32:2000";
-        vip.LoadPlayerVipPacket(Vip(5, services));
-        vip.LoadPlayerVipPacket(Vip(5, services));
+        Recv(Vip(5, services));
+        Recv(Vip(5, services));
         Assert.True(vip.HasGetVipGiftBox(9));
         List<string> tracked = AppGame.Instance.m_UnityPlugin.Tracked;
-        Assert.Single(tracked.FindAll(t => t == "DoAppsFlyerRecord 5 42"));
-        Assert.Contains(tracked, t => t.StartsWith("DoTrackVipLevelUp") && t.Contains("vip_level=5") && t.Contains("role_id=42"));
+        Assert.Single(tracked.FindAll(t => t == "DoAppsFlyerRecord 5 1"));
+        Assert.Contains(tracked, t => t.StartsWith("DoTrackVipLevelUp") && t.Contains("vip_level=5") && t.Contains("role_id=1"));
         Frames(1);
         Assert.Contains(MPETypes.GET_VIP_INFO, events);
         Assert.Empty(waiting);
@@ -52,7 +51,7 @@ public class VipTests : Scene
         Assert.False(vip.IsValidCardServer(VipService.VIPSERVICETYPE.VIPSERVICETYPE_MOUTH_CARD_AWARD));
 
         // Down to level 2: level 5's services and purchase limits go; the VIP tutorial waits.
-        vip.LoadPlayerVipPacket(Vip(2, "u8:0"));
+        Recv(Vip(2, "u8:0"));
         vip.GetServiceBuyInfo(40, ref max, ref now);
         Assert.Equal(0u, max);
         Assert.Equal(3u, vip.GetVipServiceCount((VipService.VIPSERVICETYPE)6));
@@ -60,7 +59,7 @@ public class VipTests : Scene
 
         // Another manager keeps its own card times.
         VipManager other = new VipManager();
-        other.LoadPlayerVipPacket(Vip(1, "u8:1 u32:10002 u32:0 u32:0 u32:0 u32:3000"));
+        other.LoadPlayerVipPacket(Packet(Vip(1, "u8:1 u32:10002 u32:0 u32:0 u32:0 u32:3000")));
         Assert.Equal(3000u, other.cardsTimes[10002]);
         Assert.Empty(vip.cardsTimes);
     }

@@ -60,12 +60,13 @@ public class WingCellsTests : Scene
     public void MaterialRowsShowUsesBonusAndCostAndUseSendsTheItem()
     {
         Make<AppStart>("AppStart");
+        StandInServer server = Packets.Connect();
         ItemPrototype.mTemplateList = DataManager.LoadTable<ItemPrototype>("id\t_nameId\tquality\n6001\t12092\t2\n6002\t20013\t3");
         Wing_useitem.mTemplateList = DataManager.LoadTable<Wing_useitem>("id\titemid\titemnumber\tmaxcount\tattributetypes\tattributevalues\n1\t6001\t2\t5\t1,2\t20,0\n2\t6002\t1\t3\t3\t7\n3\t6003\t1\t1\t1\t1");
         Hero.MyHero.GetItemStorage().SetItem(new Item(6001, default, 40, 1));
         Hero.MyHero.GetItemStorage().SetItem(new Item(6002, default, 41, 4));
         List<MPETypes> events = Events();
-        ServerLink.Receive("3300 u32:3 u32:10 u32:2 u32:6001 u32:3 u32:6002 u32:3");
+        Packets.Recv("3300 u32:3 u32:10 u32:2 u32:6001 u32:3 u32:6002 u32:3");
         WingHandler wings = GameSession.Instance.m_WingHandler;
         Assert.Equal(new uint[] { 3, 3, 0 }, wings.useItemWing.Select(u => u.useItemNum));
         Assert.Equal(10u, wings.refineLimit);
@@ -93,13 +94,12 @@ public class WingCellsTests : Scene
         Assert.Equal("Permanent", source.m_lblName.text);
         Assert.True(source.m_goSource.activeSelf);
 
-        StandInServer server = ServerLink.Connect();
         UICamera.Click(rows[0].useObj);
         Assert.Equal(new uint[] { 6001 }, ServerLink.Take(server, (ushort)WingOpcode.CS_WING_USEITEM));
         server.Stop();
-        ServerLink.Receive("3305 u32:3300 u32:6001 u32:4");
-        ServerLink.Receive("3305 u32:3301");
-        ServerLink.Receive("3302 u32:3300 u32:4");
+        Packets.Recv("3305 u32:3300 u32:6001 u32:4");
+        Packets.Recv("3305 u32:3301");
+        Packets.Recv("3302 u32:3300 u32:4");
         Frames(1);
         Assert.Equal(4u, wings.useItemWing[0].useItemNum);
         Assert.Equal(4u, wings.refineCounts);

@@ -14,7 +14,6 @@ public class WingEquipViewTests : Scene
     static sdmb_EquipView Open()
     {
         Make<AppStart>("AppStart");
-        NGUITools.AddChild(UIMainLayer.Instance.gameObject, Resources.Load<GameObject>("UI/sdm_SelectView"));
         Hero.MyHero.BaseClass = PlayerClass.CLASS_LONGQIANG;
         Hero.MyHero.Level = 10;
         AttribFighting.mTemplateList = DataManager.LoadTable<AttribFighting>("id\tratios\n1\t100,100\n2\t50,50");
@@ -31,7 +30,7 @@ public class WingEquipViewTests : Scene
         bag.SetItem(new Item(1103, default, 42, 1));
         bag.SetItem(new Item(1105, default, 43, 1));
         bag.SetItem(new Item(6001, default, 44, 2));
-        ServerLink.Receive("3300 u32:1 u32:2 u32:0");
+        Packets.Recv("3300 u32:1 u32:2 u32:0");
         sdmb_EquipView view = (sdmb_EquipView)UIMainLayer.Instance.PushForm("sg_WingEquipView");
         Frames(1);
         return view;
@@ -72,7 +71,7 @@ public class WingEquipViewTests : Scene
         // Materials: the list follows the server's uses.
         UICamera.Click(view.transform.Find("Main/MaterialsBtn").gameObject);
         Assert.True(view.wingObj.activeSelf);
-        ServerLink.Receive("3305 u32:3300 u32:6002 u32:2");
+        Packets.Recv("3305 u32:3300 u32:6002 u32:2");
         Frames(1);
         Assert.Equal("2/5", ((sdmb_UseitemItem)view.wingGrid_wing.GetUIItemSlot(0)).numLbl.text);
     }
@@ -88,18 +87,18 @@ public class WingEquipViewTests : Scene
         UICamera.Click(refine);
         Assert.Equal("Not enough items", Prompt());
 
-        StandInServer server = ServerLink.Connect();
+        StandInServer server = Packets.Connect();
         Hero.MyHero.GetItemStorage().SetItem(new Item(6001, default, 45, 1));
         UICamera.Click(refine);
         Assert.Empty(ServerLink.Take(server, (ushort)WingOpcode.CS_WING_REFINE));
         server.Stop();
 
-        ServerLink.Receive("3300 u32:1 u32:1 u32:0");
+        Packets.Recv("3300 u32:1 u32:1 u32:0");
         Frames(1);
         Assert.Equal("[3EFF00FF]10[-]/1", view.aptitudeLbl.text);
         UICamera.Click(refine);
         Assert.Equal("精炼超过上限！", Prompt());
-        ServerLink.Receive("3300 u32:2 u32:5 u32:0");
+        Packets.Recv("3300 u32:2 u32:5 u32:0");
         PlayerLoop.RunFrame(3f);
         Assert.Equal("[3EFF00FF]20[-]/5", view.aptitudeLbl.text);
         UICamera.Click(refine);
@@ -138,9 +137,10 @@ public class WingEquipViewTests : Scene
         List<WingDataServer> wings = select.itemGrid.DataProvider.Cast<WingDataServer>().ToList();
         Assert.Equal(new uint[] { 1105, 1102, 1101 }, wings.Select(w => w.wingId));
 
-        StandInServer server = ServerLink.Connect();
-        select.callFunc(wings[0]);
+        StandInServer server = Packets.Connect();
+        UICamera.Click(select.itemGrid.GetUIItemSlot(0).gameObject);
         Assert.Equal(new uint[] { 43 }, ServerLink.Take(server, (ushort)WingOpcode.CS_WING_EQUIP));
+        Assert.False(select.gameObject.activeSelf);
         server.Stop();
     }
 
