@@ -67,7 +67,7 @@ public  class BubblingBox : Form
 
 	/// <summary>
 	/// Reward notice. A non-zero itemid shows an item, and 0 shows the currency type instead. An
-	/// unknown itemid returns early, after the panel has already been made visible.
+	/// unknown itemid shows no text.
 	/// </summary>
 	public void ShowBox(uint itemid,CurrencyType type,uint num)
 	{
@@ -92,6 +92,7 @@ public  class BubblingBox : Form
             ItemPrototype proto;
             if (!ItemPrototype.mTemplateList.TryGetValue(itemid, out proto))
             {
+                lbltipsExt.text = string.Empty;
                 return;
             }
             tips = StringBuilderManager.Format("[{0}]{1}[-]×{2}",DataManager.GetQualitySpriteName(proto.quality), DataManager.GetItemName(itemid), num);

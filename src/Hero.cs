@@ -31,9 +31,8 @@ public class Hero : Locatable
     public Dictionary<uint, ulong> m_Moneys = new Dictionary<uint, ulong>();
     /// <summary>The shop's limited-time sales.</summary>
     public List<ShopLimitTimeData> m_ShopLimitTimeDatas = new List<ShopLimitTimeData>();
-    /// <summary>Liveness points of the day, and the liveness gifts taken.</summary>
+    /// <summary>Liveness points of the day.</summary>
     public uint mLiveness;
-    public List<uint> m_GotRewards = new List<uint>();
     /// <summary>The class the hero was created with, and the class bits it has now.</summary>
     public PlayerClass BaseClass;
     public int Class;
@@ -177,9 +176,10 @@ public class Hero : Locatable
         m_ShopLimitTimeDatas.RemoveAll(d => d.shopTimes == groupId);
     }
 
+    /// <summary>Whether a liveness gift (of the day's list) is taken.</summary>
     public bool HasGetReward(uint giftId)
     {
-        return m_GotRewards.Contains(giftId);
+        return m_gg_giftGet[(int)E_GAME_GUIDE_TYPE.TW].Contains(giftId);
     }
 
     /// <summary>

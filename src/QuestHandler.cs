@@ -76,8 +76,8 @@ public class QuestHandler
     }
 
     /// <summary>
-    /// A quest handed in: its id and whether the NPC dialogue closes. The quest leaves the log and
-    /// moves the realm chapter on.
+    /// A quest handed in: its id and whether the NPC dialogue closes. The quest leaves its own slot
+    /// (slot 0 holds the realm chapter's copy); the chapter's current quest moves the chapter on.
     /// </summary>
     public void HandleQuestComplete(NetPacket recvPacket)
     {
@@ -85,15 +85,18 @@ public class QuestHandler
         bool closeDialog;
         recvPacket.Read(out questId);
         recvPacket.Read(out closeDialog);
-        QuestLog questLog = m_GameSession.MyHero.GetQuestLogByEntry(questId);
-        if (questLog != null)
+        Hero hero = m_GameSession.MyHero;
+        for (uint slot = 1; slot < hero.m_QuestLogs.Length; slot++)
         {
-            m_GameSession.MyHero.RemoveQuestLog(questLog.GetSlot(), true);
+            if (hero.m_QuestLogs[slot] != null && hero.m_QuestLogs[slot].GetQuestId() == questId)
+            {
+                hero.RemoveQuestLog(slot, true);
+            }
         }
         QuestPrototype questProto;
-        if (QuestPrototype.mTemplateList.TryGetValue(questId, out questProto))
+        if (hero.m_RealmManager.m_RealmQuestId == questId && QuestPrototype.mTemplateList.TryGetValue(questId, out questProto))
         {
-            m_GameSession.MyHero.m_RealmManager.TriggerQuest(questProto);
+            hero.m_RealmManager.TriggerQuest(questProto);
         }
         MPEventArgs args = new MPEventArgs(MPETypes.QUEST_COMPLETE, questId);
         args.Params.Add(closeDialog);

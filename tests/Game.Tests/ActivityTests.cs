@@ -90,7 +90,7 @@ public class ActivityTests : Scene
         GG_EverydayMustDoGift.mTemplateList = DataManager.LoadTable<GG_EverydayMustDoGift>("doGiftid\tneedpoint\n1\t10\n2\t50");
         mgr.UpdateLivenessAwardState(20);
         Assert.True(mgr.GetLivenessAwardState());
-        h.m_GotRewards.Add(1);
+        h.m_gg_giftGet[0].Add(1);
         mgr.UpdateLivenessAwardState(20);
         Assert.False(mgr.GetLivenessAwardState());
 

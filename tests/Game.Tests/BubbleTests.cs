@@ -49,7 +49,7 @@ public class BubbleTests : Scene
     public void RewardBubblesPlayBatchByBatchInRowsAndRetireOldestFirst()
     {
         Make<AppStart>("AppStart");
-        ItemPrototype.mTemplateList = DataManager.LoadTable<ItemPrototype>("id\t_nameId\tquality\ticonId\n1001\t1\t3\t0");
+        ItemPrototype.mTemplateList = DataManager.LoadTable<ItemPrototype>("id\t_nameId\tquality\ticonId\n1001\t0\t3\t0");
         BubblingBoxManager.Instance.PopMsgBox(new List<UIItemData> { Gold(50) });
         BubblingBoxManager.Instance.PopMsgBox(new List<UIItemData> { new UIGameItemData { pItem = new Item(1001), number = 2 }, Gold(7), Gold(8) });
         PlayerLoop.RunUntil(() => Shown("BubblingBox").Count == 3, 60);
@@ -60,24 +60,27 @@ public class BubbleTests : Scene
 
         // While a batch plays, new lists make one second batch.
         BubblingBoxManager.Instance.PopMsgBox(new List<UIItemData> { Gold(9) });
-        BubblingBoxManager.Instance.PopMsgBox(new List<UIItemData> { Gold(10), Gold(11) });
+        BubblingBoxManager.Instance.PopMsgBox(new List<UIItemData> { Gold(10), new UIGameItemData { pItem = new Item(9999) }, Gold(11) });
 
-        // The first box fades and retires before the fourth takes its row, in the same box.
+        // The first box fades and retires before the fourth takes its row, in a box from the cache.
         Assert.True(PlayerLoop.RunUntil(() => !first[0].gameObject.activeSelf, 60));
         Assert.Equal(2, Shown("BubblingBox").Count);
         Assert.True(PlayerLoop.RunUntil(() => Shown("BubblingBox").Any(b => b.lbltipsExt.text == "Gold×8"), 60));
         BubblingBox fourth = Shown("BubblingBox").Single(b => b.lbltipsExt.text == "Gold×8");
-        Assert.Same(first[0], fourth);
+        Assert.Contains(fourth, first);
         Assert.Equal(4f, fourth.transform.localPosition.y);
         Assert.Equal(1f, fourth.GetComponent<UIPanel>().alpha);
 
+        // No two bubbles stand at one height; an unknown item shows no earlier text.
         List<string> seen = new List<string> { "Gold×50", "[][-]×2", "Gold×7", "Gold×8" };
         Assert.True(PlayerLoop.RunUntil(() =>
         {
-            seen.AddRange(Shown("BubblingBox").Select(b => b.lbltipsExt.text).Where(t => !seen.Contains(t)));
-            return seen.Contains("Gold×11") && Shown("BubblingBox").Count == 0;
+            List<BubblingBox> shown = Shown("BubblingBox");
+            Assert.Equal(shown.Count, shown.Select(b => b.transform.localPosition.y).Distinct().Count());
+            seen.AddRange(shown.Select(b => b.lbltipsExt.text).Where(t => !seen.Contains(t)));
+            return seen.Contains("Gold×11") && shown.Count == 0;
         }, 300));
-        Assert.Equal(new[] { "Gold×50", "[][-]×2", "Gold×7", "Gold×8", "Gold×9", "Gold×10", "Gold×11" }, seen);
+        Assert.Equal(new[] { "Gold×50", "[][-]×2", "Gold×7", "Gold×8", "Gold×9", "Gold×10", "", "Gold×11" }, seen);
     }
 
     [Fact]

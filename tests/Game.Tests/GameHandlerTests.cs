@@ -160,7 +160,7 @@ public class GameHandlerTests : Scene
         Recv("6303 u32:0 u32:1 bool:1");
         Recv("6303 u32:0 u32:2 bool:0");
         Assert.Equal(new[] { 1u }, hero.m_gg_giftGet[0]);
-        Assert.True(ActivityMgr.Instance.GetLivenessAwardState());
+        Assert.False(ActivityMgr.Instance.GetLivenessAwardState());
         Frames(1);
         Assert.Equal(new List<string> { "Received", "Receive failed" }, Prompts());
     }
@@ -224,6 +224,11 @@ public class GameHandlerTests : Scene
             Assert.Contains(mEvents, x => x.Type == e);
         }
         Assert.Subset(new HashSet<string>(Prompts()), new HashSet<string> { "You left the queue", "Ann died", "Ann killed 3 in a row" });
+        Recv("1516 " + Player(2) + " u8:1");
+        Recv("1516 " + Player(2) + " u8:2");
+        Recv("1527 u32:1904");
+        Frames(1);
+        Assert.Equal(new HashSet<string> { "Ann is watching", "Ann stopped watching", "You are already fighting in the arena" }, new HashSet<string>(Prompts()));
     }
 
     [Fact]
@@ -240,6 +245,11 @@ public class GameHandlerTests : Scene
         Assert.Equal((Guid(5), 1800221u), (cache.masterRoleModel.guid, cache.masterRoleModel.mountId));
         arena.SendApplyBattleCountry();
         Take(server, 2052);
+        Recv("2053 u32:0");
+        Recv("2059 u32:0");
+        Recv("2059 u32:1");
+        Frames(1);
+        Assert.Equal(new List<string> { "Your gang applied for the siege", "You received the city lord's mount", "You cannot get the city lord's mount" }, Prompts());
         Recv("2053 u32:2307");
         Recv("2054 bool:1 u32:9 str:Reds str:Ann u32:3");
         Recv("2054 bool:1 u32:10 str:Blues str:Bob u32:2");

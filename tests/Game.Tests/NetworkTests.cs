@@ -222,7 +222,7 @@ public class NetworkTests : Scene, IDisposable
         Assert.Single(server.Received.FindAll(p => p.OpCode == 1500));
 
         game.m_ActivationCodeHandler.SendActivationCodeObtainBenefit("CODE");
-        Assert.True(Until(() => PromptTexts().Contains("This code has expired")));
+        Assert.True(Until(() => PromptTexts().Contains("This code does not exist")));
         Assert.Contains("Received 30 Bound silver", PromptTexts());
         Assert.Contains("Received 2 ", PromptTexts());
     }

@@ -96,6 +96,13 @@ public class QuestTests : Scene
         Assert.Equal(new[] { 3u, 1u }, new[] { realm.m_RealmQuestAllCount, realm.m_RealmQuestFinishedCount });
         Assert.Equal(102u, hero.m_QuestLogs[0].GetQuestId());
         Assert.Equal(60u, hero.m_QuestLogs[0].GetSlot());
+        // A side quest handed in leaves the chapter; its current quest leaves its own slot and moves it on.
+        Recv("704 u32:2 " + Quest(102, 2, true, 1) + " " + Quest(104, 4, true, 1));
+        Recv("707 u32:104 bool:0");
+        Assert.Equal(102, realm.m_RealmQuestId);
+        Recv("707 u32:102 bool:0");
+        Assert.Null(hero.m_QuestLogs[2]);
+        Assert.Equal(103, realm.m_RealmQuestId);
         Recv("709 u32:2 i32:999");
         Assert.Equal(0u, realm.m_RealmQuestFinishedCount);
 
