@@ -156,17 +156,21 @@ public class AppGame : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the model at path in a UI texture: the model's object under parent (the texture when
-    /// null), told to onLoaded once there; the caller shows and hides it.
+    /// Shows the model at path in a UI texture: an object named by the path under parent (the
+    /// texture when null) that the model is loaded into through ResourceManager, the model told to
+    /// onLoaded once there; the caller shows and hides the object.
     /// </summary>
     public GameObject DrawNpcModel(UITexture texture, string path, Transform parent, System.Action<GameObject> onLoaded)
     {
         GameObject model = new GameObject(path);
         model.transform.SetParent(parent != null ? parent : texture.transform, false);
+        LoadFinishedGameObject load = new LoadFinishedGameObject();
+        load._holder = model;
         if (onLoaded != null)
         {
-            onLoaded(model);
+            load._callBack = (obj, _customParams) => onLoaded(obj as GameObject);
         }
+        ResourceManager.Instance.LoadObjectBundle(path, load);
         return model;
     }
 }

@@ -981,9 +981,7 @@ public class NpcViewForm : Form
         if (!m_AvatarCache.TryGetValue(path, out go))
         {
 
-            Npc f = (Npc)locatable;
-            string p = DataManager.GetAssetOrBundlePathById(f.m_ProtoType.ModelID);
-            go = AppGame.Instance.DrawNpcModel(m_tex_model, p, null, null);
+            go = AppGame.Instance.DrawNpcModel(m_tex_model, path, null, null);
             if (null != go)
             {
                 m_AvatarCache.Add(path, go);

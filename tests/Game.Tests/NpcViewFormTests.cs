@@ -9,10 +9,13 @@ public class NpcViewFormTests : Scene
 {
     void Start()
     {
+        TestFiles.NewPersistentFolder();
         Make<AppStart>("AppStart");
         Hero.MyHero.Guid = Guid(1);
         Hero.MyHero.Name = "Hero";
-        NpcPrototype.mTemplateList = DataManager.LoadTable<NpcPrototype>("id\tNpcType\tChat_menu\n6001\t28696\t1\n6002\t0\t2\n6003\t1\t0\n6004\t65536\t0");
+        NpcPrototype.mTemplateList = DataManager.LoadTable<NpcPrototype>("id\tNpcType\tChat_menu\tModelID\n6001\t28696\t1\n6002\t0\t2\t501\n6003\t1\t0\n6004\t65536\t0");
+        ResourceNodeInfo.mTemplateList = DataManager.LoadTable<ResourceNodeInfo>("id\tdir\tpath\n501\tModel/\t501_wolf");
+        TestFiles.WriteBundle("Model/501_wolf", "501_wolf.prefab.json", "{}");
         ChatMenu.mTemplateList = DataManager.LoadTable<ChatMenu>("id\tstrNpc1\tstrPlayer1\tstrNpc2\n1\tWelcome\n2\tHello\tHi\tBye\n3\tTake this\tOK\n4\tDid you?\tYes");
         QuestPrototype.mTemplateList = DataManager.LoadTable<QuestPrototype>(
             "Id\tquestType\tcondition_type\tcondition_ext\tquestFinishedId\n201\t1\t4\t4\t6003\n202\t5\t3\t0\t6003\n203\t1\t3\t0\t6003");
@@ -74,9 +77,13 @@ public class NpcViewFormTests : Scene
         GameObject next = Find(form, "Dialog/Talk/Next"), end = Find(form, "Dialog/Talk/End");
         Assert.Equal("Hello", form.m_curDialogContent.text);
         Assert.True(next.activeSelf && !end.activeSelf);
+        // The NPC's avatar is its model loaded into the model texture; the hero's line shows the hero's.
+        GameObject avatar = form.m_tex_model.GetComponentsInChildren<Transform>().Single(t => t.name == "501_wolf(Clone)").parent.gameObject;
+        Assert.Equal("Model/501_wolf", avatar.name);
         UICamera.Click(next);
         Frames(1);
         Assert.Equal(new[] { "Hi", "Hero" }, new[] { form.m_curDialogContent.text, form.m_curNpcName.text });
+        Assert.False(avatar.activeSelf);
         UICamera.Click(next);
         Frames(1);
         Assert.Equal("Bye", form.m_curDialogContent.text);
