@@ -32,8 +32,19 @@ public class AnimEventTests : Scene
         onBone.SendMessage("Event", "shakeScreen|0.5|3|0.2|1");
         Assert.Equal(new Vector3(0, -1, 0), CameraController.Instance.m_ShakeScreen.vecDirection);
         Assert.Equal(3, CameraController.Instance.m_ShakeScreen.count);
+        // The scene camera swings 3 times by 0.5 down and up in 0.2 s (a frame is 1/30 s), then is back.
+        Transform cam = CameraController.Instance.transform;
+        Frames(1);
+        Assert.True(cam.position == new Vector3(0, -0.5f, 0));
+        Frames(6);
+        Assert.True(cam.position == Vector3.zero && !CameraController.Instance.m_ShakeScreen.bOpened);
         onBone.SendMessage("Event", "shakeFightScreen|2|3|4|0|0");
         Assert.Equal(new[] { 2, 3, 4 }, new[] { CameraController.Instance.m_ShakeFightScreen.nPreFrame, CameraController.Instance.m_ShakeFightScreen.nPreSwing, CameraController.Instance.m_ShakeFightScreen.nShakeSwing });
+        // Back from the hero: 2 frames by 3, one by 4, then 100 ms on the way back.
+        Frames(3);
+        Assert.True(cam.position == new Vector3(0, 0, -4));
+        Frames(4);
+        Assert.True(cam.position == Vector3.zero && !CameraController.Instance.m_ShakeFightScreen.bOpened);
         onModel.SendMessage("Event", "musicsfx|7|loud");
         Assert.Equal(1f, AudioController.m_MusicVolume);
         onModel.SendMessage("Event", "musicsfx|7|0.5|2");
