@@ -176,8 +176,8 @@ public class ConsumeInfo : MonoBehaviour
         {
 
             SetConsumeGrid();
-            // Confirm and Cancel in the message box, and closing it, all run CancelLYToggle and
-            // turn the toggle back off.
+            // Cancel in the message box, and its close button, run CancelLYToggle and turn the
+            // toggle back off; Confirm keeps it.
             var msg = MessageManager.Instance.PopMsgBox(DataManager.GetStringLangById(402001020), DataManager.GetCommandName(CommandName.eOK), null, DataManager.
                 GetCommandName(CommandName.eCancel), (msgbox) =>
                 {

@@ -147,7 +147,8 @@ public static class DataManager
 
     /// <summary>
     /// Each line after the first as a new T whose fields are named by the first line; a field that
-    /// is an array takes a comma-separated list.
+    /// is an array takes a comma-separated list, filled into the declared array when that is long
+    /// enough.
     /// </summary>
     public static List<T> LoadRows<T>(string text) where T : new()
     {
@@ -177,14 +178,14 @@ public static class DataManager
             T row = new T();
             for (int i = 0; i < fields.Length && i < cells.Length; i++)
             {
-                fields[i].SetValue(row, ParseCell(cells[i], fields[i].FieldType));
+                fields[i].SetValue(row, ParseCell(cells[i], fields[i].FieldType, fields[i].GetValue(row)));
             }
             rows.Add(row);
         }
         return rows;
     }
 
-    private static object ParseCell(string cell, Type type)
+    private static object ParseCell(string cell, Type type, object declared = null)
     {
         if (type == typeof(string))
         {
@@ -193,7 +194,11 @@ public static class DataManager
         if (type.IsArray)
         {
             string[] parts = cell.Length == 0 ? new string[0] : cell.Split(',');
-            Array array = Array.CreateInstance(type.GetElementType(), parts.Length);
+            Array array = declared as Array;
+            if (array == null || array.Length < parts.Length)
+            {
+                array = Array.CreateInstance(type.GetElementType(), parts.Length);
+            }
             for (int i = 0; i < parts.Length; i++)
             {
                 array.SetValue(ParseCell(parts[i], type.GetElementType()), i);

@@ -4,7 +4,8 @@ using ZalleVik;
 /// <summary>
 /// The message box ("MessageBox" view) that MessageManager pops: a text with an OK button and,
 /// when it has a text, a Cancel button, each calling its Response with this box and closing it;
-/// optionally a close button and a count-down button. Closelistener runs whenever the box closes.
+/// optionally a close button and a count-down button. Closelistener runs when the close button
+/// closes the box.
 /// </summary>
 public class MessageBox : Form
 {
@@ -17,7 +18,7 @@ public class MessageBox : Form
     public GameObject btnCountDown;
     public UILabel lblCountDown;
 
-    /// <summary>Runs when the box closes, by any button.</summary>
+    /// <summary>Runs when the close button closes the box.</summary>
     public Response Closelistener;
     public MessageData data;
 
@@ -92,6 +93,10 @@ public class MessageBox : Form
     private void OnClickClose(GameObject go)
     {
         Close();
+        if (Closelistener != null)
+        {
+            Closelistener(this);
+        }
     }
 
     private void OnClickCountDown(GameObject go)
@@ -112,9 +117,5 @@ public class MessageBox : Form
     {
         base.OnClose();
         mCDButton = null;
-        if (Closelistener != null)
-        {
-            Closelistener(this);
-        }
     }
 }

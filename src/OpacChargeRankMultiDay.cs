@@ -27,7 +27,7 @@ public class ChargeRankMultiDay : OperationClassBase
 
         UInt32 count;
         pack.Read(out count);
-        // Entries are appended without clearing the list first.
+        playerRankData.Clear();
         for (int i = 0; i < count; ++i)
         {
             ChargeRankItemData rankItemData = new ChargeRankItemData();

@@ -1,7 +1,7 @@
 // Stand-in replacement for the NGUI UI library (not NGUI): events. UICamera sends NGUI's event
 // messages (OnPress, OnClick, OnDrag...) to a GameObject's MonoBehaviours by name, as NGUI does;
 // there is no touch screen, so Click / Drag / Press here stand for the user's finger, and tests call
-// them. EventDelegate and UIEventListener are how controls call back into game code.
+// them. EventDelegate, UIEventListener and UIEventTrigger are how controls call back into game code.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -168,6 +168,20 @@ public class UIEventListener : MonoBehaviour
         if (listener == null) listener = go.AddComponent<UIEventListener>();
         return listener;
     }
+}
+
+/// <summary>Calls the EventDelegate lists set in a view on a press, a release, and a finger dragged
+/// over or out of its GameObject.</summary>
+public class UIEventTrigger : MonoBehaviour
+{
+    public List<EventDelegate> onPress = new List<EventDelegate>();
+    public List<EventDelegate> onRelease = new List<EventDelegate>();
+    public List<EventDelegate> onDragOver = new List<EventDelegate>();
+    public List<EventDelegate> onDragOut = new List<EventDelegate>();
+
+    void OnPress(bool pressed) { EventDelegate.Execute(pressed ? onPress : onRelease); }
+    void OnDragOver() { EventDelegate.Execute(onDragOver); }
+    void OnDragOut() { EventDelegate.Execute(onDragOut); }
 }
 
 /// <summary>The UI's event source. Static state says what the current touch is and what is hovered

@@ -11,12 +11,13 @@ public class ActivityTests : Scene
         ActivityPrototype.mTemplateList = DataManager.LoadTable<ActivityPrototype>(
             "m_nActId\tm_nGroupId\tm_nSortIndex\tm_nSubType\tm_sName\tm_nPrizeId\n1\t5\t2\t3\tArena\t11\n2\t5\t1\t3\tArena II\t0\n3\t0\t1\t4\tBoss\t0");
         ActivityPrize.mTemplateList = DataManager.LoadTable<ActivityPrize>("mId\tmPrizeStr\n11\t21");
-        ItemBoxAct.mTemplateList = DataManager.LoadTable<ItemBoxAct>("id\tmLiveness\tmLivenessCount\n21\t10\t3");
+        ItemBoxAct.mTemplateList = DataManager.LoadTable<ItemBoxAct>("id\tmLiveness\tmLivenessCount\titemid\n21\t10\t3\t501,502");
         ActivityMgr mgr = ActivityMgr.Instance;
         mgr.LoadAllActivity();
         mgr.LoadAllActivity();
         Assert.Equal(2, mgr.AllActivity.Count);
         Assert.Equal(2u, mgr.GetActivity(1).EntryCount);
+        Assert.Equal(new[] { 502u, 0u }, new[] { mgr.GetActivity(1).GetRewardItemId(1), mgr.GetActivity(1).GetRewardItemId(4) });
 
         // Three joins count at 10 points each, however many there are.
         ActivityEntry arena = mgr.GetActivity(1).m_mainEntry;

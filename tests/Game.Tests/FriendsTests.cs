@@ -180,9 +180,13 @@ public class FriendsTests : Scene
         view.OnPressTalk();
         Assert.False(view.m_gSpeakVolumeTable.activeSelf);
         Hero.MyHero.m_VipManager.vipMapService[30] = 1;
-        view.OnPressTalk();
+        GameObject talk = view.transform.Find("Talk").gameObject;
+        UICamera.Press(talk, true);
         Assert.True(view.m_gSpeakVolumeTable.activeSelf);
-        view.OnOutTalk();
+        UICamera.Press(talk, false);
+        Assert.False(view.m_gSpeakVolumeTable.activeSelf);
+        UICamera.Press(talk, true);
+        UICamera.Notify(talk, "OnDragOut", talk);
         Assert.Equal("Release to cancel", view.m_labelVoiceText.text);
         view.OnPressTalk();
         Frames(1);

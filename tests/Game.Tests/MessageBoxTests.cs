@@ -5,7 +5,7 @@ using Xunit;
 public class MessageBoxTests : Scene
 {
     [Fact]
-    public void ButtonsCallTheirResponseAndEveryCloseTellsTheListener()
+    public void ButtonsCallTheirResponseAndOnlyTheCloseButtonTellsTheListener()
     {
         Make<AppStart>("AppStart");
         List<string> calls = new List<string>();
@@ -19,7 +19,7 @@ public class MessageBoxTests : Scene
         Assert.False(box.btnClose.activeSelf);
         Assert.False(box.btnCountDown.activeSelf);
         Assert.True(UICamera.Click(box.btnOK));
-        Assert.Equal(new[] { "ok True", "closed" }, calls);
+        Assert.Equal(new[] { "ok True" }, calls);
         Assert.True(box.IsClosed());
         Assert.False(box.gameObject.activeSelf);
 
@@ -37,7 +37,7 @@ public class MessageBoxTests : Scene
         MessageBox ask = MessageManager.Instance.PopMsgBox("Enter?", "OK", b => calls.Add("ok"), "Cancel", b => calls.Add("cancel"));
         ask.Closelistener = b => calls.Add("closed");
         Assert.True(UICamera.Click(ask.btnCancel));
-        Assert.Equal(new[] { "cancel", "closed" }, calls);
+        Assert.Equal(new[] { "cancel" }, calls);
     }
 
     [Fact]

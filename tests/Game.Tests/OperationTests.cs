@@ -156,6 +156,8 @@ public class OperationTests : Scene
         ChargeRankMultiDay rank = new ChargeRankMultiDay();
         rank.PacketTo(P(500, 3, 2, 1, Guid(7).Value, "Ann", 900, 2, Guid(8).Value, "Bob", 400, B()));
         Assert.Equal(new[] { "Ann", "Bob" }, rank.playerRankData.Select(r => ((ChargeRankItemData)r).strPlayerName));
+        rank.PacketTo(P(500, 3, 1, 1, Guid(8).Value, "Bob", 950, B()));
+        Assert.Equal("Bob", ((ChargeRankItemData)rank.playerRankData.Single()).strPlayerName);
     }
 
     [Fact]

@@ -31,7 +31,12 @@ public class ShortcutHintTests : Scene
         sngx_ConsumeItemData merged = (sngx_ConsumeItemData)panel.mGridConsumeList.DataProvider.Single();
         Assert.Equal(new uint[] { 90003, 45, 30 }, new[] { merged.nItemId, merged.nNeedCount, merged.nHaveCount });
         MessageBox box = Object.FindObjectOfType<MessageBox>();
-        UICamera.Click(box.btnCancel);
+        UICamera.Click(box.btnOK);
+        Assert.True(panel._LyCheckToggle.value);
+        Assert.Single(panel.mGridConsumeList.DataProvider);
+        UICamera.Click(panel._LyCheckToggle.gameObject);
+        UICamera.Click(panel._LyCheckToggle.gameObject);
+        UICamera.Click(box.btnClose);
         Assert.False(panel._LyCheckToggle.value);
         Assert.Equal(2, panel.mGridConsumeList.DataProvider.Count);
     }
