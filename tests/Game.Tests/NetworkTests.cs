@@ -111,7 +111,7 @@ public class NetworkTests : Scene, IDisposable
         Assert.Same(AppStart.Instance.transform.Find("SceneCamera").GetComponent<Camera>(), Camera.main);
 
         // The clock runs on; pushes reach their handlers through the game's own connection.
-        PlayerLoop.RunFrame(2f);
+        PlayerLoop.RunFrame(2.5f);
         Assert.InRange(hero.GameServerTime, 1700000002u, 1700000003u);
         server.Push("103 u64:9 u32:501 u32:40 u32:1");
         server.Push("1518 u32:1 u64:77 u32:1");
