@@ -1,6 +1,6 @@
 /// <summary>
-/// Opcodes of the game server's packets that the session (entering the game) and the team, quest,
-/// escort, chat, social and item handlers send and take.
+/// Opcodes of the game server's packets that the session (entering the game, the NPCs in the
+/// scene) and the team, quest, escort, chat, social, item and spell handlers send and take.
 /// </summary>
 internal enum GAME_OPCODE : ushort
 {
@@ -14,6 +14,18 @@ internal enum GAME_OPCODE : ushort
     SMSG_ITEM_CHANGE,
     /// <summary>Server: the hero's VIP data (VipManager.LoadPlayerVipPacket).</summary>
     SMSG_VIP_INFO,
+
+    /// <summary>
+    /// Server: an NPC comes into the scene (Npc.ReadFromCreatePacket): guid, template id (0: name
+    /// id, type, level, shop id, model id, scale follow), active, being challenged.
+    /// </summary>
+    SMSG_NPC_CREATE = 110,
+    /// <summary>Server: an NPC leaves the scene: its guid.</summary>
+    SMSG_NPC_REMOVE,
+    /// <summary>Server: an NPC's quest mark: its guid, its state (status in the low 8 bits, the quest's kind from bit 16).</summary>
+    SMSG_NPC_QUEST_STATUS,
+    /// <summary>Client: cast a spell: spell id, aimed (bool), and only when aimed the direction's x and z (floats).</summary>
+    CMSG_SPELL_CAST,
 
     /// <summary>Client: the details of an item, by its guid.</summary>
     CMSG_ITEM_GET_INFO = 500,

@@ -57,6 +57,8 @@ public class GameSession : NetSession
         m_GangLeagueHandler = new GangLeagueHandler(this);
         _handles[(int)GAME_OPCODE.SMSG_HERO_DATA] += HandleHeroData;
         _handles[(int)GAME_OPCODE.SMSG_VIP_INFO] += hero.m_VipManager.LoadPlayerVipPacket;
+        _handles[(int)GAME_OPCODE.SMSG_NPC_CREATE] += HandleNpcCreate;
+        _handles[(int)GAME_OPCODE.SMSG_NPC_REMOVE] += HandleNpcRemove;
     }
 
     /// <summary>Enters the game with a character: connects to its game server, which is asked to enter once connected.</summary>
@@ -92,6 +94,23 @@ public class GameSession : NetSession
             MyHero.Controller = new GameObject(MyHero.Name).AddComponent<PlayerController>();
             MyHero.Controller._locatable = MyHero;
         }
+    }
+
+    /// <summary>An NPC comes into the scene: its object, whose controller holds it, is found by its guid.</summary>
+    private void HandleNpcCreate(NetPacket packet)
+    {
+        Npc npc = new Npc();
+        npc.ReadFromCreatePacket(packet);
+        npc.m_GameObject = new GameObject(npc.Name);
+        npc.m_GameObject.AddComponent<NpcController>()._locatable = npc;
+    }
+
+    /// <summary>An NPC leaves the scene: its guid.</summary>
+    private void HandleNpcRemove(NetPacket packet)
+    {
+        ObjGUID guid;
+        packet.Read(out guid);
+        Object.Destroy(AppGame.Instance.GetGameObject(guid));
     }
 
     public override void HandlePacket(NetPacket packet)

@@ -2,7 +2,8 @@ using ZalleVik;
 
 /// <summary>
 /// The quest packets: the hero's quest list, a quest accepted, its progress and its hand-in, the
-/// dialogue the server opens with an NPC, the realm chapter; and the quest requests.
+/// dialogue the server opens with an NPC, an NPC's quest mark, the realm chapter; and the quest
+/// requests.
 /// </summary>
 public class QuestHandler
 {
@@ -22,6 +23,7 @@ public class QuestHandler
         m_GameSession._handles[(int)GAME_OPCODE.SMSG_QUEST_COMPLETE] += HandleQuestComplete;
         m_GameSession._handles[(int)GAME_OPCODE.SMSG_NPC_DIALOG] += HandleNpcDialog;
         m_GameSession._handles[(int)GAME_OPCODE.SMSG_REALM_INFO] += HandleRealmInfo;
+        m_GameSession._handles[(int)GAME_OPCODE.SMSG_NPC_QUEST_STATUS] += HandleNpcQuestStatus;
     }
 
     /// <summary>
@@ -141,6 +143,20 @@ public class QuestHandler
         }
         dialog.questCount = questCount;
         MPEventManager.Instance.AddNewEvent(MPETypes.NPC_DIALOG, dialog.objGUID.UID);
+    }
+
+    /// <summary>The quest mark of an NPC in the scene: its guid, then its state (as in the dialogue).</summary>
+    public void HandleNpcQuestStatus(NetPacket recvPacket)
+    {
+        ObjGUID guid;
+        uint status;
+        recvPacket.Read(out guid);
+        recvPacket.Read(out status);
+        NpcController npc = AppGame.Instance.GetGameObjectComponent<NpcController>(guid);
+        if (npc != null)
+        {
+            npc.GetLocatable<Npc>().SetGiverQuestStatus(status);
+        }
     }
 
     public void HandleRealmInfo(NetPacket recvPacket)

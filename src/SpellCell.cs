@@ -7,10 +7,6 @@ public class SpellCell : MonoBehaviour
 {
     public int m_SpellId;
 
-    /// <summary>How often the button cast its spell, and whether the last cast was a tap.</summary>
-    public int m_CastCount;
-    public bool m_bLastCastTap;
-
     public int GetRealSpellId()
     {
         return m_SpellId;
@@ -28,7 +24,6 @@ public class SpellCell : MonoBehaviour
         {
             return;
         }
-        m_CastCount++;
-        m_bLastCastTap = bTap;
+        GameSession.Instance.m_SpellHandler.SendCastSpell((uint)m_SpellId, !bTap, Hero.MyHero.Controller.m_SpellHintDir);
     }
 }

@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// The hero's outfits from the game server, and the requests to wear and take them off. The server
-/// answers each change with the whole list again; each list raises FASHION_LIST_UPDATE.
+/// answers each change with the whole list again; each list raises FASHION_LIST_UPDATE. And the
+/// hero's spell casts.
 /// </summary>
 public class SpellHandler
 {
@@ -64,6 +66,20 @@ public class SpellHandler
     {
         NetPacket packet = NetPacket.CreateNetPacket((ushort)FashionOpcode.CS_FASHION_DEQUIP);
         packet.Write(equipId);
+        m_GameSession.SendPacket(packet);
+    }
+
+    /// <summary>Casts a spell; an aimed cast gives its direction on the ground (x, z), a tap none.</summary>
+    public void SendCastSpell(uint spellId, bool bAimed, Vector3 dir)
+    {
+        NetPacket packet = NetPacket.CreateNetPacket((ushort)GAME_OPCODE.CMSG_SPELL_CAST);
+        packet.Write(spellId);
+        packet.Write(bAimed);
+        if (bAimed)
+        {
+            packet.Write(dir.x);
+            packet.Write(dir.z);
+        }
         m_GameSession.SendPacket(packet);
     }
 }

@@ -4,12 +4,11 @@ using static Packets;
 
 public class NpcTests : Scene
 {
-    // Guid, template id (0: the prototype follows), then active and being challenged.
-    static Npc Create(string text)
+    // The server creates an NPC: guid, template id (0: the prototype follows), active, challenged.
+    static Npc Create(ulong guid, string text)
     {
-        Npc npc = new Npc();
-        npc.ReadFromCreatePacket(Packet("0 " + text));
-        return npc;
+        Recv("110 u64:" + guid + " " + text);
+        return AppGame.Instance.GetGameObjectComponent<NpcController>(new ObjGUID(guid)).GetLocatable<Npc>();
     }
 
     [Fact]
@@ -20,7 +19,7 @@ public class NpcTests : Scene
         AudioPrototype.mTemplateList[AudioPrototype.MAKE_UInt64(14, 5001)] = new AudioPrototype();
         Hero.MyHero.SchoolDefenceFakeName[ObjectDef.GMAP_MAKE(ObjectDef.OBJECT_TYPE.TYPE_NPC, 5001)] = "Guard";
 
-        Npc guard = Create("u64:7 u32:5001 bool:1 bool:0");
+        Npc guard = Create(7, "u32:5001 bool:1 bool:0");
         Assert.Equal(new ObjGUID(7), guard.Guid);
         Assert.True(guard.isActive);
         Assert.Equal("Disguised as Guard", guard.Name);
@@ -31,28 +30,32 @@ public class NpcTests : Scene
         Assert.True(guard.NeedFaceToHero());
 
         // The prototype inline: name 400000917, shop and store, level 30, model 88, scale 1.5.
-        Npc vendor = Create("u64:8 u32:0 u32:400000917 u32:6 u32:30 u32:4 u32:88 f32:1.5 bool:0 bool:1");
+        Npc vendor = Create(8, "u32:0 u32:400000917 u32:6 u32:30 u32:4 u32:88 f32:1.5 bool:0 bool:1");
         Assert.Equal(new object[] { 6u, 30u, 88u, 1.5f }, new object[] { vendor.m_ProtoType.NpcType, vendor.m_ProtoType.Level, vendor.m_ProtoType.ModelID, vendor.m_ProtoType.scale });
         Assert.Equal(DataManager.GetStringLangById(400000917), vendor.Name);
         Assert.True(vendor.IsVender() && vendor.IsStorer() && vendor.m_bIsBeingChallenged);
         Assert.Null(vendor.m_AudioProtoType);
 
         // A challenge transporter (bits 0x2000 and 0x200000) on the border skirmish main map.
-        Npc gate = Create("u64:9 u32:5002 bool:1 bool:0");
+        Npc gate = Create(9, "u32:5002 bool:1 bool:0");
         Assert.False(gate.NeedFaceToHero() || gate.IsBPLSTeleportNpcMain());
         Hero.MyHero.MyMapInfo = new MapInfo { maptype = 9, id = 39 };
         Assert.True(gate.IsBPLSTeleportNpcMain() && !gate.IsBPLSTeleportNpcSub());
 
-        // The quest mark: status in the low byte, type from bit 16; listeners hear NCA_QUEST.
+        // The quest mark (0x00030002): status in the low byte, type from bit 16; listeners hear NCA_QUEST.
         List<uint> heard = new List<uint>();
         guard.onAttrDataChanged += t => heard.Add(t);
         Assert.False(guard.IsQuester());
-        guard.SetGiverQuestStatus(0x00030002);
+        Recv("112 u64:7 u32:196610");
         Assert.Equal(QUEST_STATUS.QMGR_QUEST_NOT_FINISHED, guard.GetGiverQuestStatus().questStatus);
         Assert.Equal((QUEST_TYPE)3, guard.GetGiverQuestStatus().questType);
         Assert.True(guard.IsQuester());
-        Make<NpcController>("Guard", c => c._locatable = guard);
         AppGame.Instance.RefreshEnterMapNPCs();
         Assert.Equal(new List<uint> { (uint)Ncattr.NCA_QUEST, (uint)Ncattr.NCA_QUEST }, heard);
+
+        // The remove packet takes the NPC out of the scene.
+        Recv("111 u64:7");
+        Frames(1);
+        Assert.Null(AppGame.Instance.GetGameObject(guard.Guid));
     }
 }

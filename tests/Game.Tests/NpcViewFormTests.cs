@@ -7,12 +7,12 @@ using static Packets;
 
 public class NpcViewFormTests : Scene
 {
-    void Start()
+    /// <summary>The game entered, then the server creates NPCs 6001-6004 (active, not challenged).</summary>
+    StandInServer Start()
     {
         TestFiles.NewPersistentFolder();
         Make<AppStart>("AppStart");
-        Hero.MyHero.Guid = Guid(1);
-        Hero.MyHero.Name = "Hero";
+        StandInServer server = Connect();
         NpcPrototype.mTemplateList = DataManager.LoadTable<NpcPrototype>("id\tNpcType\tChat_menu\tModelID\n6001\t28696\t1\n6002\t0\t2\t501\n6003\t1\t0\n6004\t65536\t0");
         ResourceNodeInfo.mTemplateList = DataManager.LoadTable<ResourceNodeInfo>("id\tdir\tpath\n501\tModel/\t501_wolf");
         TestFiles.WriteBundle("Model/501_wolf", "501_wolf.prefab.json", "{}");
@@ -25,9 +25,9 @@ public class NpcViewFormTests : Scene
         BiaoJuProtoType.mTemplateList = DataManager.LoadTable<BiaoJuProtoType>("id\t_nameId\n1\t400000919");
         for (uint id = 6001; id <= 6004; id++)
         {
-            Npc npc = new Npc { Guid = Guid(id, ObjectDef.OBJECT_TYPE.TYPE_NPC), Name = "Npc" + id, m_ProtoType = NpcPrototype.mTemplateList[id] };
-            Make<NpcController>("Npc" + id, c => c._locatable = npc);
+            Recv("110 u64:" + Guid(id, ObjectDef.OBJECT_TYPE.TYPE_NPC).Value + " u32:" + id + " bool:1 bool:0");
         }
+        return server;
     }
 
     /// <summary>The server opens the dialogue of an NPC: gossip quest id, then each quest id and state.</summary>
@@ -57,8 +57,7 @@ public class NpcViewFormTests : Scene
     [Fact]
     public void EntriesPerServiceAndQuestPlainChatAndTheChallengeEntry()
     {
-        Start();
-        var server = Connect();
+        var server = Start();
         NpcViewForm form = Talk(6001, 0, 201, 1 | 1 << 16, 202, 1 | 5 << 16);
         List<UIItemSlot> slots = form.m_DailogListGrid.getComponentsInChildren(false);
         Assert.Equal(new[] { "NORMAL_FUNC", "DYE", "CREATE_TEAM", "CHALLENGE_INSTANCE", "BIAOJU_QUESTER", "QUEST", "QUEST" },
@@ -97,8 +96,7 @@ public class NpcViewFormTests : Scene
     [Fact]
     public void AcceptViewAndHandInQuestsAndCloseOnTheServersAnswer()
     {
-        Start();
-        var server = Connect();
+        var server = Start();
         // One quest to accept: its accept talk plays in the chat form first.
         NpcViewForm form = Talk(6003, 0, 201, 1);
         NpcChatForm chat = (NpcChatForm)FormManager.Instance.GetOpenForms(FormType.FORM_TYPE_NPCCHAT).Single();
@@ -134,8 +132,7 @@ public class NpcViewFormTests : Scene
     [Fact]
     public void TalkToHandInGangQuickFinishEscortRewardAndAQuestOfNoKnownState()
     {
-        Start();
-        var server = Connect();
+        var server = Start();
         // A talk quest handed in here: its talk, then the finish view.
         NpcViewForm form = Talk(6003, 0, 201, 3);
         Assert.Equal("Did you?", form.m_curDialogContent.text);
