@@ -1,8 +1,10 @@
+using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// Chat and contacts: the lines the chat panel shows, the contacts with unread whispers, sending
-/// chat messages and taking players off the hero's lists.
+/// Chat and contacts: the lines the chat panel shows, the hero's friends and recent contacts, the
+/// whispers he receives and the contacts with unread ones, sending chat messages and taking
+/// players off the hero's lists.
 /// </summary>
 public class ChatSocialHandler
 {
@@ -18,6 +20,9 @@ public class ChatSocialHandler
     {
         m_GameSession = gameSession;
         m_GameSession._handles[(int)GAME_OPCODE.SMSG_SOCIAL_DEL] += HandleSocialDel;
+        m_GameSession._handles[(int)GAME_OPCODE.SMSG_FRIEND_LIST] += HandleFriendList;
+        m_GameSession._handles[(int)GAME_OPCODE.SMSG_CHAT_CONTACTS] += HandleChatContacts;
+        m_GameSession._handles[(int)GAME_OPCODE.SMSG_WHISPER] += HandleWhisper;
     }
 
     /// <summary>The hero has read a contact's whispers: the contact has nothing new.</summary>
@@ -57,6 +62,98 @@ public class ChatSocialHandler
         recvPacket.Read(out guid);
         recvPacket.Read(out listType);
         m_GameSession.MyHero.m_Social.RemoveSocial(guid, listType);
+    }
+
+    /// <summary>
+    /// The hero's friends, replacing the list: the spouse's guid (null for none), a count, then each
+    /// friend's guid, name, level, class, intimacy and gang.
+    /// </summary>
+    public void HandleFriendList(NetPacket recvPacket)
+    {
+        List<SocialItemData> friends = m_GameSession.MyHero.m_Social._FriendList;
+        uint count;
+        recvPacket.Read(out m_GameSession.MyHero.MarryInfo.MateGuid);
+        recvPacket.Read(out count);
+        friends.Clear();
+        for (uint i = 0; i < count; i++)
+        {
+            SocialItemData friend = new SocialItemData();
+            recvPacket.Read(out friend.m_socialGuid);
+            recvPacket.Read(out friend.m_strName);
+            recvPacket.Read(out friend.m_level);
+            recvPacket.Read(out friend.m_class);
+            recvPacket.Read(out friend.m_intimacy);
+            recvPacket.Read(out friend.m_gangId);
+            friends.Add(friend);
+        }
+    }
+
+    /// <summary>
+    /// The players the hero has whispered with, replacing the cache: a count, then each one's guid,
+    /// name, level, class, last time (server seconds) and messages: a count, then each one's
+    /// direction (true: the hero's), text and time.
+    /// </summary>
+    public void HandleChatContacts(NetPacket recvPacket)
+    {
+        List<ChatDef.ChatContactData> contacts = ServerDataCache.Instance._chatContact;
+        uint count, level, time, messages;
+        recvPacket.Read(out count);
+        contacts.Clear();
+        for (uint i = 0; i < count; i++)
+        {
+            ChatDef.ChatContactData contact = new ChatDef.ChatContactData();
+            recvPacket.Read(out contact.m_socialGuid);
+            recvPacket.Read(out contact.m_strName);
+            recvPacket.Read(out level);
+            recvPacket.Read(out contact.m_cls);
+            recvPacket.Read(out time);
+            recvPacket.Read(out messages);
+            contact.m_level = BitConverter.GetBytes(level);
+            contact.m_lastTime = UnityHelper.ConvertIntDatetime(time);
+            for (uint j = 0; j < messages; j++)
+            {
+                ChatDef.ChatContactMessage message = new ChatDef.ChatContactMessage();
+                recvPacket.Read(out message.inOrOut);
+                recvPacket.Read(out message.content);
+                recvPacket.Read(out time);
+                message.time = UnityHelper.ConvertIntDatetime(time);
+                contact.m_content.Add(message);
+            }
+            contacts.Add(contact);
+        }
+    }
+
+    /// <summary>
+    /// A whisper to the hero: the sender's guid, name, level and class, the text and its time. It
+    /// joins the sender's conversation (a new sender becomes a contact), the sender has a new
+    /// message, and ADD_NEW_WHISPER goes out.
+    /// </summary>
+    public void HandleWhisper(NetPacket recvPacket)
+    {
+        ObjGUID guid;
+        uint level, time;
+        recvPacket.Read(out guid);
+        ChatDef.ChatContactData contact = ServerDataCache.Instance._chatContact.Find(c => c.m_socialGuid == guid);
+        if (contact == null)
+        {
+            contact = new ChatDef.ChatContactData();
+            contact.m_socialGuid = guid;
+            ServerDataCache.Instance._chatContact.Add(contact);
+        }
+        ChatDef.ChatContactMessage message = new ChatDef.ChatContactMessage();
+        recvPacket.Read(out contact.m_strName);
+        recvPacket.Read(out level);
+        recvPacket.Read(out contact.m_cls);
+        recvPacket.Read(out message.content);
+        recvPacket.Read(out time);
+        contact.m_level = BitConverter.GetBytes(level);
+        contact.m_lastTime = message.time = UnityHelper.ConvertIntDatetime(time);
+        contact.m_content.Add(message);
+        if (!m_NewMsgGuid.Contains(guid))
+        {
+            m_NewMsgGuid.Add(guid);
+        }
+        MPEventManager.Instance.AddNewEvent(MPETypes.ADD_NEW_WHISPER);
     }
 
     /// <summary>

@@ -15,6 +15,31 @@ internal enum GAME_OPCODE : ushort
     /// <summary>Server: the hero's VIP data (VipManager.LoadPlayerVipPacket).</summary>
     SMSG_VIP_INFO,
 
+    /// <summary>
+    /// Server: the hero's friends: the spouse's guid (null for none), a count, then each friend's
+    /// guid, name, level, class, intimacy and gang.
+    /// </summary>
+    SMSG_FRIEND_LIST = 130,
+    /// <summary>
+    /// Server: the players the hero has whispered with: a count, then each one's guid, name, level,
+    /// class, last time (server seconds) and messages: a count, then each one's direction (true:
+    /// the hero's), text and time.
+    /// </summary>
+    SMSG_CHAT_CONTACTS,
+    /// <summary>Server: a whisper to the hero: the sender's guid, name, level and class, the text and its time.</summary>
+    SMSG_WHISPER,
+    /// <summary>
+    /// Server: the hero's activity records: a count, then each one's activity id, enabled flag,
+    /// joins, extra joins and the time the record expires.
+    /// </summary>
+    SMSG_ACTIVITY_RECORDS,
+    /// <summary>Server: treasure targets reached: a count, then each one's id and times.</summary>
+    SMSG_TREASURE_TARGET,
+    /// <summary>Server: treasure awards taken: a count, then each award's id.</summary>
+    SMSG_TREASURE_AWARD,
+    /// <summary>Server: resources found: a count, then each one's activity id, times and extra counts ("a|b|c").</summary>
+    SMSG_FIND_RES,
+
     /// <summary>Client: the details of an item, by its guid.</summary>
     CMSG_ITEM_GET_INFO = 500,
 

@@ -55,6 +55,7 @@ public class GameSession : NetSession
         m_MarrySysHandle = new MarrySysHandle(this);
         m_ModuleHandler = new ModuleHandler(this);
         m_GangLeagueHandler = new GangLeagueHandler(this);
+        new ActivityHandler(this);
         _handles[(int)GAME_OPCODE.SMSG_HERO_DATA] += HandleHeroData;
         _handles[(int)GAME_OPCODE.SMSG_VIP_INFO] += hero.m_VipManager.LoadPlayerVipPacket;
     }

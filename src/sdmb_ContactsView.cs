@@ -484,7 +484,8 @@ public class sdmb_ContactsView : TableForm
     }
 
     /// <summary>
-    /// Events that arrive while this view is inactive are dropped.
+    /// Events that arrive while this view is inactive are dropped. A removed friend or a new
+    /// whisper rebuilds the list and reopens the selected conversation.
     /// </summary>
     protected override void OnMPEventHandler(MPEventArgs args)
     {
@@ -492,7 +493,7 @@ public class sdmb_ContactsView : TableForm
         {
             return;
         }
-        if (args.Type == MPETypes.SOCIAL_REMOVE_FRIEND)
+        if (args.Type == MPETypes.SOCIAL_REMOVE_FRIEND || args.Type == MPETypes.ADD_NEW_WHISPER)
         {
             Dirty(true);
         }

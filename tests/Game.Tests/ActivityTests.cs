@@ -19,11 +19,11 @@ public class ActivityTests : Scene
         Assert.Equal(2u, mgr.GetActivity(1).EntryCount);
         Assert.Equal(new[] { 502u, 0u }, new[] { mgr.GetActivity(1).GetRewardItemId(1), mgr.GetActivity(1).GetRewardItemId(4) });
 
-        // Three joins count at 10 points each, however many there are.
-        ActivityEntry arena = mgr.GetActivity(1).m_mainEntry;
-        arena.m_bEnable = true;
-        arena.mJoinedCount = 1;
+        // The records (an unknown activity skipped): three joins count at 10 points each; extra joins
+        // and the joins hold until the record expires.
+        Recv("133 u32:2 u32:99 bool:1 u32:4 u32:0 u32:0 u32:1 bool:1 u32:1 u32:2 u32:100");
         Assert.Equal(new[] { 10u, 30u }, new[] { mgr.GetCurLiveness(), mgr.GetMaxLiveness() });
+        Assert.Equal((1u, 2u), (mgr.GetActivity(1).JoinedCount, mgr.GetActivity(1).JoinMaxCount));
         Assert.False(mgr.CheckCanJoinBySubType((EACTIVITY_SUB_TYPE)99));
 
         QuestPrototype.mTemplateList = DataManager.LoadTable<QuestPrototype>("Id\tcondition_type\tcondition_id\tcondition_num\n301\t40\t3\t2");
@@ -79,13 +79,16 @@ public class ActivityTests : Scene
         // Eligibility: enabled, class bits, level, start/end and the time zone.
         Activity act = mgr.GetActivity(1);
         Assert.False(mgr.CheckCanJoinBySubType((EACTIVITY_SUB_TYPE)3));
-        act.m_mainEntry.m_bEnable = true;
+        Recv("133 u32:1 u32:1 bool:1 u32:0 u32:0 u32:0");
         Assert.False(mgr.CheckCanJoinBySubType((EACTIVITY_SUB_TYPE)3));
         h.Class = 3;
         h.BaseClass = (PlayerClass)2;
         Assert.True(mgr.CheckCanJoinBySubType((EACTIVITY_SUB_TYPE)3) && act.IsCanJoin());
         h.GameServerTime = 900;
         Assert.False(mgr.CheckCanJoinBySubType((EACTIVITY_SUB_TYPE)3));
+        Assert.True(act.IsCanJoin());
+        Recv("133 u32:1 u32:1 bool:0 u32:0 u32:0 u32:0");
+        Assert.False(act.IsCanJoin());
 
         // Liveness gifts: one reached and not taken lights the award.
         GG_EverydayMustDoGift.mTemplateList = DataManager.LoadTable<GG_EverydayMustDoGift>("doGiftid\tneedpoint\n1\t10\n2\t50");
@@ -96,17 +99,16 @@ public class ActivityTests : Scene
         Assert.False(mgr.GetLivenessAwardState());
 
         TreasureTarget.mTemplateList = DataManager.LoadTable<TreasureTarget>("id\tmAwordkey\n1\t5\n2\t1");
-        mgr.UpdateTreasureTargetDic(1, 2);
-        mgr.UpdateTreasureTargetDic(2, 3);
-        mgr.UpdateTreasureTargetDic(2, 0);
-        mgr.UpdateTreasureTargetDic(3, 4);
+        Recv("134 u32:4 u32:1 u32:2 u32:2 u32:3 u32:2 u32:0 u32:3 u32:4");
         Assert.Equal(13u, mgr.TreasureKeyNum);
+        Recv("135 u32:2 u32:4 u32:4");
+        Assert.Equal(new uint[] { 4 }, mgr.TreasureAwordRecords);
 
-        mgr.UpdateFindResDic(7, 2, "4|x|6|9");
+        Recv("136 u32:1 u32:7 u32:2 str:4|x|6|9");
         Assert.Equal(new uint[] { 4, 0, 6 }, mgr.AllFindResDic[7].mExtraCount);
-        mgr.UpdateFindResDic(7, 3, "1");
+        Recv("136 u32:2 u32:7 u32:3 str:1 u32:8 u32:1 str:5");
         Assert.Equal(new uint[] { 1, 0, 6 }, mgr.AllFindResDic[7].mExtraCount);
-        mgr.UpdateFindResDic(7, 0);
-        Assert.False(mgr.AllFindResDic.ContainsKey(7));
+        Recv("136 u32:1 u32:7 u32:0 str:");
+        Assert.Equal(new uint[] { 8 }, mgr.AllFindResDic.Keys);
     }
 }

@@ -16,12 +16,15 @@ public class TestContactPopup : Form
 
 public class FriendsTests : Scene
 {
-    static void Start(int level = 30)
+    /// <summary>The start; with a script, the stand-in server it enters on.</summary>
+    static StandInServer Start(int level = 30, string script = null)
     {
         Make<AppStart>("AppStart");
+        StandInServer server = script == null ? null : Connect(script);
         Hero.MyHero.Guid = Guid(1);
         Hero.MyHero.Level = level;
         GlobalVar.mTemplateList = DataManager.LoadTable<GlobalVar>("id\tvalue\n31\t20");
+        return server;
     }
 
     static SocialItemData Friend(uint uid, string name)
@@ -29,15 +32,21 @@ public class FriendsTests : Scene
         return new SocialItemData { m_socialGuid = Guid(uid), m_strName = name, m_level = uid, m_class = 2 };
     }
 
-    static ChatContactData Contact(uint uid, int minute, params string[] texts)
+    /// <summary>Server seconds of 10:mm on 1 January 2024.</summary>
+    static uint At(int minute) => 1704103200u + (uint)minute * 60;
+
+    /// <summary>A friend as the friend-list packet (130) lists one.</summary>
+    static string FriendRow(uint uid, string name) => $" {Player(uid)} str:{name} u32:{uid} u32:2 u32:0 u64:0";
+
+    /// <summary>A recent contact as the contacts packet (131) lists one; texts starting with '>' are the hero's.</summary>
+    static string Contact(uint uid, int minute, params string[] texts)
     {
-        ChatContactData c = new ChatContactData { m_socialGuid = Guid(uid), m_strName = "P" + uid, m_level = BitConverter.GetBytes(uid), m_lastTime = new DateTime(2024, 1, 1, 10, minute, 0) };
-        for (int i = 0; i < texts.Length; i++)
-        {
-            c.m_content.Add(new ChatContactMessage { inOrOut = texts[i].StartsWith(">"), content = texts[i], time = new DateTime(2024, 1, 1, 10, i < 2 ? 0 : minute, 0) });
-        }
-        return c;
+        string row = $" {Player(uid)} str:P{uid} u32:{uid} u32:0 u32:{At(minute)} u32:{texts.Length}";
+        for (int i = 0; i < texts.Length; i++) row += $" bool:{(texts[i].StartsWith(">") ? 1 : 0)} str:{texts[i]} u32:{At(i < 2 ? 0 : minute)}";
+        return row;
     }
+
+    static string Whisper(uint uid, int minute, string text) => $"132 {Player(uid)} str:P{uid} u32:{uid} u32:0 str:{text} u32:{At(minute)}";
 
     /// <summary>The friends window opened on a tab, with a sub-form parameter for the contacts view.</summary>
     static sdmb_FriendsTableForm Open(FUNC_FORM_ARG tab, FormParamter contacts = null)
@@ -100,16 +109,15 @@ public class FriendsTests : Scene
     [Fact]
     public void ContactListPutsTheSpouseFirstAndKeepsThe30NewestRecentContacts()
     {
-        Start();
-        Hero.MyHero.m_Social._FriendList.AddRange(new[] { Friend(2, "Ann"), Friend(3, "Bo"), Friend(4, "Cy") });
-        Hero.MyHero.MarryInfo.MateGuid = Guid(4);
+        string recent = string.Concat(Enumerable.Range(0, 32).Select(i => Contact(10 + (uint)i, i * 7 % 32)));
+        StandInServer server = Start(30, "on 100 send 130 " + Player(4) + " u32:3" + FriendRow(2, "Ann") + FriendRow(3, "Bo") + FriendRow(4, "Cy") + "\non 100 send 131 u32:32" + recent);
+        Assert.True(Until(() => ServerDataCache.Instance._chatContact.Count == 32));
         sdmb_FriendsTableForm form = Open(FUNC_FORM_ARG.SHOW_RECENT, new FormParamter(sdmb_ContactsView.TYPE.Contacts, Guid(3)));
         sdmb_ContactsView view = sdmb_ContactsView.Instance;
         Assert.Equal(new[] { "Cy", "Ann", "Bo" }, Rows(view.m_grid));
         Assert.Equal(Guid(3), view.m_currentContact);
         Assert.True(view.btnCon.gameObject.activeSelf && !view.btnLast.gameObject.activeSelf);
 
-        for (uint i = 0; i < 32; i++) ServerDataCache.Instance._chatContact.Add(Contact(10 + i, (int)(i * 7 % 32)));
         UICamera.Click(form.transform.Find("Recent").gameObject);
         Frames(1);
         List<string> rows = Rows(view.m_grid);
@@ -118,31 +126,41 @@ public class FriendsTests : Scene
         Assert.DoesNotContain("P10", rows);
         Assert.DoesNotContain("P33", rows);
         Assert.Equal("19", view.m_grid.GetUIItemSlot(0).GetComponent<sdmb_ContactSlot>().m_level.text);
+        server.Stop();
     }
 
     [Fact]
     public void ConversationShowsTheLast30MessagesAndWhispersGoToTheContact()
     {
-        Start(10);
-        var server = Connect();
+        // Two contacts, each with a whisper waiting: the last of each conversation.
         string[] many = Enumerable.Range(0, 32).Select(i => "m" + i).ToArray();
-        ServerDataCache.Instance._chatContact.Add(Contact(5, 9, many));
-        ServerDataCache.Instance._chatContact.Add(Contact(6, 5, "hi", ">hello", "bye"));
-        GameSession.Instance.m_ChatSocialHandler.m_NewMsgGuid.AddRange(new[] { Guid(5), Guid(6) });
+        StandInServer server = Start(10, "on 100 send 131 u32:2" + Contact(5, 9, many[..31]) + Contact(6, 5, "hi", ">hello")
+            + "\non 100 send " + Whisper(5, 9, "m31") + "\non 100 send " + Whisper(6, 5, "bye"));
+        List<ObjGUID> unread = GameSession.Instance.m_ChatSocialHandler.m_NewMsgGuid;
+        Assert.True(Until(() => unread.Count == 2));
         Open(FUNC_FORM_ARG.SHOW_RECENT, new FormParamter(sdmb_ContactsView.TYPE.LatestContacts, null));
         sdmb_ContactsView view = sdmb_ContactsView.Instance;
 
         // The newest contact opens first: its last 30 messages, the oldest row cut at 30.
         Assert.Equal(Guid(5), view.m_currentContact);
         Assert.Equal(many.Skip(2), Chat(view));
-        Assert.Equal(new[] { Guid(6) }, GameSession.Instance.m_ChatSocialHandler.m_NewMsgGuid);
+        Assert.Equal(new[] { Guid(6) }, unread);
         UIItemSlot second = view.m_grid.GetUIItemSlot(1);
         Assert.True(((sdmb_ContactSlot)second).m_hasNew.activeSelf);
         UICamera.Click(second.gameObject);
         Assert.Equal(new[] { "@" + new DateTime(2024, 1, 1, 10, 0, 0).ToShortTimeString(), "hi", ">hello", "@" + new DateTime(2024, 1, 1, 10, 5, 0).ToShortTimeString(), "bye" }, Chat(view));
         Assert.True(view.m_content.GetChild(2).GetComponent<sdmb_ContactChatSlot>().m_mine.activeSelf);
         Assert.False(((sdmb_ContactSlot)second).m_hasNew.activeSelf);
-        Assert.Empty(GameSession.Instance.m_ChatSocialHandler.m_NewMsgGuid);
+        Assert.Empty(unread);
+
+        // A whisper from the open contact shows in the conversation; one from the other marks him unread.
+        server.Push(Whisper(6, 5, "again"));
+        server.Push(Whisper(5, 9, "late"));
+        Assert.True(Until(() => Chat(view).Contains("again") && unread.Count == 1));
+        Frames(1);
+        Assert.Equal((Guid(6), Guid(5)), (view.m_currentContact, unread[0]));
+        Assert.Equal("again", Chat(view).Last());
+        Assert.True(((sdmb_ContactSlot)view.m_grid.GetUIItemSlot(0)).m_hasNew.activeSelf);
 
         // Emoticons go into the input; the whisper needs level 20.
         UICamera.Click(view.transform.Find("Face").gameObject);
@@ -165,8 +183,7 @@ public class FriendsTests : Scene
     [Fact]
     public void TalkPressChecksThenTheUploadedVoiceGoesAsAWhisper()
     {
-        Start(10);
-        var server = Connect();
+        StandInServer server = Start(10, "");
         Open(FUNC_FORM_ARG.SHOW_RECENT, new FormParamter(sdmb_ContactsView.TYPE.LatestContacts, null));
         sdmb_ContactsView view = sdmb_ContactsView.Instance;
         view.OnPressTalk();
@@ -174,7 +191,7 @@ public class FriendsTests : Scene
         Assert.Equal(new[] { "Whispers open at level 20" }, Prompts());
         Hero.MyHero.Level = 20;
         view.OnPressTalk();
-        ServerDataCache.Instance._chatContact.Add(Contact(7, 1, "yo"));
+        Recv("131 u32:1" + Contact(7, 1, "yo"));
         view.Dirty(true);
         Frames(1);
         view.OnPressTalk();

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Threading;
 using UnityEngine;
 using Xunit;
+using static Packets;
 
 /// <summary>The login and game sessions against the stand-in server on 127.0.0.1.</summary>
 public class NetworkTests : Scene, IDisposable
@@ -31,16 +31,6 @@ public class NetworkTests : Scene, IDisposable
         Make<AppStart>("AppStart");
         MPEventManager.Instance.onMPEvent += e => mEvents.Add(e.Type);
         return GlobalSession.m_Instance;
-    }
-
-    static bool Until(Func<bool> condition)
-    {
-        for (int i = 0; i < 400 && !condition(); i++)
-        {
-            PlayerLoop.RunFrame();
-            Thread.Sleep(5);
-        }
-        return condition();
     }
 
     /// <summary>A packet as the session receives it.</summary>

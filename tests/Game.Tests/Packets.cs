@@ -69,6 +69,17 @@ public static class Packets
         return found;
     }
 
+    /// <summary>Runs frames until the condition holds (what the server sends has come in), two seconds at most.</summary>
+    public static bool Until(Func<bool> condition)
+    {
+        for (int i = 0; i < 400 && !condition(); i++)
+        {
+            PlayerLoop.RunFrame();
+            Thread.Sleep(5);
+        }
+        return condition();
+    }
+
     /// <summary>The texts of the prompt bubbles shown.</summary>
     public static List<string> Prompts()
     {
