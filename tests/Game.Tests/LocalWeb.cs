@@ -47,16 +47,5 @@ sealed class LocalWeb : IDisposable
         }
     }
 
-    /// <summary>Runs frames, giving the network time, until the condition holds (at most 5 s).</summary>
-    public static bool Until(Func<bool> done)
-    {
-        for (int i = 0; i < 500 && !done(); i++)
-        {
-            PlayerLoop.RunFrame();
-            Thread.Sleep(10);
-        }
-        return done();
-    }
-
     public void Dispose() { m_Listener.Close(); }
 }

@@ -246,15 +246,8 @@ public class NetworkTests : Scene, IDisposable
         Assert.Single(server.Received.FindAll(p => p.OpCode == 1500));
 
         game.m_ActivationCodeHandler.SendActivationCodeObtainBenefit("CODE");
-        Assert.True(Until(() => PromptTexts().Contains("This code does not exist")));
-        Assert.Contains("Received 30 Bound silver", PromptTexts());
-        Assert.Contains("Received 2 ", PromptTexts());
-    }
-
-    static List<string> PromptTexts()
-    {
-        List<string> texts = new List<string>();
-        foreach (BubblingBox box in UnityEngine.Object.FindObjectsOfType<BubblingBox>()) texts.Add(box.tipsLabel.text);
-        return texts;
+        Assert.True(Until(() => Packets.Prompts().Contains("This code does not exist")));
+        Assert.Contains("Received 30 Bound silver", Packets.Prompts());
+        Assert.Contains("Received 2 ", Packets.Prompts());
     }
 }

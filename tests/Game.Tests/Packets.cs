@@ -47,11 +47,7 @@ public static class Packets
         // The character cache outlives a test: this one lists only the stand-in's character.
         ServerDataCache.Instance.CharacterList.m_Characters.Clear();
         GlobalSession.m_Instance.HandlePacket(Packet("27 u32:1 str:Game u32:1 u32:1 str:127.0.0.1 u16:" + server.Port + " u32:1 " + Player(1) + " str:Hero u32:10"));
-        for (int i = 0; i < 400 && Hero.MyHero.Controller == null; i++)
-        {
-            PlayerLoop.RunFrame();
-            Thread.Sleep(5);
-        }
+        Until(() => Hero.MyHero.Controller != null);
         lock (server.Received) server.Received.Clear();
         return server;
     }
@@ -69,13 +65,13 @@ public static class Packets
         return found;
     }
 
-    /// <summary>Runs frames until the condition holds (what the server sends has come in), two seconds at most.</summary>
+    /// <summary>Runs frames, giving the network time, until the condition holds (at most 5 s).</summary>
     public static bool Until(Func<bool> condition)
     {
-        for (int i = 0; i < 400 && !condition(); i++)
+        for (int i = 0; i < 500 && !condition(); i++)
         {
             PlayerLoop.RunFrame();
-            Thread.Sleep(5);
+            Thread.Sleep(10);
         }
         return condition();
     }

@@ -203,7 +203,7 @@ public class ResourceManagerTests : Scene
             rm.LoadUITexture(textures[1], "Textures/logo", show);
             rm.LoadWebTexture(textures[2], server.Root + "sun.assetbundle", show);
             rm.LoadWebTexture(textures[3], server.Root + "moon.png", show);
-            Assert.True(LocalWeb.Until(() => got.Count == 4), string.Join(", ", got));
+            Assert.True(Packets.Until(() => got.Count == 4), string.Join(", ", got));
         }
         Assert.Equal(new[] { "banner 64", "logo 16", "moon none", "sun 128" }, got.OrderBy(g => g, StringComparer.Ordinal));
         Assert.Equal(64, textures[0].mainTexture.width);

@@ -34,7 +34,7 @@ public class UnityWebRequestHelperTests : Scene
             web.GetAudioClip(server.Root + "hit.wav", c => got.Add("clip " + (c.length == 0.5f)));
             web.Post(server.Root + "form", new List<IMultipartFormSection> { new MultipartFormDataSection("user", "ann") }, r => got.Add("post " + r.downloadHandler.text));
             web.UploadByPut(server.Root + "up", new byte[] { 65, 66 }, ok => got.Add("put " + ok));
-            Assert.True(LocalWeb.Until(() => got.Count == 9), string.Join(", ", got));
+            Assert.True(Packets.Until(() => got.Count == 9), string.Join(", ", got));
 
             Assert.Equal(new[] { "bundle x", "clip True", "file True", "get hello", "gone False", "joined True", "post ok", "put True", "texture 64x32" },
                 got.OrderBy(g => g, StringComparer.Ordinal));
