@@ -45,10 +45,10 @@ public class AppStart : MonoBehaviour
         Debug.Log("AppStart: awake, server " + Server_IP);
     }
 
-    /// <summary>The login server has listed the account's characters: the game enters with the first.</summary>
+    /// <summary>The login server has listed the account's characters: the game enters with the first, if any.</summary>
     private void OnMPEvent(MPEventArgs args)
     {
-        if (args.Type == MPETypes.CHARACTER_LIST_UPDATE)
+        if (args.Type == MPETypes.CHARACTER_LIST_UPDATE && ServerDataCache.Instance.CharacterList.m_Characters.Count > 0)
         {
             GameSession.Instance.EnterGame(ServerDataCache.Instance.CharacterList.m_Characters[0]);
         }

@@ -674,6 +674,7 @@ public class GlobalSession : NetSession
             DownLoadManager.SERVER_RES_URL = cusresurl;
 
         DownLoadManager.Instance.SetServerVersion(DownLoadStep.DLS_NewVersion, resConfig._appVersion);
+        DownLoadManager.Instance.SetClientVersion(DownLoadStep.DLS_NewVersion, (int)GlobalSession.CS_PROTOCOL_VERSION);
         if (DownLoadManager.Instance.IsShouldUpdate(DownLoadStep.DLS_NewVersion))
         {
             DownLoadManager.Instance.AddNeedDownLoadFiles(DownLoadStep.DLS_NewVersion, "/AndroidVersion/" + resConfig._appName, (uint)(resConfig._appSize));

@@ -45,7 +45,7 @@ public class ItemHandler
 
     /// <summary>
     /// One item has changed: a new one raises ITEM_ADD, a count of 0 empties its slot and raises
-    /// ITEM_REMOVE, another count ITEM_CHANGE_COUNT.
+    /// ITEM_REMOVE, another count ITEM_CHANGE_COUNT and ITEM_UPDATE.
     /// </summary>
     public void HandleItemChange(NetPacket recvPacket)
     {
@@ -60,6 +60,10 @@ public class ItemHandler
         }
         storage.SetItem(item);
         MPEventManager.Instance.AddNewEvent(old == null ? MPETypes.ITEM_ADD : MPETypes.ITEM_CHANGE_COUNT, item.GetItemId());
+        if (old != null)
+        {
+            MPEventManager.Instance.AddNewEvent(MPETypes.ITEM_UPDATE);
+        }
     }
 
     /// <summary>Asks for the goods of a store (its type and page).</summary>

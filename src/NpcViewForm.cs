@@ -134,7 +134,6 @@ public class NpcViewForm : Form
     }
     protected override void OnOpen()
     {
-        base.OnOpen();
         NGUITools.SetActive(this.m_DailogListPanel, false);
         NGUITools.SetActive(this.m_QuestDetailPanel, false);
         NGUITools.SetActive(this.m_AcceptButton, false);
@@ -157,6 +156,7 @@ public class NpcViewForm : Form
         }
         // The collect button appears only in E_GAIN_EXP_MONEY.
         m_butGet.gameObject.SetActive(false);
+        base.OnOpen();
     }
     protected override void OnClose()
     {

@@ -134,8 +134,8 @@ public class QuestHandler
         }
         dialog.gameObject = AppGame.Instance.GetGameObject(dialog.objGUID);
 
-        // A form that opens draws at once, before its OnOpen starts it over: it opens on the NPC
-        // alone, and NPC_DIALOG then starts the dialogue with the quests.
+        // A form that opens draws at once: it opens on the NPC alone, and NPC_DIALOG then starts the
+        // dialogue with the quests.
         if (FormManager.Instance.GetOpenForms(FormType.FORM_TYPE_NPCDAILG).Count == 0)
         {
             dialog.questCount = 0;

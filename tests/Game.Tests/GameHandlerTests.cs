@@ -91,10 +91,11 @@ public class GameHandlerTests : Scene
         gacha.SendLuckyTurnDraw(1);
         Assert.Equal(new[] { 1u }, Take(server, 1850));
         Recv("1851 u32:4013");
+        Recv("1851 u32:4012");
         Recv("1851 u32:4000 u32:1 u32:30");
         Assert.Equal(1u, wheel.nResultSlot);
         Assert.Equal(1, Count(MPETypes.LUCKY_TURN_LOG_GET_RESULT));
-        Assert.Equal(new List<string> { "The lucky wheel is closed" }, Prompts());
+        Assert.Equal(new List<string> { "The lucky wheel is closed", "Not enough room in the bag for the lucky wheel's prize" }, Prompts());
 
         gacha.SendLuckyTurnGetLog();
         Take(server, 1854);

@@ -75,11 +75,13 @@ public class HorcruxesTests : Scene
         Frames(60);
         Assert.Equal(0.05f, view.sldExp.value, 3);
 
-        // One key: 8 items are needed and 5 owned, so it asks and then spends all five.
+        Packets.Recv("103 u64:0 u32:7002 u32:40 u32:4");
+        Frames(2);
+        // One key: 8 items are needed and 4 left, so it asks and then spends all four.
         UICamera.Click(view.transform.Find("LevelUpOneKey").gameObject);
         MessageBox box = FormManager.Instance.GetComponentsInChildren<MessageBox>().Last();
         UICamera.Click(box.btnOK);
-        Assert.Equal(new uint[] { 1, 1, 5 }, ServerLink.Take(server, (ushort)ModuleOpcode.CS_HORCRUXES_UPGRADE));
+        Assert.Equal(new uint[] { 1, 1, 4 }, ServerLink.Take(server, (ushort)ModuleOpcode.CS_HORCRUXES_UPGRADE));
         // Exp exactly at the need still sends one item, never none.
         Packets.Recv("4903 u32:4900 u32:1 u32:2 u32:200");
         Frames(2);

@@ -84,6 +84,10 @@ public class NetworkTests : Scene, IDisposable
         StartGame();
         ServerDataCache.Instance.CharacterList.m_Characters.Clear();
         Assert.True(Until(() => Got(server, 17)));
+        // A server listed with no character: nothing to enter.
+        server.Push("27 u32:1 str:Game u32:4 u32:1 str:127.0.0.1 u16:" + server.Port + " u32:0");
+        Assert.True(Until(() => mEvents.Contains(MPETypes.CHARACTER_LIST_UPDATE)));
+        Assert.False(Got(server, 100));
         server.Push("27 u32:1 str:Game u32:4 u32:1 str:127.0.0.1 u16:" + server.Port + " u32:1 " + Packets.Player(7) + " str:Anna u32:35");
         Hero hero = Hero.MyHero;
         Assert.True(Until(() => hero.Controller != null && hero.m_VipManager.m_vipLevel == 3));
@@ -119,7 +123,8 @@ public class NetworkTests : Scene, IDisposable
         // A damaged resource flag file makes the local version unreadable.
         Directory.CreateDirectory(ResourcePath.GetPersistentPath());
         File.WriteAllBytes(ResourcePath.GetPersistentPath() + "RawFile.flag", new byte[] { 1, 2 });
-        Server("on 17 send 18 u32:2 " + AndroidRes + " i32:-1 str:app.apk i32:0 i32:7 str:http://127.0.0.1/res/ str:a.png|b.png i32:0 str:code.dll i32:10 " + IosRes + " bool:1");
+        // The app version is the client's own: no new version to fetch.
+        Server("on 17 send 18 u32:2 " + AndroidRes + " i32:1013 str:app.apk i32:0 i32:7 str:http://127.0.0.1/res/ str:a.png|b.png i32:0 str:code.dll i32:10 " + IosRes + " bool:1");
         StartGame();
         Assert.True(Until(() => mEvents.Contains(MPETypes.RES_UPDATE)));
         File.Delete(ResourcePath.GetPersistentPath() + "RawFile.flag");

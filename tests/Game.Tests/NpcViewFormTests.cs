@@ -168,6 +168,13 @@ public class NpcViewFormTests : Scene
         Assert.True(UICamera.Click(form.m_butGet.gameObject));
         Assert.True(form.IsClosed());
         Assert.Equal(1u, ReadU32(Sent(server, 4101)[0]));
+        // Its NPC gone, a new dialogue with it closes the form without drawing the escort view.
+        Recv("111 u64:" + Guid(6004, ObjectDef.OBJECT_TYPE.TYPE_NPC).Value);
+        Frames(1);
+        Recv("708 u64:" + Guid(6004, ObjectDef.OBJECT_TYPE.TYPE_NPC).Value + " i32:0 u32:0");
+        Frames(2);
+        Assert.Empty(FormManager.Instance.GetOpenForms(FormType.FORM_TYPE_NPCDAILG));
+        Assert.False(form.m_butGet.gameObject.activeSelf);
 
         // A single quest in no state the form knows is listed.
         form = Talk(6003, 0, 202, 0);

@@ -36,10 +36,10 @@ public class WingEquipViewTests : Scene
         return view;
     }
 
+    /// <summary>The server puts a wing into the worn slot.</summary>
     static void Wear(uint wingId)
     {
-        Hero.MyHero.GetItemStorage().SetItem(new Item(wingId, default, (uint)EquipParts.EQUIP_WING_SLOT, 1));
-        MPEventManager.Instance.AddNewEvent(MPETypes.ITEM_UPDATE);
+        Packets.Recv("103 u64:0 u32:" + wingId + " u32:" + (uint)EquipParts.EQUIP_WING_SLOT + " u32:1");
         Frames(2);
     }
 
@@ -60,6 +60,10 @@ public class WingEquipViewTests : Scene
         Assert.Equal("12.5%", view.attributeLbl.text);
         Assert.Equal("[FF2D2D]2[-]/3", view._needItem1Num.text);
         Assert.True(view.addItem1.activeSelf);
+        Packets.Recv("103 u64:0 u32:6001 u32:44 u32:3");
+        Frames(2);
+        Assert.Equal("[5CFF64]3[-]/3", view._needItem1Num.text);
+        Assert.False(view.addItem1.activeSelf);
 
         Wear(1101);
         Assert.True(view.haveWing.activeSelf && view.gbSfxEqup.activeSelf && view.model_main.gameObject.activeSelf);
@@ -67,6 +71,9 @@ public class WingEquipViewTests : Scene
         Assert.Equal("150", view.fightAllNumLbl.text);
         Assert.Equal(new[] { "Attack 100 (+30)", "Defence 40 " }, view.attrGrid.getComponentsInChildren(false).Cast<sdmb_AttrPairItem>()
             .Select(a => a._propertyName.text + " " + a._propertyVal.text + " " + a._propertytotalVal.text));
+        Wear(1102);
+        Assert.Equal("230", view.fightAllNumLbl.text);
+        Wear(1101);
 
         // Materials: the list follows the server's uses.
         UICamera.Click(view.transform.Find("Main/MaterialsBtn").gameObject);
