@@ -1,6 +1,6 @@
 /// <summary>
 /// The hero's activity records, treasure targets and awards, and resources found, from the game
-/// server into ActivityMgr.
+/// server into ActivityMgr; and when bosses come back, into the hero.
 /// </summary>
 public class ActivityHandler
 {
@@ -10,6 +10,7 @@ public class ActivityHandler
         gameSession._handles[(int)GAME_OPCODE.SMSG_TREASURE_TARGET] += HandleTreasureTarget;
         gameSession._handles[(int)GAME_OPCODE.SMSG_TREASURE_AWARD] += HandleTreasureAward;
         gameSession._handles[(int)GAME_OPCODE.SMSG_FIND_RES] += HandleFindRes;
+        gameSession._handles[(int)GAME_OPCODE.SMSG_BOSS_REFRESH_TIME] += HandleBossRefreshTime;
     }
 
     /// <summary>
@@ -41,6 +42,20 @@ public class ActivityHandler
                     break;
                 }
             }
+        }
+    }
+
+    /// <summary>When bosses come back: a count, then each boss's server id, creature id and server time.</summary>
+    public void HandleBossRefreshTime(NetPacket recvPacket)
+    {
+        uint count, sid, creatureId, time;
+        recvPacket.Read(out count);
+        for (uint i = 0; i < count; i++)
+        {
+            recvPacket.Read(out sid);
+            recvPacket.Read(out creatureId);
+            recvPacket.Read(out time);
+            Hero.MyHero.m_BossRefreshTime[AudioPrototype.MAKE_UInt64(sid, creatureId)] = time;
         }
     }
 

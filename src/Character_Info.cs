@@ -12,7 +12,7 @@ public class Character_Info
     /// <summary>The member's class (PlayerClass).</summary>
     public uint cls;
 
-    /// <summary>A member's full record: guid, name, level, vitality, gang, online.</summary>
+    /// <summary>A member's full record: guid, name, level, vitality, gang, online, class.</summary>
     public void LoadFromCreatePacket(NetPacket pack)
     {
         pack.Read(out guid);
@@ -21,6 +21,7 @@ public class Character_Info
         pack.Read(out lastPower);
         pack.Read(out mGangId);
         pack.Read(out isOnline);
+        pack.Read(out cls);
     }
 
     /// <summary>What changes of a member (the guid comes before it): online, level, vitality.</summary>

@@ -1,10 +1,11 @@
 using System;
 using System.Collections.Generic;
+using ZalleVik;
 
 /// <summary>
-/// Chat and contacts: the lines the chat panel shows, the hero's friends and recent contacts, the
-/// whispers he receives and the contacts with unread ones, sending chat messages and taking
-/// players off the hero's lists.
+/// Chat and contacts: the lines the chat panel shows, the hero's friends, blacklist and recent
+/// contacts, the whispers he receives and the contacts with unread ones, sending chat messages and
+/// taking players off the hero's lists.
 /// </summary>
 public class ChatSocialHandler
 {
@@ -21,6 +22,7 @@ public class ChatSocialHandler
         m_GameSession = gameSession;
         m_GameSession._handles[(int)GAME_OPCODE.SMSG_SOCIAL_DEL] += HandleSocialDel;
         m_GameSession._handles[(int)GAME_OPCODE.SMSG_FRIEND_LIST] += HandleFriendList;
+        m_GameSession._handles[(int)GAME_OPCODE.SMSG_IGNORE_LIST] += HandleIgnoreList;
         m_GameSession._handles[(int)GAME_OPCODE.SMSG_CHAT_CONTACTS] += HandleChatContacts;
         m_GameSession._handles[(int)GAME_OPCODE.SMSG_WHISPER] += HandleWhisper;
     }
@@ -85,6 +87,24 @@ public class ChatSocialHandler
             recvPacket.Read(out friend.m_intimacy);
             recvPacket.Read(out friend.m_gangId);
             friends.Add(friend);
+        }
+    }
+
+    /// <summary>The hero's blacklist, replacing the list: a count, then each player's guid, name, level and class.</summary>
+    public void HandleIgnoreList(NetPacket recvPacket)
+    {
+        List<UIItemData> ignores = m_GameSession.MyHero.m_Social._IgnoreList;
+        uint count;
+        recvPacket.Read(out count);
+        ignores.Clear();
+        for (uint i = 0; i < count; i++)
+        {
+            SocialItemData player = new SocialItemData();
+            recvPacket.Read(out player.m_socialGuid);
+            recvPacket.Read(out player.m_strName);
+            recvPacket.Read(out player.m_level);
+            recvPacket.Read(out player.m_class);
+            ignores.Add(player);
         }
     }
 

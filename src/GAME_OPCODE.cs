@@ -51,6 +51,10 @@ internal enum GAME_OPCODE : ushort
     SMSG_TREASURE_AWARD,
     /// <summary>Server: resources found: a count, then each one's activity id, times and extra counts ("a|b|c").</summary>
     SMSG_FIND_RES,
+    /// <summary>Server: the hero's blacklist: a count, then each player's guid, name, level and class.</summary>
+    SMSG_IGNORE_LIST,
+    /// <summary>Server: when bosses come back: a count, then each boss's server id, creature id and server time.</summary>
+    SMSG_BOSS_REFRESH_TIME,
 
     /// <summary>Client: the details of an item, by its guid.</summary>
     CMSG_ITEM_GET_INFO = 500,

@@ -95,7 +95,7 @@ public class DungeonCellsTests : Scene
         hero.Level = 50;
         hero.GameServerTime = 1000;
         CreaturePrototype.mTemplateList = DataManager.LoadTable<CreaturePrototype>("id\tNameId\tLevel\n70\t100146\t60");
-        hero.m_BossRefreshTime[(1ul << 32) | 70] = 1125;
+        Recv("138 u32:1 u32:1 u32:70 u32:1125");
         Make<sngx_BossTreasureTableForm>("Bosses", f => f.mOpenView = FUNC_FORM_ARG.PERSONAL_BOSS);
         RedDotManager.Instance.SetNode((uint)FUNC_FORM_ARG.PERSONAL_BOSS, true);
         List<BossTreasure> bosses = DataManager.LoadRows<BossTreasure>("creatureID\trequireLevelMin\trequireLevelMax\n70\t55\t90\n70\t1\t40\n70\t1\t90");

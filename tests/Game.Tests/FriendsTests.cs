@@ -27,11 +27,6 @@ public class FriendsTests : Scene
         return server;
     }
 
-    static SocialItemData Friend(uint uid, string name)
-    {
-        return new SocialItemData { m_socialGuid = Guid(uid), m_strName = name, m_level = uid, m_class = 2 };
-    }
-
     /// <summary>Server seconds of 10:mm on 1 January 2024.</summary>
     static uint At(int minute) => 1704103200u + (uint)minute * 60;
 
@@ -244,7 +239,7 @@ public class FriendsTests : Scene
     {
         Start();
         var server = Connect();
-        Hero.MyHero.m_Social._IgnoreList.AddRange(new UIItemData[] { Friend(2, "Ann"), Friend(3, "Bo") });
+        Recv("137 u32:2 " + Player(2) + " str:Ann u32:2 u32:2 " + Player(3) + " str:Bo u32:3 u32:2");
         sdmb_IgnoreView view = (sdmb_IgnoreView)UIMainLayer.Instance.PushForm("sdmb_IgnoreView");
         Frames(1);
         Assert.Equal(2, view.mGrid.getComponentsInChildren(false).Count);
@@ -290,18 +285,21 @@ public class FriendsTests : Scene
     {
         Start();
         TestViews.Write("sg_ContactPopup", """{ "components": [ { "type": "TestContactPopup" } ] }""");
-        Hero.MyHero.m_Social._FriendList.Add(Friend(2, "Ann"));
+        // Friend Ann and Bo (class 2) in the hero's team: Ann's row hides.
+        Recv("130 u64:0 u32:1" + FriendRow(2, "Ann"));
+        ServerDataCache.Instance._TeamMemberAlldataList.Clear();
+        Recv("1204 bool:0 u64:77 " + Player(1) + " u32:1 u32:30 u32:60 f32:1.5 bool:0 bool:0 i32:2 " + Player(1) + " u32:0 bool:0 "
+            + Player(2) + " str:Ann u32:2 u32:0 u64:0 bool:1 u32:1 u32:0 " + Player(3) + " str:Bo u32:33 u32:0 u64:0 bool:1 u32:2 u32:0");
         UIItemGrid grid = UnityEngine.Object.Instantiate(PrefabReader.Read(Cells, "Cells")).transform.Find("Add").GetComponent<UIItemGrid>();
-        Character_Info bo = new Character_Info { guid = Guid(3), name = "Bo", lastLevel = 33, cls = 4 };
-        grid.DataProvider = new List<UIItemData> { new TeamCacheAllMemberData { info = new Character_Info { guid = Guid(2) } }, new TeamCacheAllMemberData { info = bo, teamFrom = 1 } };
+        grid.DataProvider = new List<UIItemData>(ServerDataCache.Instance._TeamMemberAlldataList.Values);
         List<UIItemSlot> rows = grid.getComponentsInChildren(true);
         Assert.False(rows[0].gameObject.activeSelf);
         sdmb_leftAddFriendSlot row = (sdmb_leftAddFriendSlot)rows[1];
-        Assert.Equal(("33", "menpai_4", "Bo"), (row.mlevel.text, row.mClass.spriteName, row.mName.text));
+        Assert.Equal(("33", "menpai_2", "Bo"), (row.mlevel.text, row.mClass.spriteName, row.mName.text));
         row.OpenPopup();
         TestContactPopup popup = UnityEngine.Object.FindObjectsOfType<TestContactPopup>().Single();
         sdmb_ContactsView.ContactData c = (sdmb_ContactsView.ContactData)popup.Param.mArg1;
-        Assert.Equal((Guid(3), "Bo", 33u, false), (c.mGuid, c.mName, c.mLevel, c.mIsFriend));
+        Assert.Equal((Guid(3), "Bo", 33u, 2u, false), (c.mGuid, c.mName, c.mLevel, c.mClass, c.mIsFriend));
     }
 
     [Fact]

@@ -22,7 +22,7 @@ public class TeamTests : Scene
 
     static string Member(uint uid, string name, uint level, uint power, bool online)
     {
-        return Player(uid) + " str:" + name + " u32:" + level + " u32:" + power + " u64:0 bool:" + (online ? 1 : 0);
+        return Player(uid) + " str:" + name + " u32:" + level + " u32:" + power + " u64:0 bool:" + (online ? 1 : 0) + " u32:2";
     }
 
     // Snapshot: invite flag, team id, leader, info, speed, combat, leader auto-match, count, the hero, members.
