@@ -79,11 +79,7 @@ public class ChatSocialHandler
         friends.Clear();
         for (uint i = 0; i < count; i++)
         {
-            SocialItemData friend = new SocialItemData();
-            recvPacket.Read(out friend.m_socialGuid);
-            recvPacket.Read(out friend.m_strName);
-            recvPacket.Read(out friend.m_level);
-            recvPacket.Read(out friend.m_class);
+            SocialItemData friend = ReadPlayer(recvPacket);
             recvPacket.Read(out friend.m_intimacy);
             recvPacket.Read(out friend.m_gangId);
             friends.Add(friend);
@@ -99,13 +95,19 @@ public class ChatSocialHandler
         ignores.Clear();
         for (uint i = 0; i < count; i++)
         {
-            SocialItemData player = new SocialItemData();
-            recvPacket.Read(out player.m_socialGuid);
-            recvPacket.Read(out player.m_strName);
-            recvPacket.Read(out player.m_level);
-            recvPacket.Read(out player.m_class);
-            ignores.Add(player);
+            ignores.Add(ReadPlayer(recvPacket));
         }
+    }
+
+    /// <summary>A player of the hero's lists: guid, name, level and class.</summary>
+    private static SocialItemData ReadPlayer(NetPacket recvPacket)
+    {
+        SocialItemData player = new SocialItemData();
+        recvPacket.Read(out player.m_socialGuid);
+        recvPacket.Read(out player.m_strName);
+        recvPacket.Read(out player.m_level);
+        recvPacket.Read(out player.m_class);
+        return player;
     }
 
     /// <summary>
