@@ -118,7 +118,10 @@ public class GameHandlerTests : Scene
         Assert.Equal(new[] { 1u }, Take(server, (ushort)GameTypes.CS_MSG_RANDOMGAME_REQUIRE));
         Recv("5001 u32:5001");
         Assert.Null(game.m_GuessGameInfo);
-        Recv("5001 u32:0 u32:1 u32:1 u32:0 u32:2 u32:3 u32:4 str:win u32:5 u32:6");
+        Assert.Empty(Prompts());
+        Recv("5001 u32:5002");
+        Assert.Null(game.m_GuessGameInfo);
+        Recv("5001 u32:5000 u32:1 u32:1 u32:0 u32:2 u32:3 u32:4 str:win u32:5 u32:6");
         GuessGameInfo info = game.m_GuessGameInfo;
         Assert.Equal(new uint[] { 1, 1, 0, 2, 3, 4, 5, 6 }, new[] { info.nMainType, info.nHasLastPlay, info.nPopConfirmBox, info.nLastPlayType, info.nLastPlayWinTimes, info.nLastPlayCompleteTimes, info.nTodayPlayTimes, info.nTodayTotalTimes });
         Assert.Equal("win", info.strLastPlayResult);
@@ -131,7 +134,7 @@ public class GameHandlerTests : Scene
         Assert.Equal(new[] { 1u, 2u }, Take(server, 5003));
         game.SendSlectGuessCard(1, 2, (int)GAME_GUESS_CARD.CHICKEN);
         Assert.Equal(new[] { 1u, 2u, 2u }, Take(server, 5004));
-        Recv("5005 u32:0 u32:1 u32:2 u32:3 u32:40");
+        Recv("5005 u32:5000 u32:1 u32:2 u32:3 u32:40");
         Frames(1);
         Assert.Equal(new object[] { 3u, 40u }, mEvents.Find(e => e.Type == MPETypes.LITTLE_GAME_GUESS_RESULT).Params);
         server.Stop();
