@@ -647,7 +647,7 @@ public class GlobalSession : NetSession
                 DataManager.GetCommandName(CommandName.eOK),
                 new Response(DownGame));
             MessageDataIp data = new MessageDataIp();
-            data.ip = resConfig._appName;
+            data.ip = resConfig._resUrl + "Android/AndroidVersion/" + resConfig._appName;
             dialog.data = data;
             return;
         }
@@ -717,6 +717,8 @@ public class GlobalSession : NetSession
                 }
                 catch (NullReferenceException e)
                 {
+                    reader.Close();
+                    fs.Close();
                     Debug.LogErrorFormat("Ex {0} OnSelectResConfig 空异常", e.ToString());
                 }
                 catch(Exception e)

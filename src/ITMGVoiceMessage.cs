@@ -7,6 +7,7 @@ using UnityEngine;
 class FileDownloadDelegateImpl {
     TencentMobileGaming.QAVDownloadFileCompleteCallback mHandler;
     TencentMobileGaming.QAVDownloadFileCompleteCallback mInnerHandler;
+    string mFileId;
 
     public FileDownloadDelegateImpl(TencentMobileGaming.QAVDownloadFileCompleteCallback handler) {
         mHandler = handler;
@@ -16,7 +17,7 @@ class FileDownloadDelegateImpl {
             innerHandlerImpl(code, filepath, fileid);
         };
         // Subscribes before start() is called, so a completion that fires quickly is not missed.
-        // Each instance stays referenced from the event until a completion arrives.
+        // Each instance stays referenced from the event until its own completion arrives.
         TencentMobileGaming.ITMGContext.GetInstance().GetPttCtrl().OnDownloadFileComplete += mInnerHandler;
     }
 
@@ -26,17 +27,20 @@ class FileDownloadDelegateImpl {
     /// <param name="fileId"> 录音文件 ID </param>
     /// <param name="filePath"> 录音下载保存路径 </param>
     public void start(string fileId, string filePath) {
+        mFileId = fileId;
         TencentMobileGaming.ITMGContext.GetInstance().GetPttCtrl().DownloadRecordedFile(fileId, filePath);
     }
 
     private void innerHandlerImpl(int code, String filePath, String fileId){
+        if (fileId != mFileId) {
+            return;
+        }
         if (mHandler != null) {
             // A null handler is allowed; the event is still consumed and the subscription removed.
             mHandler.Invoke(code, filePath, fileId);
         }
-        // Unsubscribes after the first event, so this object reports once. The event is shared, so
-        // a completion for a different download started elsewhere can be taken as this one's
-        // result.
+        // Unsubscribes after its own file's event, so this object reports once; the event is shared,
+        // so completions of other downloads are passed over.
         TencentMobileGaming.ITMGContext.GetInstance().GetPttCtrl().OnDownloadFileComplete -= mInnerHandler;
     }
 
@@ -48,6 +52,7 @@ class FileDownloadDelegateImpl {
 class AudioPlayDelegateImpl {
     TencentMobileGaming.QAVPlayFileCompleteCallback mHandler;
     TencentMobileGaming.QAVPlayFileCompleteCallback mInnerHandler;
+    string mFilePath;
 
     public AudioPlayDelegateImpl(TencentMobileGaming.QAVPlayFileCompleteCallback handler) {
         mHandler = handler;
@@ -62,10 +67,14 @@ class AudioPlayDelegateImpl {
     /// </summary>
     /// <param name="filePath"> 录音播放文件路径 </param>
     public void start(string filePath) {
+        mFilePath = filePath;
         TencentMobileGaming.ITMGContext.GetInstance().GetPttCtrl().PlayRecordedFile(filePath);
     }
 
     private void innerHandlerImpl(int code, String filePath) {
+        if (filePath != mFilePath) {
+            return;
+        }
         if (mHandler != null) {
             mHandler.Invoke(code, filePath);
         }
@@ -81,6 +90,7 @@ class AudioPlayDelegateImpl {
 class ConvertTextDelegateImpl {
     TencentMobileGaming.QAVSpeechToTextCallback mHandler;
     TencentMobileGaming.QAVSpeechToTextCallback mInnerHandler;
+    string mFileId;
 
     public ConvertTextDelegateImpl(TencentMobileGaming.QAVSpeechToTextCallback handler) {
         mHandler = handler;
@@ -96,15 +106,18 @@ class ConvertTextDelegateImpl {
     /// <param name="fileId"> 录音文件 ID </param>
     /// <param name="language"> 语言类型 </param>
     public void start(string fileId, string language) {
+        mFileId = fileId;
         TencentMobileGaming.ITMGContext.GetInstance().GetPttCtrl().SpeechToText(fileId, language);
     }
 
     private void innerHandlerImpl(int code, String fileid, String result) {
+        if (fileid != mFileId) {
+            return;
+        }
         if (mHandler != null) {
             mHandler.Invoke(code, fileid, result);
         }
-        // Same one-shot rule: the first speech-to-text result of any file ends this listener,
-        // whatever its file ID.
+        // Same one-shot rule: the first speech-to-text result of this file ends this listener.
         TencentMobileGaming.ITMGContext.GetInstance().GetPttCtrl().OnSpeechToTextComplete -= mInnerHandler;
     }
 }

@@ -36,7 +36,8 @@ public class ResourceManager : MonoBehaviour
 
 	void OnDestroy()
 	{
-        mInstance = null;
+        if (mInstance == this)
+            mInstance = null;
 	}
 
     public void ClearAllWaitAssetBundle()
@@ -146,7 +147,7 @@ public class ResourceManager : MonoBehaviour
         if (File.Exists(sDataFilePath))
         {
             Debug.LogWarning("InitLocalCsharp File.Exists" + sDataFilePath);
-            FileStream stream = (new FileStream(sDataFilePath, FileMode.Open));
+            using FileStream stream = (new FileStream(sDataFilePath, FileMode.Open));
             if (stream != null && stream.Length > 8)
             {
                 stream.Seek(-8, SeekOrigin.End);
@@ -156,7 +157,6 @@ public class ResourceManager : MonoBehaviour
                 csharpversion = BitConverter.ToUInt32(tmp, 0);
                 Debug.LogWarning("InitLocalCsharp local version" + csharpversion);
             }
-            stream.Close();
         }
         return csharpversion;
     }

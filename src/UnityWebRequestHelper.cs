@@ -331,5 +331,6 @@ public class UnityWebRequestHelper : MonoBehaviour
 
         if (actionResult != null)
             actionResult(res);
+        uwr.Dispose();
     }
 }

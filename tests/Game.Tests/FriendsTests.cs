@@ -231,6 +231,21 @@ public class FriendsTests : Scene
         convert.start(local, "en");
         convert.start(local, "en");
         Assert.Equal(new[] { "0 copy.ptt", "missing 4101", "played 0", "meet at the gate" }, got);
+
+        // Two of each at once: each handler takes its own file's completion.
+        got.Clear();
+        string other = Path.Combine(dir, "other.ptt"), copy2 = Path.Combine(dir, "copy2.ptt");
+        File.WriteAllText(other, "run");
+        FileDownloadDelegateImpl d1 = new FileDownloadDelegateImpl((code, path, id) => got.Add("1 " + Path.GetFileName(path)));
+        FileDownloadDelegateImpl d2 = new FileDownloadDelegateImpl((code, path, id) => got.Add("2 " + Path.GetFileName(path)));
+        AudioPlayDelegateImpl p1 = new AudioPlayDelegateImpl((code, path) => got.Add("1 " + Path.GetFileName(path)));
+        AudioPlayDelegateImpl p2 = new AudioPlayDelegateImpl((code, path) => got.Add("2 " + Path.GetFileName(path)));
+        ConvertTextDelegateImpl c1 = new ConvertTextDelegateImpl((code, id, text) => got.Add("1 " + text));
+        ConvertTextDelegateImpl c2 = new ConvertTextDelegateImpl((code, id, text) => got.Add("2 " + text));
+        d1.start(record, local); d2.start(other, copy2);
+        p1.start(local); p2.start(copy2);
+        c1.start(record, "en"); c2.start(other, "en");
+        Assert.Equal(new[] { "1 copy.ptt", "2 copy2.ptt", "1 copy.ptt", "2 copy2.ptt", "1 meet at the gate", "2 run" }, got);
         Directory.Delete(dir, true);
     }
 

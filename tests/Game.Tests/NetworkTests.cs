@@ -134,12 +134,12 @@ public class NetworkTests : Scene, IDisposable
 
         PlayerLoop.Reset();
         mEvents.Clear();
-        Server("on 17 send 18 u32:2 " + AndroidRes + " i32:5 str:http://127.0.0.1/new.apk i32:0 i32:7 str:u str:a.png i32:0 str:code.dll i32:10 " + IosRes + " bool:1");
+        Server("on 17 send 18 u32:2 " + AndroidRes + " i32:5 str:new.apk i32:0 i32:7 str:http://127.0.0.1/res/ str:a.png i32:0 str:code.dll i32:10 " + IosRes + " bool:1");
         StartGame();
         Assert.True(Until(() => OpenMessage() != null));
         Assert.Equal("A new version is available, please update", OpenMessage());
         UICamera.Click(UnityEngine.Object.FindObjectOfType<MessageBox>().btnOK);
-        Assert.Equal("http://127.0.0.1/new.apk", Application.lastOpenedURL);
+        Assert.Equal("http://127.0.0.1/res/Android/AndroidVersion/new.apk", Application.lastOpenedURL);
         Assert.DoesNotContain(MPETypes.RES_UPDATE, mEvents);
     }
 

@@ -42,6 +42,11 @@ public class ResourceManagerTests : Scene
         rm.LoadGameObjectBundle(new GameObject("h"), "Model/m1", "nothing", (o, p) => got.Add("cached"), p => got.Add("no asset"));
         rm.LoadGameObjectBundle(new GameObject("h"), "Model/none", "none", (o, p) => got.Add("loaded"), p => got.Add("no bundle"));
         Assert.Equal(new[] { "cached", "no asset", "no bundle" }, got);
+
+        // A second start (a scene reload) keeps the live manager.
+        Make<AppStart>("AppStart");
+        Frames(1);
+        Assert.Same(rm, ResourceManager.Instance);
     }
 
     [Fact]
