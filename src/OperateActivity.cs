@@ -72,6 +72,7 @@ public class OperateActivity : UIItemData
         pack.Read(out prizeCount);
         // The red dot shows when any prize has state 1.
         isRed = false;
+        mPrizes.Clear();
         for (int i = 0; i < prizeCount; ++i)
         {
             ActPrize prize = new ActPrize();
@@ -97,8 +98,6 @@ public class OperateActivity : UIItemData
                     isRed = true;
                 }
             }
-            // Prizes append to the existing list, so reading a second packet into the same object
-            // adds to it.
             mPrizes.Add(prize);
         }
     }

@@ -178,6 +178,8 @@ public class OperationTests : Scene
         }
         OperateActivity.State n = OperateActivity.State.NOTOPEN, o = OperateActivity.State.OPEN, c = OperateActivity.State.CLOSE;
         Assert.Equal(new[] { n, n, o, o, c, o, c, c }, states);
+        act.PacketTo(P(7, 1, 0, 4, "Feast", "d", "x", "t", 10, 0, 100UL, 200UL, 300UL, 0, 0, false, 1, "c", "third", 6, 7, 0, 0));
+        Assert.Equal(new[] { "c" }, act.mPrizes.Select(p => ((ActPrize)p).mId));
 
         Treasure treasure = new Treasure();
         treasure.PacketTo(P(3, 1, "Swap", "d", 20, 1, 0, 0, 0, 0, 1, 5, 2, 501, 3, 502, 1, 1, 601, 1, 10, 0, 0, 99));
