@@ -123,6 +123,10 @@ public class AngelFBSlot : ZalleVik.UIItemSlot
     protected override void UnSelected()
     {
         base.UnSelected();
+        if (m_CheckIcon != null)
+        {
+            m_CheckIcon.SetActive(false);
+        }
         // Marry entries keep their own label colour and are never recoloured on selection.
         if (m_name!=null && !isMarryCopy)
         {

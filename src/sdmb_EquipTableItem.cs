@@ -26,7 +26,7 @@ public class sdmb_EquipTableItem : UITableItemGrid
             _OnSelectTableItem(this);
         }
         m_IsFoldActive = true;
-        m_Grid.gameObject.SetActive(false);
+        m_Grid.gameObject.SetActive(true);
 
         if (m_bg != null)
         {

@@ -706,11 +706,13 @@ public class sdmb_EquipView : TableForm
     }
 
     /// <summary>
-    /// Every entry must have a wing_base; a wing without a template would throw here.
+    /// A wing without a template (no wing_base) sorts after those with one.
     /// </summary>
     int SortWing(UIItemData x, UIItemData y)
     {
-        if (((WingDataServer)(object)x).wing_base.winglevel < ((WingDataServer)(object)y).wing_base.winglevel)
+        if (((WingDataServer)(object)x).wing_base == null || ((WingDataServer)(object)y).wing_base == null)
+            return (((WingDataServer)(object)x).wing_base == null ? 1 : 0) - (((WingDataServer)(object)y).wing_base == null ? 1 : 0);
+        else if (((WingDataServer)(object)x).wing_base.winglevel < ((WingDataServer)(object)y).wing_base.winglevel)
             return 1;
         else if (((WingDataServer)(object)x).wing_base.winglevel > ((WingDataServer)(object)y).wing_base.winglevel)
             return -1;

@@ -363,15 +363,19 @@ public class sdmb_FashionView : TableForm
         }
 
         // The permanent option is offered only when no 7-day option exists, and it then replaces
-        // the current rental choice.
+        // a rental choice that the outfit does not offer; without it, a permanent choice goes
+        // back to 7 days.
         if (!string.IsNullOrEmpty(fashionData.foreverItem1) && fashionData.foreverItem1 != "0" && !toggle7.gameObject.activeSelf)
         {
             toggleForever.SetActive(true);
-            AddAgingDays = DayType.forever;
+            if (AddAgingDays != DayType.day30 || !toggle30.gameObject.activeSelf)
+                AddAgingDays = DayType.forever;
         }
         else
         {
             toggleForever.SetActive(false);
+            if (AddAgingDays == DayType.forever)
+                AddAgingDays = DayType.day7;
         }
 
         // The forever choice sets no toggle value, so the one left from before stays as it was.
@@ -531,8 +535,7 @@ public class sdmb_FashionView : TableForm
         // Buttons are drawn as unlocked only if the color is owned and its rental has not ended.
         RefreshInfos(curFashion, fashionData, cur_choose_indexColor, fashionIsUnlock && (!timeEnd));
 
-        // The cost panel is refreshed only when the color is locked or its rental has ended, so an
-        // active color keeps whatever panel was shown before.
+        // The cost panel is shown only when the color is locked or its rental has ended.
         if (!fashionIsUnlock || timeEnd)
         {
             if (AddAgingDays == DayType.forever)
@@ -614,6 +617,11 @@ public class sdmb_FashionView : TableForm
                     needItem2.gameObject.SetActive(false);
                 }
             }
+        }
+        else
+        {
+            needItem1.SetActive(false);
+            needItem2.SetActive(false);
         }
     }
 

@@ -19,6 +19,7 @@ public class sdmb_HorcruxesItemSlot : UIItemSlot
     {
         base.OnReset();
         mItemData = GetItemData<sdmb_HorcruxesItemData>();
+        hb = null;
         // hb is left null when there is no template, and OnClickItem then shows a prompt instead
         // of selecting.
         if (mItemData != null && HorcruxesBase.mAllTemplateList.TryGetValue(mItemData.nBaseId,out hb))

@@ -103,11 +103,12 @@ public class sngx_MonsterManualCollectView : TableForm
         Dictionary<uint, sngx_MonsterTypeItemData> TypeDic = new Dictionary<uint, sngx_MonsterTypeItemData>();
         Dictionary<uint, uint> curLevelInfo = Hero.MyHero.GameServerSession.m_ModuleHandler.m_dicMonsterManualLevelInfo;
         uint nOpenForType = 0;
+        uint nOpenForItemId = _nOpenForId;
         foreach (MonsterManual mm in MonsterManual.mTemplateList.Values)
         {
             // Matches on item id, then replaces _nOpenForId with the monster id that
             // OnSelectMonsterType compares against.
-            if(mm.nItemId == _nOpenForId)
+            if(mm.nItemId == nOpenForItemId)
             {
                 nOpenForType = mm.nMainType;
                 _nOpenForId = mm.nId;

@@ -138,6 +138,8 @@ public class DungeonCellsTests : Scene
         Assert.True(!normal.m_lockObj.activeSelf && master.m_lockObj.activeSelf);
         normal.OnClickItem();
         Assert.True(normal.m_CheckIcon.activeSelf && normal.mSelectSprite.gameObject.activeSelf);
+        Slot<AngelFBSlot>(grid, 2).OnClickItem();
+        Assert.True(Slot<AngelFBSlot>(grid, 2).m_CheckIcon.activeSelf && !normal.m_CheckIcon.activeSelf);
         master.OnClickItem();
         Assert.False(master.m_CheckIcon.activeSelf);
 

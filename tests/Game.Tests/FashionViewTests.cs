@@ -22,7 +22,7 @@ public class FashionViewTests : Scene
             "501\t1\tRobe\t9001,9002,9003\tFF0000,00FF00,0000FF\t1,7001,3;2,7001,4;3,7001,5\t2,7002,1\t2,7001,11\t0\t0\t0\n" +
             "502\t1\tCape\t9101,9102\tFFFFFF,000000\t0\t0\t0\t0\t1,7001,20;2,7001,30\t0\n" +
             "503\t2\tOther\t9201\tFFFFFF\t0\t0\t0\t0\t0\t0\n" +
-            "504\t1\tHat\t9301\tFFFFFF\t0\t0\t0\t0\t0\t0");
+            "504\t1\tHat\t9301\tFFFFFF\t0\t0\t1,7001,6\t0\t1,7001,9\t0");
         Hero.MyHero.GetItemStorage().SetItem(new Item(7001, default, 40, 2));
         Hero.MyHero.GetItemStorage().SetItem(new Item(7002, default, 41, 1));
         Packets.Recv("5400 u32:2 u32:502 u32:1 u32:1 u32:1 u32:0 u32:501 u32:0 u32:2 u32:1 u32:103661 u32:2 u32:99999");
@@ -101,8 +101,8 @@ public class FashionViewTests : Scene
         sdmb_FashionView view = Open();
         Pick(view.m_FashionGrid, 1);
         Pick(view.m_ColorGrid, 1);
-        // The worn outfit offered only "for ever"; 501 has no such cost.
-        Assert.False(view.needItem1.activeSelf || view.needItem2.activeSelf);
+        // The worn outfit offered only "for ever"; 501 lacks it, so the choice goes back to 7 days.
+        Assert.Equal(" [E54E4E]2[-]/4", view.itemDesc1.text);
 
         UICamera.Click(view.toggle7.gameObject);
         Assert.True(view.RightPopView.gameObject.activeSelf);
@@ -123,6 +123,12 @@ public class FashionViewTests : Scene
         Pick(view.m_ColorGrid, 1);
         Assert.True(view.toggleForever.activeSelf);
         Assert.Equal(" [E54E4E]2[-]/30", view.itemDesc1.text);
+
+        // 504 offers 30 days and "for ever" but not 7 days: the 30 days chosen stay.
+        Pick(view.m_FashionGrid, 2);
+        Assert.Equal(" [E54E4E]2[-]/9", view.itemDesc1.text);
+        UICamera.Click(view.toggle30.gameObject);
+        Assert.Equal(" [E54E4E]2[-]/6", view.itemDesc1.text);
     }
 
     [Fact]

@@ -41,7 +41,7 @@ public class WingCellsTests : Scene
         UICamera.Click(row.gameObject);
         Assert.Same(row, chosen);
         Assert.Equal(2 * 80 + 60, row.m_bg.height);
-        Assert.True(row.m_ActiveObjs.activeSelf && !row.m_InActiveObjs.activeSelf);
+        Assert.True(row.m_ActiveObjs.activeSelf && !row.m_InActiveObjs.activeSelf && row.m_Grid.gameObject.activeSelf);
         Assert.Same(formulas[0], row.m_Grid.SelectItem);
         Assert.True(((sdmb_EquipTableSubItem)formulas[0]).IsChecked());
 

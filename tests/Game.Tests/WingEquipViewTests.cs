@@ -137,12 +137,16 @@ public class WingEquipViewTests : Scene
     public void ChoosingAWingListsTheUnwornOnesHighestFirstAndSendsTheChoice()
     {
         sdmb_EquipView view = Open();
+        // Wing item 1106 has no wing template: it comes last.
+        ItemPrototype.mTemplateList[1106] = DataManager.LoadTable<ItemPrototype>("id\ttype\theroTypeLimit\n1106\t14\t1")[1106];
+        Packets.Recv("103 u64:0 u32:1106 u32:45 u32:1");
+        Frames(2);
         UICamera.Click(view.notHaveWing);
         sdm_SelectView select = sdm_SelectView.Instance;
         Assert.True(select.gameObject.activeSelf);
         Assert.Equal(view.panel.depth + 1, select.panel.depth);
         List<WingDataServer> wings = select.itemGrid.DataProvider.Cast<WingDataServer>().ToList();
-        Assert.Equal(new uint[] { 1105, 1102, 1101 }, wings.Select(w => w.wingId));
+        Assert.Equal(new uint[] { 1105, 1102, 1101, 1106 }, wings.Select(w => w.wingId));
 
         StandInServer server = Packets.Connect();
         UICamera.Click(select.itemGrid.GetUIItemSlot(0).gameObject);
