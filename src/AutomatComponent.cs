@@ -208,16 +208,10 @@ public class AutomatComponent : MonoBehaviour
         }
 
         UpdateState(automat.m_pState, AutomatCommon.UpdateMode.STATE_UPDATE);
-        // Kept in m_pNextState even when it equals the current state, so a self-transition is
-        // re-entered (exit, instructions, entry) on the next beat.
-        AutomatState target = automat.m_pNextState = CheckTransitions(automat.m_pState);
-
-        if (target != null && target != automat.m_pState)
-        {
-            // A change to a different state is entered within this same call, so a chain of true
-            // transitions is followed without waiting for a beat.
-            return RunAutomat(automat);
-        }
+        // Kept in m_pNextState, so the target, even the current state itself, is entered (exit,
+        // instructions, entry) on the next beat; two states whose transitions to each other stay
+        // true take turns a beat each.
+        automat.m_pNextState = CheckTransitions(automat.m_pState);
 
         return 0;
     }

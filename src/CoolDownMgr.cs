@@ -121,18 +121,18 @@ public class CoolDownMgr : MonoBehaviour
 {
     //主类型的处理
     public delegate void t_handler_ptr(CoolDown pCoolDown);
-    public static t_handler_ptr[] m_handlerType = new t_handler_ptr[(int)CooldownTypes.COOLDOWN_TYPE_NUM] { null, null, null };
+    public t_handler_ptr[] m_handlerType = new t_handler_ptr[(int)CooldownTypes.COOLDOWN_TYPE_NUM] { null, null, null };
 
     //子类型的SPELL的处理 -1, 技能， - 2. 物品
-    public static t_handler_ptr[] m_handlerSubTypeSpell = new t_handler_ptr[(int)COOLDOWN_SPELL_SUBTYPE.COOLDOWN_SPELL_MAX] { null, null };
+    public t_handler_ptr[] m_handlerSubTypeSpell = new t_handler_ptr[(int)COOLDOWN_SPELL_SUBTYPE.COOLDOWN_SPELL_MAX] { null, null };
 
     //子类型的CATEGORY处理  -1 技能， -2 物品
-    public static t_handler_ptr[] m_handlerSubTypeCategory = new t_handler_ptr[(int)COOLDOWN_SPELL_SUBTYPE.COOLDOWN_SPELL_MAX] { null, null };
+    public t_handler_ptr[] m_handlerSubTypeCategory = new t_handler_ptr[(int)COOLDOWN_SPELL_SUBTYPE.COOLDOWN_SPELL_MAX] { null, null };
 
 
     /// <summary>
-    /// Handlers are added to static arrays, so each new instance adds them again and an add then
-    /// runs once per instance.
+    /// Each instance registers its own handlers in its own arrays, so an add reaches only the
+    /// manager it is made on.
     /// </summary>
     public CoolDownMgr()
     {

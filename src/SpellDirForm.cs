@@ -273,7 +273,8 @@ public class SpellDirForm : UIDragDropItem
         //must reset to init for after cancel!
         m_dirGo.transform.localPosition = m_initDirLocalPos;
         HideDirForm();
-        Hero.MyHero.Controller.InManulControll = false;
+        if (Hero.MyHero != null && Hero.MyHero.Controller != null)
+            Hero.MyHero.Controller.InManulControll = false;
     }
 
     void OnClick()

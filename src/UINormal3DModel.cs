@@ -339,6 +339,8 @@ public class UINormal3DModel : MonoBehaviour
     public void OnLoadFailed(LoadFinishedProcessor _customParams)
     {
         Debug.LogError("load model Failed: " + m_modelPath);
+        // Cleared so asking for the same proto again loads it again.
+        m_protoId = 0;
         // After ResetModel, m_modelObj is null here, so listeners get null.
         if (m_loadFail != null)
             m_loadFail(m_modelObj);

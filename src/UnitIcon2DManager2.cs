@@ -161,9 +161,9 @@ public class UnitIcon2DManager2 : Form
             IconCanvas = go.AddComponent<Canvas>();
             IconCanvas.renderMode = RenderMode.ScreenSpaceCamera;
             IconCanvas.worldCamera = CameraController.Instance.MyCamera;
-            // Placing the canvas at the camera's near clip plane keeps labels in front of the
-            // scene geometry.
-            IconCanvas.planeDistance = IconCanvas.worldCamera.nearClipPlane;
+            // Placing the canvas just past the camera's near clip plane keeps labels in front of
+            // the scene geometry without the camera clipping them.
+            IconCanvas.planeDistance = 1.5f;
         }
 
         GameObject iconGo = new GameObject(locatableController.name + "HeadIcon");

@@ -131,6 +131,8 @@ public class WarningSector : MonoBehaviour
 		mesh.triangles = triangles;
 		mesh.uv = uvList.ToArray();
 		
+		// The mesh made by the previous call is released before it is replaced.
+		Destroy(m_filter.mesh);
 		m_filter.mesh = mesh;
 	}
 }

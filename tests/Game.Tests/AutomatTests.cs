@@ -50,21 +50,26 @@ public class AutomatTests : Scene
     {
         TestFiles.NewPersistentFolder();
         Make<AppStart>("AppStart");
-        ClientScriptsDef.mTemplateList = DataManager.LoadTable<ClientScriptsDef>("id\tm_strScriptFileName\n9001\ta9001.bytes\n9002\tb9002.bytes");
-        List<string> log = new List<string>();
+        ClientScriptsDef.mTemplateList = DataManager.LoadTable<ClientScriptsDef>("id\tm_strScriptFileName\n9001\ta9001.bytes\n9002\tb9002.bytes\n9003\tc9003.bytes");
+        List<string> log = new List<string>(), turns = new List<string>();
         float timerSet = 0, timerArrived = 0;
         Dictionary<string, AutomatManager.HandlerExeFunc> map = AutomatManager.Instance.handlerMap;
         map["Log"] = (a, c) => { log.Add(c.GetString(0) + ":" + c.GetNumber("k")); return true; };
         map["SetTimer"] = (a, c) => { a.SetupTimer(0, (int)c.GetNumber(0)); timerSet = Time.time; return true; };
         map["Arrived"] = (a, c) => { bool on = a.IsTimerArrived(0); a.PushNumber(on ? 1 : 0); if (on) timerArrived = Time.time; return true; };
         map["Push"] = (a, c) => { a.LoadAutomat((uint)c.GetNumber(0), false, false); return true; };
+        map["Turn"] = (a, c) => { turns.Add(c.GetString(0)); return true; };
         byte[] yes = Code(1f), no = Code(0f);
         TestFiles.WriteBundle("Graphml/graphml", "a9001.bytes", Script(
             new object[] { "Entry", 0, new[] { Code(7f, "k=", "=A", "Log/2") }, 1, yes },
             new object[] { "Wait", 0, new[] { Code(1000f, "SetTimer/1") }, 2, Code("Arrived/0") },
             new object[] { "Pick", 2, new[] { Code(2f, 3f, "#1") }, 0, no, 3, yes },
             new object[] { "Join", 1, new byte[0][], 0, no, 4, Code("=a", "=a", "#20") },
-            new object[] { "EXIT", 0, new[] { Code(9002f, "Push/1") } }));
+            new object[] { "EXIT", 0, new[] { Code(9002f, "Push/1") } }),
+            // Two states whose transitions to each other stay true take turns, a beat each.
+            "c9003.bytes", Script(
+            new object[] { "Entry", 0, new[] { Code("=P", "Turn/1") }, 1, yes },
+            new object[] { "Pong", 0, new[] { Code("=Q", "Turn/1") }, 0, yes }));
         string fallback = Path.Combine(Resources.root, "Graphml/Bin/b9002.bytes");
         Directory.CreateDirectory(Path.GetDirectoryName(fallback));
         File.WriteAllBytes(fallback, Script(
@@ -72,9 +77,11 @@ public class AutomatTests : Scene
             new object[] { "exit", 0, new byte[0][] }));
 
         Make<AutomatComponent>("Npc", c => { c.bTest = true; c.m_nScriptID = 9001; });
-        Frames(90);
+        Make<AutomatComponent>("Guard", c => { c.bTest = true; c.m_nScriptID = 9003; });
+        Frames(150);
         File.Delete(fallback);
         Assert.Equal(new[] { "A:7", "B:0" }, log);
         Assert.True(timerArrived - timerSet >= 1f, "the timer waited " + (timerArrived - timerSet));
+        Assert.Equal(new[] { "P", "Q", "P", "Q", "P", "Q" }, turns.GetRange(0, 6));
     }
 }

@@ -10,6 +10,10 @@ public class CoolDownTests : Scene
     public void CooldownsAddReplaceRemoveAndRunDown()
     {
         Make<AppStart>("AppStart");
+        // A reloaded scene makes a new manager: the one before takes no more cooldowns.
+        CoolDownMgr before = CoolDownMgr.Instance;
+        PlayerLoop.Reset();
+        Make<AppStart>("AppStart");
         CoolDownMgr mgr = CoolDownMgr.Instance;
         uint spell = (uint)CooldownTypes.COOLDOWN_TYPE_SPELL, onSpell = (uint)COOLDOWN_SPELL_SUBTYPE.COOLDOWN_SPELL;
         mgr.AddCoolDown(spell, onSpell, 0, 1000, 7);
@@ -22,6 +26,8 @@ public class CoolDownTests : Scene
         mgr.GetCoolDownSpell(7, out cd);
         Assert.Equal(1000u, cd.GetRemainTime());
         mgr.GetCoolDownSpell(8, out cd);
+        Assert.Null(cd);
+        before.GetCoolDownSpell(7, out cd);
         Assert.Null(cd);
 
         Frames(15);

@@ -77,6 +77,7 @@ public class UnitIconTests : Scene
         m.AddUnitIcon(far);
         Assert.NotNull(GameObject.Find("HeroHeadIcon").GetComponent<PlayerIconBuilder>());
         Assert.Null(GameObject.Find("u2HeadIcon"));
+        Assert.True(m.IconCanvas.planeDistance > m.IconCanvas.worldCamera.nearClipPlane, "the icons stand past the near clip plane");
         OtherUnitIconBuilder b = GameObject.Find("u3HeadIcon").GetComponent<OtherUnitIconBuilder>();
         CreatureUnitIconBuilder fb = GameObject.Find("u4HeadIcon").GetComponent<CreatureUnitIconBuilder>();
         m.AddForceShowNameIcon(far);
