@@ -44,11 +44,10 @@ public  class BubblingBox : Form
 		if(!string.IsNullOrEmpty(tips))
 		{
 			tipsLabel.text = tips;
+			NGUITools.SetActive(tipsLabel.gameObject,true);
 		}
 		else
 		{
-			// The label is only deactivated here and is not turned back on by this overload, so a
-			// later call with text stays hidden unless something else reactivates it.
 			NGUITools.SetActive(tipsLabel.gameObject,false);
 		}
 		float toY = pos +85.0f;

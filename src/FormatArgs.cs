@@ -94,8 +94,8 @@ public static class FormatArgs
 
 			// A doubled brace becomes a one-character specifier, and the scan resumes after both
 			// characters.
-			if (fmt[pos] == '{' && fmt[pos + 1] == '{' ||
-				fmt[pos] == '}' && fmt[pos + 1] == '}') {
+			if (pos + 1 < fmt.Length && (fmt[pos] == '{' && fmt[pos + 1] == '{' ||
+				fmt[pos] == '}' && fmt[pos + 1] == '}')) {
 				specs.Add(new Specifier(pos, pos + 1, fmt.Substring(pos, 1)));
 				start = pos + 2;
 			} else {
@@ -167,14 +167,15 @@ public static class FormatArgs
 
 			if (spec.type == "{" || spec.type == "}") {
 				sb.Append(spec.type);
-			} else if (Array.IndexOf(ArgSTypes, spec.type) != -1) {
-				// Each kind prints from the 64-bit or string field it was widened into when read.
+			} else if (Array.IndexOf(ArgSTypes, parameters[spec.index].specifier.type) != -1) {
+				// Each kind prints from the 64-bit or string field its index's first tag widened it
+				// into when read.
 				sb.AppendFormat(spec.fmt, parameters[spec.index].s64Val);
-			} else if (Array.IndexOf(ArgUTypes, spec.type) != -1) {
+			} else if (Array.IndexOf(ArgUTypes, parameters[spec.index].specifier.type) != -1) {
 				sb.AppendFormat(spec.fmt, parameters[spec.index].u64Val);
-			} else if (Array.IndexOf(ArgFTypes, spec.type) != -1) {
+			} else if (Array.IndexOf(ArgFTypes, parameters[spec.index].specifier.type) != -1) {
 				sb.AppendFormat(spec.fmt, parameters[spec.index].f64Val);
-			} else if (Array.IndexOf(ArgStrTypes, spec.type) != -1) {
+			} else if (Array.IndexOf(ArgStrTypes, parameters[spec.index].specifier.type) != -1) {
 				sb.AppendFormat(spec.fmt, parameters[spec.index].strVal);
 			}
 

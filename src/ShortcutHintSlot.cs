@@ -69,7 +69,10 @@ public class ShortcutHintSlot : UIItemSlot
                 }
             }
 
-            sprNameIcon.spriteName = string.Empty;
+            if (sprNameIcon != null)
+            {
+                sprNameIcon.spriteName = string.Empty;
+            }
         }
 
         if (lblName != null)

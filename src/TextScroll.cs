@@ -56,9 +56,10 @@ public class TextScroll : ZalleVik.DirtyNode
         // Despite its name this holds true when text is showing; Appear fires and the component is
         // enabled only when the ticker was empty.
         bool beforeEmpty = IsExistActiveText();
-        if (!beforeEmpty && Appear != null)
+        if (!beforeEmpty)
         {
-            Appear(); base.enabled = true;
+            if (Appear != null) Appear();
+            base.enabled = true;
         }
         GenerateElementHere(str);
     }

@@ -161,6 +161,13 @@ namespace ZalleVik
 
         public override void Open()
         {
+            // Reopening during an exit animation finishes that close first, so OnClose still runs
+            // exactly once and before the open.
+            if (this.mIsClosing && this.IsPlayingAnimation(this.mExitAnimation))
+            {
+                this.OnClose();
+            }
+
             base.Open();
 
             mIsOpening = true;
@@ -172,13 +179,6 @@ namespace ZalleVik
 
 
             mCurAnimationName = string.Empty;
-            // Reopening during an exit animation finishes that close first, so OnClose still runs
-            // exactly once.
-            if (this.mIsClosing && this.IsPlayingAnimation(this.mExitAnimation))
-            {
-                this.OnClose();
-            }
-
             mIsClosing = false;
 
             if (!string.IsNullOrEmpty(mEnterAnimation))

@@ -159,19 +159,21 @@ namespace ZalleVik
                 // Renaming to the prefab path is what lets the reuse lookup above find this
                 // instance later.
                 form.gameObject.name = prefabPathName;
+                (form as TableForm).mParent = this;
             }
-            (form as TableForm).mParent = this;
             return form as TableForm;
         }
 
         public void AddChild(FUNC_FORM_ARG type, FormTabEnableCheckFunc EnableFunc = null)
         {
-            // Tab types with no table entry are ignored, leaving no child or tab.
+            // Tab types with no table entry or no view are ignored, leaving no child or tab.
             FormTabItemData tabData = FormTabItemData.GetEntry((uint)type);
             if (tabData == null)
                 return;
 
             TableForm childForm = AddChild(tabData.sFormName, true);
+            if (childForm == null)
+                return;
             mChildrenId[type] = childForm;
 
             tabData.mParentForm = this;
@@ -208,7 +210,7 @@ namespace ZalleVik
         public TableForm AddChild(string keyname, bool bNewPos = true)
         {
             TableForm form = AddView(keyname);
-            if (!mChildren.ContainsKey(keyname))
+            if (form != null && !mChildren.ContainsKey(keyname))
             {
                 form.Parent = this;
                 form.KeyName = keyname;
@@ -223,8 +225,8 @@ namespace ZalleVik
         }
         /// <summary>
         /// Detaching before Destroy takes the object out of the hierarchy right away, since Destroy
-        /// only acts at frame end; clearing CurrentTable keeps the lookups from hitting the removed
-        /// key.
+        /// only acts at frame end; clearing CurrentTable and a queued mNextTable and dropping its tab
+        /// types keeps the lookups from hitting the removed key.
         /// </summary>
         public void RemoveChild(string keyname)
         {
@@ -236,6 +238,15 @@ namespace ZalleVik
                 if (keyname == CurrentTable)
                 {
                     CurrentTable = string.Empty;
+                }
+                if (keyname == mNextTable)
+                {
+                    mNextTable = string.Empty;
+                }
+                foreach (FormTabItemData data in mFormTabData.FindAll(d => d.sFormName == keyname))
+                {
+                    mChildrenId.Remove((FUNC_FORM_ARG)data.nFormId);
+                    mFormTabData.Remove(data);
                 }
             }
         }

@@ -523,9 +523,8 @@ namespace ZalleVik
                     {
                         symbol = -1f;
                         // For bottom- or right-pivoted content, lines are counted from the far
-                        // end. This uses the item count, not the line count, and is then clamped
-                        // to 0.
-                        line = totalCount - 1 - line;
+                        // end, the last line's index less this one, and then clamped to 0.
+                        line = (totalCount - 1) / singleLineCount - line;
                         if (line < 0)
                         {
                             line = 0;
@@ -546,7 +545,7 @@ namespace ZalleVik
                         uiDraggablePanel.contentPivot == UIWidget.Pivot.TopRight)
                     {
                         symbol = 1f;
-                        line = totalCount - 1 - line;
+                        line = (totalCount - 1) / singleLineCount - line;
                         if (line < 0)
                         {
                             line = 0;
@@ -704,9 +703,7 @@ namespace ZalleVik
             if (_OnCenterSelect != null)
             {
                 int centerIndex = GetCurCenterSlot();
-                // DataProvider is read without a null check here; a null list with slots present
-                // and a centre callback set would throw.
-                if (centerIndex < DataProvider.Count && centerIndex < slotList.Count)
+                if (null != DataProvider && centerIndex < DataProvider.Count && centerIndex < slotList.Count)
                 {
                     _OnCenterSelect(slotList[centerIndex]);
                 }
@@ -715,10 +712,9 @@ namespace ZalleVik
             if (_OnShowUpOrDown != null) //回调上下箭头是否显示
             {
                 int lineMaxCellCount = maxPerLine == 0 ? 1 : maxPerLine;
-                // This uses floor division, unlike the ceiling above, so a partly filled last line
-                // is not counted. The arrow checks use cellHeight only and so assume vertical
-                // scrolling.
-                int lineCount = DataProvider.Count / lineMaxCellCount;
+                // A partly filled last line counts, as in the ceiling above. The arrow checks use
+                // cellHeight only and so assume vertical scrolling.
+                int lineCount = null == DataProvider ? 0 : (DataProvider.Count + lineMaxCellCount - 1) / lineMaxCellCount;
 
                 float half = (0.5f) * cellHeight;
                 float lastRowHalfPos = (lineCount - 0.5f) * cellHeight;
@@ -735,7 +731,7 @@ namespace ZalleVik
                 }
 
                 // The down arrow hides once the bottom of the view passes the middle of the last
-                // full line. Example: 5 lines of 100 hide it when offset + height > 450.
+                // line. Example: 5 lines of 100 hide it when offset + height > 450.
                 if (Mathf.Abs(uiDraggablePanel.gameObject.transform.localPosition.y) + uiDraggablePanel.panel.height > lastRowHalfPos)
                 {
                     _OnShowUpOrDown(false, false);

@@ -102,8 +102,7 @@ namespace ZalleVik
             if (mSelectSprite != null)
             {
                 // With style None, any existing scale tween is removed so selection never pulses.
-                // An existing tween under another style is not reused, because m_tweenScale stays
-                // null.
+                // An existing tween under another style is reused.
                 if (ScaleSelectSpriteStyle.None == SelectSpriteScaleStyle)
                 {
                     if (mSelectSprite.gameObject.GetComponent<TweenScale>() != null)
@@ -134,6 +133,10 @@ namespace ZalleVik
                     // 默认为增加2个像素
                     m_tweenScale.to = new Vector3(xRatio, yRatio, 1);
                     m_tweenScale.duration = 0.5f;
+                }
+                else
+                {
+                    m_tweenScale = mSelectSprite.gameObject.GetComponent<TweenScale>();
                 }
 
                 if(m_tweenScale != null)
@@ -188,11 +191,10 @@ namespace ZalleVik
             }
             else
             {
-                // The background is hidden on odd indices to give alternating rows. It is never
-                // re-enabled here, so a reused slot that moves to an even index keeps it hidden.
-                if (bk != null && nIndex % 2 == 1)
+                // The background is hidden on odd indices to give alternating rows.
+                if (bk != null)
                 {
-                    bk.gameObject.SetActive(false);
+                    bk.gameObject.SetActive(nIndex % 2 == 0);
                 }
                  
             }

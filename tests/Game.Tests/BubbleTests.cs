@@ -81,6 +81,11 @@ public class BubbleTests : Scene
             return seen.Contains("Gold×11") && shown.Count == 0;
         }, 300));
         Assert.Equal(new[] { "Gold×50", "[][-]×2", "Gold×7", "Gold×8", "Gold×9", "Gold×10", "", "Gold×11" }, seen);
+
+        // A box that showed a reward shows a text notice.
+        BubblingBox box = BubblingBoxManager.Instance.GetBubblingBox();
+        box.ShowBox("Saved", 0);
+        Assert.True(box.tipsLabel.gameObject.activeSelf);
     }
 
     [Fact]

@@ -70,6 +70,13 @@ public class FormTests : Scene
         Assert.InRange(Time.time - closedAt, 0.49f, 0.6f);
         Assert.False(form.gameObject.activeSelf);
         Assert.Same(form, UIMainLayer.Instance.PushForm("TestAnimForm"));
+
+        // Reopened during its exit animation, it finishes that close first and stays open.
+        Assert.True(PlayerLoop.RunUntil(() => !form.IsPlayingAnimation(), 30));
+        form.Close();
+        form.Open();
+        Assert.Equal(2, form.Closes);
+        Assert.False(form.IsClosed());
         Hero.MyHero = null;
     }
 
@@ -88,7 +95,7 @@ public class FormTests : Scene
     {
         Make<AppStart>("AppStart");
         FormTabBaseItemData.mTemplateList = DataManager.LoadTable<FormTabItemData>(
-            "nFormId\tsFormName\n2001\tTestPageA\n2002\tTestPageB\n2003\tTestPageC\n2004\tTestPageD\n2005\tTestPageE");
+            "nFormId\tsFormName\n2001\tTestPageA\n2002\tTestPageB\n2003\tTestPageC\n2004\tTestPageD\n2005\tTestPageE\n2006\tTestPageNone");
         FunctionLockDef.mTemplateList = DataManager.LoadTable<FunctionLockDef>("id\tbEnable\n2001\t0\n2002\t1");
         TestViews.Write("TestTabs", """
             { "components": [
@@ -132,5 +139,14 @@ public class FormTests : Scene
         UICamera.Click(form.m_gridTab.GetUIItemSlot(2).gameObject);
         Assert.Equal("TestPageD", form.CurrentTable);
         Assert.Equal(FUNC_FORM_ARG.EQUIP_SUIT, form.mOpenView);
+
+        // A tab without a view is left out; a removed child, queued or asked for by its tab, is not switched to.
+        form.AddChild(FUNC_FORM_ARG.EQUIP_SYNTHESIS);
+        Assert.Null(form.AddChild("TestPageNone"));
+        form.SetNextTable(FUNC_FORM_ARG.EQUIP_ADDITIONAL);
+        form.RemoveChild("TestPageC");
+        Frames(1);
+        form.SetNextTable(FUNC_FORM_ARG.EQUIP_ADDITIONAL, true);
+        Assert.Equal("TestPageD", form.CurrentTable);
     }
 }

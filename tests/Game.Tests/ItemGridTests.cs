@@ -63,5 +63,27 @@ public class ItemGridTests : Scene
         Assert.Equal(-20f, view.transform.localPosition.y, 3);
         grid.AutoScrollWithContraint(50);
         Assert.Equal(880f, view.transform.localPosition.y, 3);
+
+        // Cleared with centre and arrow callbacks set, nothing is below.
+        List<string> arrows = new List<string>();
+        grid._OnCenterSelect = slot => { };
+        grid._OnShowUpOrDown = (up, show) => arrows.Add(up + " " + show);
+        grid.DataProvider = null;
+        Assert.Equal("False False", arrows[arrows.Count - 1]);
+
+        // Rows of two, five items: item 4's row is the last, partly below the view, so the down
+        // arrow shows. Bottom-pivoted with ten, item 4's row (2 of 5) ends at the view's bottom.
+        string rows = List.Replace("\"Vertical\", \"cellHeight\"", "\"Horizontal\", \"maxPerLine\": 2, \"cellWidth\": 150, \"cellHeight\"");
+        view = Object.Instantiate(PrefabReader.Read(rows, "Rows"));
+        grid = view.GetComponentInChildren<UIItemGrid>();
+        grid._OnShowUpOrDown = (up, show) => arrows.Add(up + " " + show);
+        grid.DataProvider = data.GetRange(0, 5);
+        grid.AutoScrollWithContraint(4);
+        Assert.Equal("False True", arrows[arrows.Count - 1]);
+        view = Object.Instantiate(PrefabReader.Read(rows.Replace("\"Top\"", "\"Bottom\""), "Rows"));
+        grid = view.GetComponentInChildren<UIItemGrid>();
+        grid.DataProvider = data;
+        grid.AutoScrollWithContraint(4);
+        Assert.Equal(220f, view.transform.localPosition.y, 3);
     }
 }

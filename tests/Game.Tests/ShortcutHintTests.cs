@@ -48,6 +48,7 @@ public class ShortcutHintTests : Scene
         StandInServer server = Packets.Connect();
         TestViews.Write("sg_FlashSaleForm", """{ "components": [ { "type": "TestGuideForm" } ] }""");
         ShortcutHint bar = MainView.Instance.m_ShortcutHint;
+        bar.mGetHintGrid.m_template.GetComponent<ShortcutHintSlot>().sprNameIcon = null;
         Hero h = Hero.MyHero;
         h.GameServerTime = 1000;
         h.m_ShopLimitTimeDatas.Add(new ShopLimitTimeData { shopTimes = 4, endTime = 1002 });
@@ -66,6 +67,7 @@ public class ShortcutHintTests : Scene
         bar.UpdateCanGetHint(HintType.mail, true);
         Frames(1);
         Assert.Equal(2, bar.mGetHintGrid.getComponentsInChildren(false).Count);
+        Assert.Equal(new[] { "Friends", "" }, bar.mGetHintGrid.getComponentsInChildren(false).Select(s => ((ShortcutHintSlot)s).lblName.text));
 
         UICamera.Click(bar.mGetHintGrid.getComponentsInChildren(false)[1].gameObject);
         Assert.NotNull(Object.FindObjectOfType<TestGuideForm>());

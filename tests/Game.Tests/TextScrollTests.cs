@@ -48,5 +48,11 @@ public class TextScrollTests : Scene
         Assert.True(Seconds(() => disappear == 1, 60));
         Assert.False(ticker.IsExistActiveText());
         Assert.False(ticker.enabled);
+
+        // Without an appear handler a new text still turns the ticker on, and it empties again.
+        ticker.Appear = null;
+        ticker.PushString("w");
+        Assert.True(ticker.enabled);
+        Assert.True(Seconds(() => disappear == 2, 60));
     }
 }
