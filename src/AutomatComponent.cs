@@ -179,7 +179,7 @@ public class AutomatComponent : MonoBehaviour
     /// On a pending switch the order is: old state's STATE_DTOR, new state's instructions, then
     /// m_pState changes and STATE_CTOR runs.
     /// </summary>
-    public int RunAutomat(Automat automat)
+    public int RunAutomat(Automat automat, int chained = 0)
     {
         if (automat.m_pNextState != null)
         {
@@ -208,10 +208,17 @@ public class AutomatComponent : MonoBehaviour
         }
 
         UpdateState(automat.m_pState, AutomatCommon.UpdateMode.STATE_UPDATE);
-        // Kept in m_pNextState, so the target, even the current state itself, is entered (exit,
-        // instructions, entry) on the next beat; two states whose transitions to each other stay
-        // true take turns a beat each.
-        automat.m_pNextState = CheckTransitions(automat.m_pState);
+        // Kept in m_pNextState even when it equals the current state, so a self-transition is
+        // re-entered (exit, instructions, entry) on the next beat.
+        AutomatState target = automat.m_pNextState = CheckTransitions(automat.m_pState);
+
+        if (target != null && target != automat.m_pState && chained < automat.m_pData.m_arrayStates.Count)
+        {
+            // A change to a different state is entered within this same call, so a chain of true
+            // transitions is followed without waiting for a beat. A chain longer than the states
+            // goes round a loop, which goes on from the pending state on the next beat.
+            return RunAutomat(automat, chained + 1);
+        }
 
         return 0;
     }

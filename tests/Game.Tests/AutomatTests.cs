@@ -66,7 +66,7 @@ public class AutomatTests : Scene
             new object[] { "Pick", 2, new[] { Code(2f, 3f, "#1") }, 0, no, 3, yes },
             new object[] { "Join", 1, new byte[0][], 0, no, 4, Code("=a", "=a", "#20") },
             new object[] { "EXIT", 0, new[] { Code(9002f, "Push/1") } }),
-            // Two states whose transitions to each other stay true take turns, a beat each.
+            // Two states whose transitions to each other stay true take turns without end.
             "c9003.bytes", Script(
             new object[] { "Entry", 0, new[] { Code("=P", "Turn/1") }, 1, yes },
             new object[] { "Pong", 0, new[] { Code("=Q", "Turn/1") }, 0, yes }));
@@ -78,7 +78,7 @@ public class AutomatTests : Scene
 
         Make<AutomatComponent>("Npc", c => { c.bTest = true; c.m_nScriptID = 9001; });
         Make<AutomatComponent>("Guard", c => { c.bTest = true; c.m_nScriptID = 9003; });
-        Frames(150);
+        Frames(90);
         File.Delete(fallback);
         Assert.Equal(new[] { "A:7", "B:0" }, log);
         Assert.True(timerArrived - timerSet >= 1f, "the timer waited " + (timerArrived - timerSet));
