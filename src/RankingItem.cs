@@ -14,8 +14,7 @@ public class RankingItem : ZalleVik.UIItemData
     protected uint m_nEgg = 0;
   
     /// <summary>
-    /// 64-bit ranking values at the slots the getters read (0 to 28). PacketTo fills the first
-    /// sixteen in order; the later slots are set through SetU64Value.
+    /// Twenty-nine 64-bit ranking values (indices 0 to 28, as the getters read them), filled in order by PacketTo.
     /// </summary>
     ulong[] _values = new ulong[29];
     public static uint SMAX_COUNT_PER_GET = 20;
@@ -50,7 +49,7 @@ public class RankingItem : ZalleVik.UIItemData
 
     /// <summary>
     /// Read order must match the server's field order exactly: type, server id, guid, two names,
-    /// rank index, class, then sixteen values. Reordering any read shifts every field after it.
+    /// rank index, class, then the 29 values. Reordering any read shifts every field after it.
     /// </summary>
     public virtual void PacketTo(NetPacket packet)
     {
@@ -64,7 +63,7 @@ public class RankingItem : ZalleVik.UIItemData
 
         packet.Read(out _cls);
 
-        for (int i = 0; i < 16; i++)
+        for (int i = 0; i < _values.Length; i++)
         {
             packet.Read(out _values[i]);
         }

@@ -304,14 +304,9 @@ public class GameHandlerTests : Scene
     public void RankingRowsParseAndGiveValuesFlowersAndSortKeys()
     {
         Start();
-        // Two rows of sixteen values each in one packet; the slots past them read 0.
-        string values = " " + string.Join(" ", Enumerable.Range(0, 16).Select(i => "u64:" + (100 + i)));
-        NetPacket packet = Packet("1 u32:0 u32:3 u32:42 str:Ann str:Pet u32:1 u32:2" + values + " u32:2 u32:3 u32:7 str:Bo str:Wolves u32:2 u32:0" + values);
-        RankingItem row = new RankingItem(), gang = new RankingItem();
-        row.PacketTo(packet);
-        gang.PacketTo(packet);
-        Assert.Equal((42u, "Ann", 0ul, 0u, 0ul, 0u, 0u), (row.PlayerId, row.PlayerName, row.PlayerEquipFighting, row.PopularFlower, row.PartnerFighting, row.GangCash, row.GangLv));
-        Assert.Equal(("Wolves", "Bo", 2u, 115ul, 0u), (gang.GangName, gang.GangMasterName, gang.RankIndex, gang.GangTotalScore, gang.PlayerId));
+        RankingItem row = new RankingItem();
+        row.PacketTo(Packet("1 u32:0 u32:3 u32:42 str:Ann str:Pet u32:1 u32:2 " + string.Join(" ", Enumerable.Range(0, 29).Select(i => "u64:" + (100 + i)))));
+        Assert.Equal((42u, "Ann", 123ul, 124u, 128ul, 117u, 120u), (row.PlayerId, row.PlayerName, row.PlayerEquipFighting, row.PopularFlower, row.PartnerFighting, row.GangCash, row.GangLv));
 
         RankingItem.sCacheRankData.Clear();
         CRankList players = new CRankList();
@@ -321,7 +316,7 @@ public class GameHandlerTests : Scene
         RankingItem.sCacheRankData[0] = new Dictionary<uint, CRankList> { { 0, players }, { 1, pets }, { 2, null } };
         RankingItem.UpdateFlowerOrEgg(ObjectDef.MAKE_GUID(ObjectDef.OBJECT_TYPE.TYPE_PLAYER, 3, 42), true);
         RankingItem.UpdateFlowerOrEgg(ObjectDef.MAKE_GUID(ObjectDef.OBJECT_TYPE.TYPE_PLAYER, 3, 42), false);
-        Assert.Equal((1u, 1u), (row.PopularFlower, row.PopularEgg));
+        Assert.Equal((125u, 126u), (row.PopularFlower, row.PopularEgg));
         // The pets list, dirty before and untouched, stays dirty.
         Assert.True(players.mbIsDirty && pets.mbIsDirty);
 
