@@ -710,8 +710,10 @@ public class sdmb_EquipView : TableForm
     /// </summary>
     int SortWing(UIItemData x, UIItemData y)
     {
-        if (((WingDataServer)(object)x).wing_base == null || ((WingDataServer)(object)y).wing_base == null)
-            return (((WingDataServer)(object)x).wing_base == null ? 1 : 0) - (((WingDataServer)(object)y).wing_base == null ? 1 : 0);
+        if (((WingDataServer)(object)x).wing_base == null)
+            return ((WingDataServer)(object)y).wing_base == null ? 0 : 1;
+        else if (((WingDataServer)(object)y).wing_base == null)
+            return -1;
         else if (((WingDataServer)(object)x).wing_base.winglevel < ((WingDataServer)(object)y).wing_base.winglevel)
             return 1;
         else if (((WingDataServer)(object)x).wing_base.winglevel > ((WingDataServer)(object)y).wing_base.winglevel)
