@@ -225,8 +225,9 @@ namespace ZalleVik
         }
         /// <summary>
         /// Detaching before Destroy takes the object out of the hierarchy right away, since Destroy
-        /// only acts at frame end; clearing CurrentTable and a queued mNextTable and dropping its tab
-        /// types keeps the lookups from hitting the removed key.
+        /// only acts at frame end; clearing CurrentTable and a queued mNextTable, dropping its tab
+        /// types and rebuilding the tab grid keeps the lookups and tab clicks from hitting the
+        /// removed key.
         /// </summary>
         public void RemoveChild(string keyname)
         {
@@ -248,6 +249,7 @@ namespace ZalleVik
                     mChildrenId.Remove((FUNC_FORM_ARG)data.nFormId);
                     mFormTabData.Remove(data);
                 }
+                ResetFormTab(false);
             }
         }
         public virtual void SetNextTable(FUNC_FORM_ARG type, bool isImme = false, bool isForce = false)

@@ -140,7 +140,7 @@ public class FormTests : Scene
         Assert.Equal("TestPageD", form.CurrentTable);
         Assert.Equal(FUNC_FORM_ARG.EQUIP_SUIT, form.mOpenView);
 
-        // A tab without a view is left out; a removed child, queued or asked for by its tab, is not switched to.
+        // A tab without a view is left out; a removed child, queued or asked for, is not switched to and its tab goes.
         form.AddChild(FUNC_FORM_ARG.EQUIP_SYNTHESIS);
         Assert.Null(form.AddChild("TestPageNone"));
         form.SetNextTable(FUNC_FORM_ARG.EQUIP_ADDITIONAL);
@@ -148,5 +148,8 @@ public class FormTests : Scene
         Frames(1);
         form.SetNextTable(FUNC_FORM_ARG.EQUIP_ADDITIONAL, true);
         Assert.Equal("TestPageD", form.CurrentTable);
+        Assert.Equal("TestPageB,TestPageD", Tabs(form));
+        UICamera.Click(form.m_gridTab.GetUIItemSlot(0).gameObject);
+        Assert.Equal("TestPageB", form.CurrentTable);
     }
 }
