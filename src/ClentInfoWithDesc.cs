@@ -24,15 +24,15 @@ public class ClentInfoWithDesc : OperationClassBase.ClientInfoBase
         {
             if (string.IsNullOrEmpty(item))
                 continue;
-            TextUnpacker _u = new TextUnpacker(item);
-            UInt32 nServerId = _u.UnpackUInt32();
-            UInt32 nId = _u.UnpackUInt32();
-            String buff = GetStringLangById(nId);
-            if (!_u.IsEmpty())
+            TextUnpacker unpacker = new TextUnpacker(item);
+            UInt32 nServerId = unpacker.UnpackUInt32();
+            UInt32 nId = unpacker.UnpackUInt32();
+            String desc = GetStringLangById(nId);
+            if (!unpacker.IsEmpty())
             {
-                buff = FormatArgs.TextUnpacker_Format(buff, _u);
+                desc = FormatArgs.TextUnpacker_Format(desc, unpacker);
             }
-            dicPlayDesc[nServerId] = buff;
+            dicPlayDesc[nServerId] = desc;
         }
         allPlayDesc.Clear();
     }
@@ -42,11 +42,11 @@ public class ClentInfoWithDesc : OperationClassBase.ClientInfoBase
     /// </summary>
     public string GetDescByIdx(int idx)
     {
-        string name;
-        if (!dicPlayDesc.TryGetValue((uint)idx, out name))
+        string desc;
+        if (!dicPlayDesc.TryGetValue((uint)idx, out desc))
         {
-            name = string.Empty;
+            desc = string.Empty;
         }
-        return name;
+        return desc;
     }
 }
