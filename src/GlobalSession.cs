@@ -21,7 +21,7 @@ public class GlobalSession : NetSession
     private string m_myOuterIp;
     private uint m_myOuterPort;
     private float m_fStartConnectTime = 0f;
-    private int ttest;
+    private int m_helloSendTime;
     public List<NoticeDef> mNoticeList = new List<NoticeDef>();
 
     //临时登陆信息
@@ -98,7 +98,7 @@ public class GlobalSession : NetSession
     public void SendHelloServer()
     {
         NetPacket helloServer = NetPacket.CreateNetPacket((ushort)5, 0);
-        ttest = (int)(Time.fixedTime * 1000);
+        m_helloSendTime = (int)(Time.fixedTime * 1000);
         string version = "0.0.1";
         version = Application.version;
         helloServer.Write(version);
@@ -369,8 +369,8 @@ public class GlobalSession : NetSession
             packet.Read(out time);
             MyHero.GlobalServerTime = (uint)time;
         }
-        int tttt = (int)(Time.fixedTime * 1000);
-        Debug.Log("----------------delay is : " + (tttt - ttest) + m_myOuterIp + m_myOuterPort);
+        int now = (int)(Time.fixedTime * 1000);
+        Debug.Log("----------------delay is : " + (now - m_helloSendTime) + m_myOuterIp + m_myOuterPort);
     }
 
     private void HandlerEnterMap(NetPacket packet)
@@ -470,14 +470,14 @@ public class GlobalSession : NetSession
 
         recvPacket.Read(out nStart);
         recvPacket.Read(out count);
-        int keys = nStart / GameUIServerSelector.SERVER_PAGE_NUM;
+        int page = nStart / GameUIServerSelector.SERVER_PAGE_NUM;
 
-        if (!ServerDataCache.Instance._serverListConfig._serverList.ContainsKey(keys))
+        if (!ServerDataCache.Instance._serverListConfig._serverList.ContainsKey(page))
         {
-            ServerDataCache.Instance._serverListConfig._serverList.Add(keys, new List<ZalleVik.UIItemData>());
+            ServerDataCache.Instance._serverListConfig._serverList.Add(page, new List<ZalleVik.UIItemData>());
         }
 
-        ServerDataCache.Instance._serverListConfig._serverList[keys].Clear();
+        ServerDataCache.Instance._serverListConfig._serverList[page].Clear();
 
         for (int i = 0; i < count; i++)
         {
@@ -487,16 +487,16 @@ public class GlobalSession : NetSession
             {
                 if (server.gsStatus != 5)
                 {
-                    ServerDataCache.Instance._serverListConfig._serverList[keys].Add(server);
+                    ServerDataCache.Instance._serverListConfig._serverList[page].Add(server);
                 }
             }
             else
             {
-                ServerDataCache.Instance._serverListConfig._serverList[keys].Add(server);
+                ServerDataCache.Instance._serverListConfig._serverList[page].Add(server);
             }
         }
 
-        MPEventManager.Instance.AddNewEvent(MPETypes.SERVER_LIST_UPDATE, (uint)keys);
+        MPEventManager.Instance.AddNewEvent(MPETypes.SERVER_LIST_UPDATE, (uint)page);
     }
 
     public int CompareItem(UIItemData a, UIItemData b)
@@ -596,13 +596,13 @@ public class GlobalSession : NetSession
 
     private void HandleAccountLoginAccountCreate(NetPacket packet)
     {
-        int flag;
-        packet.Read(out flag);
+        int created;
+        packet.Read(out created);
 
         uint accid;
         packet.Read(out accid);
 
-        if (flag == 1)
+        if (created == 1)
         {
             AppGame.Instance.m_UnityPlugin.OnCreateUser("ucid", accid.ToString());
         }
