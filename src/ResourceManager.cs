@@ -551,20 +551,20 @@ public class ResourceManager : MonoBehaviour
                 }
                 if (bOnlyParticle)
                 {
-                    ParticleSystem[] temp = holder.GetComponentsInChildren<ParticleSystem>();
-                    foreach (ParticleSystem trans in temp)
+                    ParticleSystem[] particles = holder.GetComponentsInChildren<ParticleSystem>();
+                    foreach (ParticleSystem particle in particles)
                     {
-                        trans.gameObject.layer = LayerMask.NameToLayer("GUILayer");
+                        particle.gameObject.layer = LayerMask.NameToLayer("GUILayer");
                         if (bClip)
                         {
-                            trans.gameObject.AddComponent<UISfxClip>();
+                            particle.gameObject.AddComponent<UISfxClip>();
                         }
                     }
                 }
                 else
                 {
-                    Transform[] temp = holder.GetComponentsInChildren<Transform>(true);
-                    foreach (Transform trans in temp)
+                    Transform[] transforms = holder.GetComponentsInChildren<Transform>(true);
+                    foreach (Transform trans in transforms)
                     {
                         trans.gameObject.layer = LayerMask.NameToLayer("GUILayer");
                     }
@@ -630,14 +630,14 @@ public class ResourceManager : MonoBehaviour
         }
 
         bundleFile = StringBuilderManager.FormatString(ResourcePath.GetRawPath(), prefabPath, ".assetbundle");
-        bool ret = false;
-        ret = AndroidApKFiles.Instance.isHasFile(prefabPath + ".assetbundle");
-        if (ret)
+        bool inApk = false;
+        inApk = AndroidApKFiles.Instance.isHasFile(prefabPath + ".assetbundle");
+        if (inApk)
         {
             bundleFile = ResourcePath.GetUrlHeader() + bundleFile;
         }
 
-        if (ret)
+        if (inApk)
         {
             isNotExists = false;
             return bundleFile;
