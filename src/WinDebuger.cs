@@ -48,8 +48,8 @@ public class WinDebuger : MonoBehaviour
         ResourceNodeInfo info;
         // The scene id must have an entry here, as info.path is read unchecked.
         ResourceNodeInfo.mTemplateList.TryGetValue(Hero.MyHero.MyMapInfo.sceneId, out info);
-        string str = Application.dataPath + "/../../../server/_build/bin/data/colData/" + info.path + "/" + info.path + "_col.ini";
-        FileStream file = new FileStream(str, FileMode.Open);
+        string colPath = Application.dataPath + "/../../../server/_build/bin/data/colData/" + info.path + "/" + info.path + "_col.ini";
+        FileStream file = new FileStream(colPath, FileMode.Open);
         BinaryReader reader = new BinaryReader(file);
 
         // Read and dropped, but it must be consumed so the counts after it line up.
@@ -157,8 +157,8 @@ public class WinDebuger : MonoBehaviour
             tempPath = info.path.Substring(0, idx);
         }
         
-        string str = Application.dataPath + "/../../../server/_build/bin/data/colData/" + tempPath + "/" + tempPath + "_col.nav";
-        FileStream file = new FileStream(str, FileMode.Open);
+        string navPath = Application.dataPath + "/../../../server/_build/bin/data/colData/" + tempPath + "/" + tempPath + "_col.nav";
+        FileStream file = new FileStream(navPath, FileMode.Open);
         BinaryReader reader = new BinaryReader(file);
 
         // Signed 16-bit counts cap triangles and nodes at 32767. Offset, min and max are read only
@@ -225,24 +225,24 @@ public class WinDebuger : MonoBehaviour
 
         // Vertices are not shared: 100 triangles give 300 mesh vertices.
         int vec3dCount = m_colTri.Count * 3;
-        Vector3[] testVertices = new Vector3[vec3dCount];
+        Vector3[] meshVertices = new Vector3[vec3dCount];
 
         for (int i = 0; i < m_colTri.Count; i++)
         {
-            testVertices[i * 3] = m_colTri[i].a;
-            testVertices[i * 3 + 1] = m_colTri[i].b;
-            testVertices[i * 3 + 2] = m_colTri[i].c;
+            meshVertices[i * 3] = m_colTri[i].a;
+            meshVertices[i * 3 + 1] = m_colTri[i].b;
+            meshVertices[i * 3 + 2] = m_colTri[i].c;
         }
         
 
-        m_NavMesh.vertices = testVertices;
+        m_NavMesh.vertices = meshVertices;
 
-        int[] navIndexs = new int[testVertices.Length];
-        for (int i = 0; i < testVertices.Length; i++)
+        int[] navIndexs = new int[meshVertices.Length];
+        for (int i = 0; i < meshVertices.Length; i++)
         {
             // Reversed order flips each triangle's winding: with 6 vertices the indices are
             // 5,4,3,2,1,0, giving (5,4,3) and (2,1,0).
-            navIndexs[i] = testVertices.Length - i - 1;
+            navIndexs[i] = meshVertices.Length - i - 1;
         }
         
         m_NavMesh.triangles = navIndexs;
