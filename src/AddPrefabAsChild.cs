@@ -78,17 +78,17 @@ public class AddPrefabAsChild : MonoBehaviour {
 		ZalleVik.Form parentForm = m_parentPanel.GetComponent<ZalleVik.Form>();
 		if (parentForm != null)
 		{
-			sdmb_BackGround com = m_Child.GetComponent<sdmb_BackGround>();
-			if (com != null)
+			sdmb_BackGround background = m_Child.GetComponent<sdmb_BackGround>();
+			if (background != null)
 			{
-				com.m_ParentForm = parentForm;
+				background.m_ParentForm = parentForm;
 			}
 			
 			
-			sngx_BackGroundFull comsngx = m_Child.GetComponent<sngx_BackGroundFull>();
-			if (comsngx != null)
+			sngx_BackGroundFull backgroundFull = m_Child.GetComponent<sngx_BackGroundFull>();
+			if (backgroundFull != null)
 			{
-				comsngx.m_ParentForm = parentForm;
+				backgroundFull.m_ParentForm = parentForm;
 			}
 		}
 	}
