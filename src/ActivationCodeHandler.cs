@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class ActivationCodeHandler
 {
-    public uint[]       moneys = new uint[(int)MONEY_TYPE_MAX_NUM];
+    public uint[]       moneys = new uint[MONEY_TYPE_MAX_NUM];
 
     public uint         benefitCount; // optional items
     public string       name = string.Empty;
@@ -101,7 +101,7 @@ public class ActivationCodeHandler
 
         moneys[1] += moneys[0];
 
-        for (int i = 1; i < (int)MONEY_TYPE_MAX_NUM; i++)
+        for (int i = 1; i < MONEY_TYPE_MAX_NUM; i++)
         {
             if (moneys[i] > 0)
             {

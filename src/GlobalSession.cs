@@ -89,7 +89,7 @@ public class GlobalSession : NetSession
 
     public void SendNoticeRequest()
     {
-        NetPacket notice = NetPacket.CreateNetPacket((ushort)24, 0);
+        NetPacket notice = NetPacket.CreateNetPacket(24, 0);
         notice.Write((uint)AppGame.Instance.m_platform);
         notice.Write(AppGame.Instance.channelType);
         SendPacket(notice);
@@ -97,7 +97,7 @@ public class GlobalSession : NetSession
 
     public void SendHelloServer()
     {
-        NetPacket helloServer = NetPacket.CreateNetPacket((ushort)5, 0);
+        NetPacket helloServer = NetPacket.CreateNetPacket(5, 0);
         m_helloSendTime = (int)(Time.fixedTime * 1000);
         string version = "0.0.1";
         version = Application.version;
@@ -111,7 +111,7 @@ public class GlobalSession : NetSession
     public void SendGetResServerInfo()  //登陆资源服务器
     {
         this.SendHelloServer();
-        NetPacket getAppServer = NetPacket.CreateNetPacket((ushort)17, 0);
+        NetPacket getAppServer = NetPacket.CreateNetPacket(17, 0);
         getAppServer.InitMemory();
         getAppServer.Write((int)AppGame.Instance.channelType);
         getAppServer.Write(GlobalSession.CS_PROTOCOL_VERSION);
@@ -120,7 +120,7 @@ public class GlobalSession : NetSession
 
     public void SendGetServerLst(int id)
     {
-        NetPacket getAppServerList = NetPacket.CreateNetPacket((ushort)13, 0);
+        NetPacket getAppServerList = NetPacket.CreateNetPacket(13, 0);
         getAppServerList.InitMemory();
         getAppServerList.Write(id);
         getAppServerList.Write(AppGame.Instance.buildserverversion);
@@ -129,7 +129,7 @@ public class GlobalSession : NetSession
 
     public void SendGetAllCharacters()
     {
-        NetPacket getCharacterList = NetPacket.CreateNetPacket((ushort)26, 0);
+        NetPacket getCharacterList = NetPacket.CreateNetPacket(26, 0);
         getCharacterList.InitMemory();
         getCharacterList.Write(AppGame.Instance.buildserverversion);
         this.SendPacket(getCharacterList);
@@ -241,7 +241,7 @@ public class GlobalSession : NetSession
     {
         if (this.IsConnectionOk())
         {
-            NetPacket registerAccount = NetPacket.CreateNetPacket((ushort)11, 0);
+            NetPacket registerAccount = NetPacket.CreateNetPacket(11, 0);
             registerAccount.InitMemory();
             registerAccount.Write(username);
             registerAccount.Write(password);
@@ -267,7 +267,7 @@ public class GlobalSession : NetSession
         if (activeCode.Length > 0)
         {
             uint version = GlobalSession.CS_PROTOCOL_VERSION;
-            NetPacket loginAccount = NetPacket.CreateNetPacket((ushort)7, 0);
+            NetPacket loginAccount = NetPacket.CreateNetPacket(7, 0);
             loginAccount.InitMemory();
             loginAccount.Write(username);
             loginAccount.Write(password);
@@ -289,7 +289,7 @@ public class GlobalSession : NetSession
         {
             this.SendHelloServer();
             uint version = GlobalSession.CS_PROTOCOL_VERSION;
-            NetPacket loginAccount = NetPacket.CreateNetPacket((ushort)19, 0);
+            NetPacket loginAccount = NetPacket.CreateNetPacket(19, 0);
             loginAccount.InitMemory();
             loginAccount.Write(token);
             loginAccount.Write(version);
@@ -298,7 +298,7 @@ public class GlobalSession : NetSession
             loginAccount.Write(AppGame.Instance.GetPhoneType());
             loginAccount.Write(GameSetting.Instance.m_lastLoginGsId);
             loginAccount.Write(AppGame.Instance.m_UnityPlugin.GetDeviceId());
-            loginAccount.Write((int)AppGame.Instance.m_platform);
+            loginAccount.Write(AppGame.Instance.m_platform);
             loginAccount.Write(userid);
             loginAccount.Write(AppGame.Instance.appid);
             this.SendPacket(loginAccount);
@@ -316,7 +316,7 @@ public class GlobalSession : NetSession
     public void SendLogout()
     {
         Hero.MyHero.accountId = 0;
-        NetPacket logoutAccount = NetPacket.CreateNetPacket((ushort)9, 0);
+        NetPacket logoutAccount = NetPacket.CreateNetPacket(9, 0);
         SendPacket(logoutAccount);
     }
 
@@ -326,7 +326,7 @@ public class GlobalSession : NetSession
         {
             this.SendHelloServer();
             uint version = GlobalSession.CS_PROTOCOL_VERSION;
-            NetPacket loginAccount = NetPacket.CreateNetPacket((ushort)7, 0);
+            NetPacket loginAccount = NetPacket.CreateNetPacket(7, 0);
             loginAccount.InitMemory();
             loginAccount.Write(username);
             loginAccount.Write(password);
@@ -855,7 +855,7 @@ public class GlobalSession : NetSession
                     MessageManager.Instance.PopMsgBox(
                         DataManager.GetStringLangById(400000679),
                         DataManager.GetCommandName(CommandName.eOK),
-                        (Response)this.PushActiveAccountForm);
+                        this.PushActiveAccountForm);
                 }
                 break;
             case 7:
@@ -863,7 +863,7 @@ public class GlobalSession : NetSession
                     MessageManager.Instance.PopMsgBox(
                         DataManager.GetStringLangById(400000680),
                         DataManager.GetCommandName(CommandName.eOK),
-                        (Response)this.PushActiveAccountForm);
+                        this.PushActiveAccountForm);
                 }
                 break;
             case 111:
@@ -955,7 +955,7 @@ public class GlobalSession : NetSession
                 this.SendRegisterAccount(
                     m_userName,
                     m_password,
-                    (uint)AppStart.Instance.accountType,
+                    AppStart.Instance.accountType,
                     AppGame.Instance.channelType);
             }
             else if (m_opStatus == OpStatus.eOpStat_GetRes)
@@ -975,7 +975,7 @@ public class GlobalSession : NetSession
 
     public void SendYodaSdkPreLogin()
     {
-        NetPacket yodaPreLogin = NetPacket.CreateNetPacket((ushort)28, 0);
+        NetPacket yodaPreLogin = NetPacket.CreateNetPacket(28, 0);
         yodaPreLogin.InitMemory();
         yodaPreLogin.Write(Hero.MyHero.accountId.ToString());
         yodaPreLogin.Write(Hero.MyHero.username.ToString());

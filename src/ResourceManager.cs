@@ -109,7 +109,7 @@ public class ResourceManager : MonoBehaviour
     {
         have_table = 1;
         for (uint i = 0; i < 256; i++) {
-            table[i] = (uint) i;
+            table[i] = i;
             for (uint  j = 0; j < 8; j++)
             {
                 table[i] = (table[i] >> 1) ^ ((table[i] & 1)!=0 ? POLYNOMIAL : 0);

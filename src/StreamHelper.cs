@@ -95,7 +95,7 @@ public static class StreamHelper
 	}
 	public static void ToStream(byte entity, MemoryStream stream)
 	{
-		stream.WriteByte((byte)entity);
+		stream.WriteByte(entity);
 	}
 
 	//	short to stream.
@@ -239,9 +239,8 @@ public static class StreamHelper
 		// Null and empty arrays both write count 0.
 		if (entity != null)
 		{
-			byte[] buffer = entity as byte[];
-			ToStream((uint)buffer.Length, stream);
-			stream.Write(buffer, 0, buffer.Length);
+			ToStream((uint)entity.Length, stream);
+			stream.Write(entity, 0, entity.Length);
 		}
 		else
 		{
