@@ -189,9 +189,7 @@ public class GlobalSession : NetSession
             {
                 if (!AppStart.Instance.External_Server_IP.Equals(string.Empty))
                 {
-                    string serverIP = string.Empty;
-                    serverIP = AppStart.Instance.External_Server_IP;
-                    OpenSession(serverIP, EXTERNAL_SERVER_PORT);
+                    OpenSession(AppStart.Instance.External_Server_IP, EXTERNAL_SERVER_PORT);
                 }
                 else
                 {

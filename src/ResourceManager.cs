@@ -174,8 +174,7 @@ public class ResourceManager : MonoBehaviour
     private string GetCsharpUpdatePath()
     {
         string assetPath = "/data/data/" + AppGame.Instance.identifer + "/files";
-        string path = assetPath + "/Csharp_Update.dll";
-        return path;
+        return assetPath + "/Csharp_Update.dll";
     }
 
     public void ApplyCsharpUpdate(byte[] data)
@@ -263,22 +262,19 @@ public class ResourceManager : MonoBehaviour
             szPath = "BuiltIn/Player/35003_player_tangmen";
             break;	
         }
-        GameObject result = Resources.Load(szPath) as GameObject;
-        return result;
+        return Resources.Load(szPath) as GameObject;
     }
 
     //直接传入路径和名称来加载资源
-    public UnityEngine.Object GetAssetByPath(string text)
+    public UnityEngine.Object GetAssetByPath(string path)
     {
-        if (string.IsNullOrEmpty(text))
+        if (string.IsNullOrEmpty(path))
         {
-            Debug.Log("there is not Path : " + text);
+            Debug.Log("there is not Path : " + path);
             return null;
         }
 
         UnityEngine.Object ret = null;
-
-        string path = text;
 
         ret = Resources.Load(path);
         return ret;
