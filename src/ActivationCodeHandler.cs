@@ -31,19 +31,19 @@ public class ActivationCodeHandler
     {
         switch (errorCode)
         {
-            case 4301:
+            case (uint)ActivationCodeError.ActivationCodeFatalError:
                 PromptBoxMgr.Instance.PopPromtpBubblingBox(DataManager.GetStringLangById(400000350u), true);
                 break;
-            case 4302:
+            case (uint)ActivationCodeError.ActivationCodeNotExist:
                 PromptBoxMgr.Instance.PopPromtpBubblingBox(DataManager.GetStringLangById(400000351u), true);
                 break;
-            case 4303:
+            case (uint)ActivationCodeError.ActivationCodeBatchIsUsed:
                 PromptBoxMgr.Instance.PopPromtpBubblingBox(DataManager.GetStringLangById(400000352u), true);
                 break;
-            case 4304:
+            case (uint)ActivationCodeError.ActivationCodeIsUsed:
                 PromptBoxMgr.Instance.PopPromtpBubblingBox(DataManager.GetStringLangById(400000353u), true);
                 break;
-            case 4305:
+            case (uint)ActivationCodeError.ActivationCodeBagFull:
                 PromptBoxMgr.Instance.PopPromtpBubblingBox(DataManager.GetStringLangById(400000142u), true);
                 break;
             default:
@@ -56,7 +56,7 @@ public class ActivationCodeHandler
     {
         uint errorCode;
         recvPacket.Read(out errorCode);
-        if (errorCode != 4300u)
+        if (errorCode != (uint)ActivationCodeError.ActivationCodeSucess)
         {
             HandleVerifyActivationCodeError(errorCode);
             return;
@@ -91,7 +91,7 @@ public class ActivationCodeHandler
     {
         uint errorCode;
         recvPacket.Read(out errorCode);
-        if (errorCode != 4300u)
+        if (errorCode != (uint)ActivationCodeError.ActivationCodeSucess)
         {
             HandleVerifyActivationCodeError(errorCode);
             return;
