@@ -2,9 +2,6 @@ using UnityEngine;
 
 using Object = UnityEngine.Object;
 
-#if UNITY_EDITOR
-#endif
-
 public class AddPrefabAsChild : MonoBehaviour {
 	public string name;
 	GameObject m_Child;
