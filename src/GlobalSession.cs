@@ -58,27 +58,27 @@ public class GlobalSession : NetSession
 
     private void RegisterHandler()
     {
-        _handles[4] += new NetSession.HandleFunc(HandlePong);
-        _handles[16] += new NetSession.HandleFunc(HandleKicked);
-        _handles[15] += new NetSession.HandleFunc(HandlerEnterMap);
-        _handles[23] += new NetSession.HandleFunc(this.HandleNoticePush);
-        _handles[6] += new NetSession.HandleFunc(this.HandleHelloClient);
-        _handles[8] += new NetSession.HandleFunc(this.HandleAccountLoginResp);
-        _handles[10] += new NetSession.HandleFunc(this.HandleAccountLoginOutResp);
-        _handles[14] += new NetSession.HandleFunc(this.HandlerGetServerListResp);
-        _handles[27] += new NetSession.HandleFunc(this.HandlerGetCharacterListResp);
-        _handles[21] += new NetSession.HandleFunc(this.HandlerGetRecommandServerList);
-        _handles[12] += new NetSession.HandleFunc(this.HandlerRegisterAccountResp);
-        _handles[18] += new NetSession.HandleFunc(this.HandleResServerResp);
-        _handles[20] += new NetSession.HandleFunc(this.HandleAccountLoginTokenResp);
-        _handles[22] += new NetSession.HandleFunc(this.HandleAccountLoginAccountCreate);
-        _handles[29] += new NetSession.HandleFunc(this.HandleYodaSdkLoginResp);
-        _handles[31] += new NetSession.HandleFunc(this.HandlePhoneBindResp);
+        _handles[(int)GLOBAL_OPCODE.CL_PONG] += new NetSession.HandleFunc(HandlePong);
+        _handles[(int)GLOBAL_OPCODE.CL_KICK] += new NetSession.HandleFunc(HandleKicked);
+        _handles[(int)GLOBAL_OPCODE.LC_ENTER_MAP] += new NetSession.HandleFunc(HandlerEnterMap);
+        _handles[(int)GLOBAL_OPCODE.LC_NOTICE_PUSH] += new NetSession.HandleFunc(this.HandleNoticePush);
+        _handles[(int)GLOBAL_OPCODE.CL_HELLO_CLIENT] += new NetSession.HandleFunc(this.HandleHelloClient);
+        _handles[(int)GLOBAL_OPCODE.LC_ACCOUNT_LOGIN_RESP] += new NetSession.HandleFunc(this.HandleAccountLoginResp);
+        _handles[(int)GLOBAL_OPCODE.LC_ACCOUNT_LOGOUT_RESP] += new NetSession.HandleFunc(this.HandleAccountLoginOutResp);
+        _handles[(int)GLOBAL_OPCODE.LC_GET_SERVER_LIST_RESP] += new NetSession.HandleFunc(this.HandlerGetServerListResp);
+        _handles[(int)GLOBAL_OPCODE.LC_GET_CHARACTER_LIST_RESP] += new NetSession.HandleFunc(this.HandlerGetCharacterListResp);
+        _handles[(int)GLOBAL_OPCODE.LC_SEND_RECOMMAND_LIST] += new NetSession.HandleFunc(this.HandlerGetRecommandServerList);
+        _handles[(int)GLOBAL_OPCODE.LC_ACCOUNT_REGISTER_RESP] += new NetSession.HandleFunc(this.HandlerRegisterAccountResp);
+        _handles[(int)GLOBAL_OPCODE.LC_RES_SERVER_RESP] += new NetSession.HandleFunc(this.HandleResServerResp);
+        _handles[(int)GLOBAL_OPCODE.CL_ACCOUNT_LOGIN_TOKEN_RESP] += new NetSession.HandleFunc(this.HandleAccountLoginTokenResp);
+        _handles[(int)GLOBAL_OPCODE.LC_SEND_ACCOUNT_CREATE] += new NetSession.HandleFunc(this.HandleAccountLoginAccountCreate);
+        _handles[(int)GLOBAL_OPCODE.LC_YODA_SDK_PRE_LOGIN_RESP] += new NetSession.HandleFunc(this.HandleYodaSdkLoginResp);
+        _handles[(int)GLOBAL_OPCODE.LC_PHONE_BIND_RESP] += new NetSession.HandleFunc(this.HandlePhoneBindResp);
     }
 
     public override void HandlePacket(NetPacket packet)
     {
-        if (packet.OpCode < 32 && _handles[packet.OpCode] != null)
+        if (packet.OpCode < (int)GLOBAL_OPCODE.CL_COUNT && _handles[packet.OpCode] != null)
         {
             _handles[packet.OpCode](packet);
             return;
@@ -89,7 +89,7 @@ public class GlobalSession : NetSession
 
     public void SendNoticeRequest()
     {
-        NetPacket notice = NetPacket.CreateNetPacket(24, 0);
+        NetPacket notice = NetPacket.CreateNetPacket((ushort)GLOBAL_OPCODE.CL_NOTICE_REQUEST, 0);
         notice.Write((uint)AppGame.Instance.m_platform);
         notice.Write(AppGame.Instance.channelType);
         SendPacket(notice);
@@ -97,7 +97,7 @@ public class GlobalSession : NetSession
 
     public void SendHelloServer()
     {
-        NetPacket helloServer = NetPacket.CreateNetPacket(5, 0);
+        NetPacket helloServer = NetPacket.CreateNetPacket((ushort)GLOBAL_OPCODE.CL_HELLO_SERVER, 0);
         m_helloSendTime = (int)(Time.fixedTime * 1000);
         string version = "0.0.1";
         version = Application.version;
@@ -111,7 +111,7 @@ public class GlobalSession : NetSession
     public void SendGetResServerInfo()  //登陆资源服务器
     {
         this.SendHelloServer();
-        NetPacket getAppServer = NetPacket.CreateNetPacket(17, 0);
+        NetPacket getAppServer = NetPacket.CreateNetPacket((ushort)GLOBAL_OPCODE.CL_RES_SERVER, 0);
         getAppServer.InitMemory();
         getAppServer.Write((int)AppGame.Instance.channelType);
         getAppServer.Write(GlobalSession.CS_PROTOCOL_VERSION);
@@ -120,7 +120,7 @@ public class GlobalSession : NetSession
 
     public void SendGetServerLst(int id)
     {
-        NetPacket getAppServerList = NetPacket.CreateNetPacket(13, 0);
+        NetPacket getAppServerList = NetPacket.CreateNetPacket((ushort)GLOBAL_OPCODE.CL_GET_SERVER_LIST, 0);
         getAppServerList.InitMemory();
         getAppServerList.Write(id);
         getAppServerList.Write(AppGame.Instance.buildserverversion);
@@ -129,7 +129,7 @@ public class GlobalSession : NetSession
 
     public void SendGetAllCharacters()
     {
-        NetPacket getCharacterList = NetPacket.CreateNetPacket(26, 0);
+        NetPacket getCharacterList = NetPacket.CreateNetPacket((ushort)GLOBAL_OPCODE.CL_GET_CHARACTER_LIST, 0);
         getCharacterList.InitMemory();
         getCharacterList.Write(AppGame.Instance.buildserverversion);
         this.SendPacket(getCharacterList);
@@ -239,7 +239,7 @@ public class GlobalSession : NetSession
     {
         if (this.IsConnectionOk())
         {
-            NetPacket registerAccount = NetPacket.CreateNetPacket(11, 0);
+            NetPacket registerAccount = NetPacket.CreateNetPacket((ushort)GLOBAL_OPCODE.CL_ACCOUNT_REGISTER, 0);
             registerAccount.InitMemory();
             registerAccount.Write(username);
             registerAccount.Write(password);
@@ -265,7 +265,7 @@ public class GlobalSession : NetSession
         if (activeCode.Length > 0)
         {
             uint version = GlobalSession.CS_PROTOCOL_VERSION;
-            NetPacket loginAccount = NetPacket.CreateNetPacket(7, 0);
+            NetPacket loginAccount = NetPacket.CreateNetPacket((ushort)GLOBAL_OPCODE.CL_ACCOUNT_LOGIN, 0);
             loginAccount.InitMemory();
             loginAccount.Write(username);
             loginAccount.Write(password);
@@ -287,7 +287,7 @@ public class GlobalSession : NetSession
         {
             this.SendHelloServer();
             uint version = GlobalSession.CS_PROTOCOL_VERSION;
-            NetPacket loginAccount = NetPacket.CreateNetPacket(19, 0);
+            NetPacket loginAccount = NetPacket.CreateNetPacket((ushort)GLOBAL_OPCODE.CL_ACCOUNT_LOGIN_TOKEN, 0);
             loginAccount.InitMemory();
             loginAccount.Write(token);
             loginAccount.Write(version);
@@ -314,7 +314,7 @@ public class GlobalSession : NetSession
     public void SendLogout()
     {
         Hero.MyHero.accountId = 0;
-        NetPacket logoutAccount = NetPacket.CreateNetPacket(9, 0);
+        NetPacket logoutAccount = NetPacket.CreateNetPacket((ushort)GLOBAL_OPCODE.CL_ACCOUNT_LOGOUT, 0);
         SendPacket(logoutAccount);
     }
 
@@ -324,7 +324,7 @@ public class GlobalSession : NetSession
         {
             this.SendHelloServer();
             uint version = GlobalSession.CS_PROTOCOL_VERSION;
-            NetPacket loginAccount = NetPacket.CreateNetPacket(7, 0);
+            NetPacket loginAccount = NetPacket.CreateNetPacket((ushort)GLOBAL_OPCODE.CL_ACCOUNT_LOGIN, 0);
             loginAccount.InitMemory();
             loginAccount.Write(username);
             loginAccount.Write(password);
@@ -973,7 +973,7 @@ public class GlobalSession : NetSession
 
     public void SendYodaSdkPreLogin()
     {
-        NetPacket yodaPreLogin = NetPacket.CreateNetPacket(28, 0);
+        NetPacket yodaPreLogin = NetPacket.CreateNetPacket((ushort)GLOBAL_OPCODE.CL_YODA_SDK_PRE_LOGIN, 0);
         yodaPreLogin.InitMemory();
         yodaPreLogin.Write(Hero.MyHero.accountId.ToString());
         yodaPreLogin.Write(Hero.MyHero.username.ToString());
