@@ -53,10 +53,9 @@ public class TextScroll : ZalleVik.DirtyNode
 
     public void PushString(string str)
     {
-        // Despite its name this holds true when text is showing; Appear fires and the component is
-        // enabled only when the ticker was empty.
-        bool beforeEmpty = IsExistActiveText();
-        if (!beforeEmpty)
+        // Appear fires and the component is enabled only when the ticker was empty.
+        bool wasShowing = IsExistActiveText();
+        if (!wasShowing)
         {
             if (Appear != null) Appear();
             base.enabled = true;
@@ -83,8 +82,8 @@ public class TextScroll : ZalleVik.DirtyNode
         }
         // Once every label is hidden, Disappear fires and the component turns itself off until the
         // next push.
-        bool curEmpty = IsExistActiveText();
-        if (!curEmpty && Disappear != null)
+        bool isShowing = IsExistActiveText();
+        if (!isShowing && Disappear != null)
         {
             Disappear(); base.enabled = false;
         }
