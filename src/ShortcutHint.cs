@@ -57,23 +57,23 @@ public class ShortcutHint : MonoBehaviour
                 return;
             }
 
-            uint countdown = ((mActOpenTime - curtime) / 60);
+            uint minute = ((mActOpenTime - curtime) / 60);
             uint second = (mActOpenTime - curtime) % 60;
-            countdown = countdown % 60;
+            minute = minute % 60;
 
-            string szCountDown = countdown < 10 ? "0" : string.Empty;
+            string szMinute = minute < 10 ? "0" : string.Empty;
             string szSecond = second < 10 ? "0" : string.Empty;
 
             // Unreachable for a positive remainder except exact multiples of 3600 s, where wrapped
             // minutes and seconds are both zero and the countdown stops early.
-            if (countdown <= 0 && second <= 0)
+            if (minute <= 0 && second <= 0)
             {
                 mActOpenTime = 0;
                 mIsCountdown = false;
             }
             else
             {
-                mActTime.text = StringBuilderManager.Format(DataManager.GetStringLangById(103), szCountDown + countdown, szSecond + second);
+                mActTime.text = StringBuilderManager.Format(DataManager.GetStringLangById(103), szMinute + minute, szSecond + second);
             }
         }
     }
