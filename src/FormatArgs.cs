@@ -106,21 +106,21 @@ public static class FormatArgs
 					throw new FormatException("format is invalid.");
 				}
 
-				int i0 = -1;
-				int i1 = -1;
+				int openParen = -1;
+				int closeParen = -1;
 				// The type tag must sit in parentheses inside the braces.
-				if ((i0 = fmt.IndexOf('(', pos + 1, end - pos - 1)) == -1 ||
-					(i1 = fmt.IndexOf(')', i0 + 1, end - i0 - 1)) == -1) {
+				if ((openParen = fmt.IndexOf('(', pos + 1, end - pos - 1)) == -1 ||
+					(closeParen = fmt.IndexOf(')', openParen + 1, end - openParen - 1)) == -1) {
 					throw new FormatException("type is invalid.");
 				}
 
-				Specifier spec = new Specifier(pos, end, GetArgType(fmt, i0, i1));
+				Specifier spec = new Specifier(pos, end, GetArgType(fmt, openParen, closeParen));
 				// The digits before '(' are the argument index. int.Parse throws if they are
 				// missing or not a number.
-				spec.index = int.Parse(fmt.Substring(pos + 1, i0 - pos - 1));
+				spec.index = int.Parse(fmt.Substring(pos + 1, openParen - pos - 1));
 				// Whatever follows ')' becomes a .NET format for argument 0. For example ":N0"
 				// gives "{0:N0}", and nothing gives "{0}".
-				spec.fmt = StringBuilderManager.Format("{{0{0}}}", fmt.Substring(i1 + 1, end - i1 - 1));
+				spec.fmt = StringBuilderManager.Format("{{0{0}}}", fmt.Substring(closeParen + 1, end - closeParen - 1));
 				specs.Add(spec);
 
 				start = end + 1;
