@@ -131,14 +131,14 @@ public class BubblingBoxManager : MonoBehaviour
 		{
 			// Entries that are not UIGameItemData are skipped and do not advance the position
 			// count.
-			UIGameItemData uIGameItemData = data[i] as UIGameItemData;
-			if (uIGameItemData == null)
+			UIGameItemData itemData = data[i] as UIGameItemData;
+			if (itemData == null)
 			{
 				continue;
 			}
 			BubblingBox bubblingBox = this.GetBubblingBox();
 			this.lstRefBox.Enqueue(bubblingBox);
-			bubblingBox.ShowBox((uint)((uIGameItemData.pItem == null) ? 0 : (int)uIGameItemData.pItem.GetItemId()), uIGameItemData.currencyType, uIGameItemData.number);
+			bubblingBox.ShowBox((uint)((itemData.pItem == null) ? 0 : (int)itemData.pItem.GetItemId()), itemData.currencyType, itemData.number);
 			n++;
 			// Rows fill from the top: n=1 gives pos 2 (y=4), n=2 gives pos 1 (y=-40), n=3 gives
 			// pos 0 (y=-84), then the cycle repeats.
