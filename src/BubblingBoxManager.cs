@@ -138,12 +138,12 @@ public class BubblingBoxManager : MonoBehaviour
 			}
 			BubblingBox bubblingBox = this.GetBubblingBox();
 			this.lstRefBox.Enqueue(bubblingBox);
-			bubblingBox.ShowBox((uint)((itemData.pItem == null) ? 0 : (int)itemData.pItem.GetItemId()), itemData.currencyType, itemData.number);
+			bubblingBox.ShowBox((itemData.pItem == null) ? 0 : itemData.pItem.GetItemId(), itemData.currencyType, itemData.number);
 			n++;
 			// Rows fill from the top: n=1 gives pos 2 (y=4), n=2 gives pos 1 (y=-40), n=3 gives
 			// pos 0 (y=-84), then the cycle repeats.
 			int pos = 3 - ((n % 3 == 0) ? 3 : (n % 3));
-			bubblingBox.gameObject.transform.localPosition = new Vector3(0f, (float)(44 * pos - 84), -1000f);
+			bubblingBox.gameObject.transform.localPosition = new Vector3(0f, 44 * pos - 84, -1000f);
 			// After every third box, a 1.5 s pause lets the full set of three be read before the
 			// next one.
 			if (n % 3 == 0)

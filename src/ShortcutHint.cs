@@ -120,7 +120,7 @@ public class ShortcutHint : MonoBehaviour
             mIsCountdown = true;
             // The activity is treated as opening a fixed 120 seconds after this call, counted in
             // server time.
-            mActOpenTime = Hero.MyHero.GameServerTime + (uint)120;
+            mActOpenTime = Hero.MyHero.GameServerTime + 120;
         }
     }
 

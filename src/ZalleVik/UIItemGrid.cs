@@ -271,7 +271,7 @@ namespace ZalleVik
             }
             else
             {
-                SelectItemSlot((UIItemSlot)null);
+                SelectItemSlot(null);
             }
 
             // Repositioning has to precede DragFinished, because the centre slot and arrow
