@@ -142,11 +142,11 @@ public class BubblingBoxManager : MonoBehaviour
 			n++;
 			// Rows fill from the top: n=1 gives pos 2 (y=4), n=2 gives pos 1 (y=-40), n=3 gives
 			// pos 0 (y=-84), then the cycle repeats.
-			int pos = 3 - ((n % 3 == 0) ? 3 : (n % 3));
+			int pos = QueueSize - ((n % QueueSize == 0) ? QueueSize : (n % QueueSize));
 			bubblingBox.gameObject.transform.localPosition = new Vector3(0f, 44 * pos - 84, -1000f);
 			// After every third box, a 1.5 s pause lets the full set of three be read before the
 			// next one.
-			if (n % 3 == 0)
+			if (n % QueueSize == 0)
 			{
 				yield return new WaitForSeconds(1.5f);
 			}
