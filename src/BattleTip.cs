@@ -457,7 +457,7 @@ public class BattleTip : ZalleVik.DirtyNode
 		Vector3 scaleTo = new Vector3(this._scale, this._scale, this._scale) * m_animationInfo.endScale;
 
 		TweenAlpha tAlpha = TweenAlpha.Begin(_center.gameObject, t, 0f);
-		TweenScale tScale = TweenScale.Begin(gameObject, t, scaleTo);
+		TweenScale.Begin(gameObject, t, scaleTo);
 
 		tAlpha.onFinished.Clear();
 		tAlpha.AddOnFinished(TweenAlphaFinished);

@@ -24,8 +24,7 @@ public class ExpPromptBox : MonoBehaviour
 		UITweener[] components = base.gameObject.GetComponents<UITweener>();
 		for (int i = 0; i < components.Length; i++)
 		{
-			UITweener uITweener = components[i];
-			uITweener.enabled = false;
+			components[i].enabled = false;
 		}
 	}
 

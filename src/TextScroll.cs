@@ -54,8 +54,7 @@ public class TextScroll : ZalleVik.DirtyNode
     public void PushString(string str)
     {
         // Appear fires and the component is enabled only when the ticker was empty.
-        bool wasShowing = IsExistActiveText();
-        if (!wasShowing)
+        if (!IsExistActiveText())
         {
             if (Appear != null) Appear();
             base.enabled = true;
@@ -82,8 +81,7 @@ public class TextScroll : ZalleVik.DirtyNode
         }
         // Once every label is hidden, Disappear fires and the component turns itself off until the
         // next push.
-        bool isShowing = IsExistActiveText();
-        if (!isShowing && Disappear != null)
+        if (!IsExistActiveText() && Disappear != null)
         {
             Disappear(); base.enabled = false;
         }

@@ -411,8 +411,7 @@ namespace ZalleVik
 
         public TableForm GetParentTable()
         {
-            TableForm tab = this.Parent.GetComponent<TableForm>();
-            return tab;
+            return this.Parent.GetComponent<TableForm>();
         }
 
         protected static Dictionary<FUNC_FORM_ARG, string> mDicChildViewNames = new Dictionary<FUNC_FORM_ARG, string> {};
@@ -536,9 +535,7 @@ namespace ZalleVik
         /// <returns></returns>
         public override bool IsPlayingAnimation()
         {
-            bool bPlaying = base.IsPlayingAnimation();
-            
-            if (bPlaying == true)
+            if (base.IsPlayingAnimation())
             {
                 return true;
             }
