@@ -65,7 +65,7 @@ namespace ZalleVik
         }
         public ScaleSelectSpriteStyle SelectSpriteScaleStyle = ScaleSelectSpriteStyle.PingPong;
         private TweenScale m_tweenScale = null;
-        private UIItemData nItemData;
+        private UIItemData mItemData;
 
         private bool m_isSelected = false;
 
@@ -94,7 +94,7 @@ namespace ZalleVik
 
         public T GetItemData<T>() where T : UIItemData
         {
-            return nItemData as T;
+            return mItemData as T;
         }
 
         protected virtual void Awake()
@@ -202,7 +202,7 @@ namespace ZalleVik
 
         public virtual void SetItemData(UIItemData itemData)
         {
-            nItemData = itemData;
+            mItemData = itemData;
         }
 
         protected virtual void UnSelected()
