@@ -14,11 +14,11 @@ public class FightNumSlot : UIItemSlot
         if (att != null)
         {
             // Skipped when the item data is not an AttrRandPair, so the previous sprite stays.
-            m_NumSpr.spriteName = SetNumSpr(att.id);
+            m_NumSpr.spriteName = GetNumSprName(att.id);
         }
     }
 
-    string SetNumSpr(uint num)
+    string GetNumSprName(uint num)
     {
         string name = string.Empty;
         switch (mStyle)
