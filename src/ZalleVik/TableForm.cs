@@ -436,12 +436,11 @@ namespace ZalleVik
                 {
                     FormTabItemData data = mFormTabData[i];
 
-                    // temp
-                    FunctionLockDef FuncConTemp;
+                    FunctionLockDef funcLock;
                     // Tabs without a FunctionLockDef entry stay shown.
-                    if (FunctionLockDef.mTemplateList.TryGetValue(data.nFormId, out FuncConTemp))
+                    if (FunctionLockDef.mTemplateList.TryGetValue(data.nFormId, out funcLock))
                     {
-                        if (FuncConTemp.bEnable == 0u)
+                        if (funcLock.bEnable == 0u)
                         {
                             continue;
                         }
