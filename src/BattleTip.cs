@@ -115,9 +115,9 @@ public class BattleTip : ZalleVik.DirtyNode
 
 			for (int i = 1; i < widgetArray.Length; i++)
 			{
-				Vector3 worldPos = toLocal.MultiplyPoint3x4(widgetArray[i].transform.position);
+				Vector3 localPos = toLocal.MultiplyPoint3x4(widgetArray[i].transform.position);
 				Vector3 size = new Vector3(widgetArray[i].width, widgetArray[i].height, 0);
-				Bounds bounds = new Bounds(worldPos, size);
+				Bounds bounds = new Bounds(localPos, size);
 				b.Encapsulate(bounds);
 			}
 			lblType.transform.localPosition = new Vector3(-b.size.x / 2 - 60, 0, 0);
@@ -135,9 +135,9 @@ public class BattleTip : ZalleVik.DirtyNode
 
 			for (int i = 1; i < widgetArray.Length; i++)
 			{
-				Vector3 worldPos = toLocal.MultiplyPoint3x4(widgetArray[i].transform.position);
+				Vector3 localPos = toLocal.MultiplyPoint3x4(widgetArray[i].transform.position);
 				Vector3 size = new Vector3(widgetArray[i].width, widgetArray[i].height, 0);
-				Bounds bounds = new Bounds(worldPos, size);
+				Bounds bounds = new Bounds(localPos, size);
 				b.Encapsulate(bounds);
 			}
 			// Centres the effect horizontally on the combined bounds of everything under _center.
