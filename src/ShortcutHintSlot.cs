@@ -40,12 +40,12 @@ public class ShortcutHintSlot : UIItemSlot
     {
         base.OnReset();
 
-        HintSlotData mItemData = this.GetItemData<HintSlotData>();
-        if (mItemData == null)
+        HintSlotData itemData = this.GetItemData<HintSlotData>();
+        if (itemData == null)
             return;
 
 
-        sprIcon.spriteName = mItemData.strIcon;
+        sprIcon.spriteName = itemData.strIcon;
         sprIcon.MakePixelPerfect();
 
         lblTime.text = string.Empty;
@@ -53,8 +53,8 @@ public class ShortcutHintSlot : UIItemSlot
         // the new one is set up.
         CancelInvoke("UpdataTime");
 
-        mHintType = mItemData.mType;
-        if (mItemData.mType == HintType.flashSale)
+        mHintType = itemData.mType;
+        if (itemData.mType == HintType.flashSale)
         {
             var shopTimes = Hero.MyHero.GetCurShopLimitItems();
             if (shopTimes != null)
@@ -77,7 +77,7 @@ public class ShortcutHintSlot : UIItemSlot
 
         if (lblName != null)
         {
-            lblName.text = mItemData.strName;
+            lblName.text = itemData.strName;
         }
 
         if (sprNameIcon != null)
