@@ -303,7 +303,7 @@ namespace ZalleVik
             }
         }
 
-        public void SelectItemSlot(int itemSlot)
+        public void SelectItemSlot(int index)
         {
             // This searches all descendants, including inactive ones, but matches only active,
             // selectable slots with that nIndex.
@@ -311,7 +311,7 @@ namespace ZalleVik
 
             for (int i = 0; i < slots.Length; ++i)
             {
-                if (slots[i].gameObject.activeSelf && slots[i].CanSelect() && slots[i].nIndex == itemSlot)
+                if (slots[i].gameObject.activeSelf && slots[i].CanSelect() && slots[i].nIndex == index)
                 {
                     SelectItemSlot(slots[i]);
                     break;
@@ -319,13 +319,13 @@ namespace ZalleVik
             }
         }
 
-        public void SelectItemSlot<T>(int itemSlot) where T : UIItemSlot
+        public void SelectItemSlot<T>(int index) where T : UIItemSlot
         {
             T[] slots = gameObject.GetComponentsInChildren<T>(true);
 
             for (int i = 0; i < slots.Length; ++i)
             {
-                if (slots[i].gameObject.activeSelf && slots[i].CanSelect() && slots[i].nIndex == itemSlot)
+                if (slots[i].gameObject.activeSelf && slots[i].CanSelect() && slots[i].nIndex == index)
                 {
                     SelectItemSlot(slots[i]);
                     break;
@@ -409,19 +409,19 @@ namespace ZalleVik
             bool vertical = uiDraggablePanel.canMoveVertically;
             bool horizontal = uiDraggablePanel.canMoveHorizontally;
 
-            float symbol = 1f;
+            float sign = 1f;
 
             if (uiDraggablePanel.contentPivot == UIWidget.Pivot.Left ||
                 uiDraggablePanel.contentPivot == UIWidget.Pivot.TopLeft ||
                 uiDraggablePanel.contentPivot == UIWidget.Pivot.BottomLeft)
             {
-                symbol = 1f;
+                sign = 1f;
             }
             else if (uiDraggablePanel.contentPivot == UIWidget.Pivot.Right ||
                 uiDraggablePanel.contentPivot == UIWidget.Pivot.BottomRight ||
                 uiDraggablePanel.contentPivot == UIWidget.Pivot.TopRight)
             {
-                symbol = -1f;
+                sign = -1f;
             }
 
             Vector3 resultPosition = Vector3.zero;
@@ -432,7 +432,7 @@ namespace ZalleVik
                 float minPosY = lineCount * cellHeight - uiDraggablePanel.panel.height;
                 minPosY = (minPosY < 0) ? 0f : minPosY;
                 float calPosY = Math.Min(minPosY, line * cellHeight);
-                resultPosition = new Vector3(0f, calPosY * symbol, 0f);
+                resultPosition = new Vector3(0f, calPosY * sign, 0f);
             }
             else if (horizontal)
             {
@@ -441,7 +441,7 @@ namespace ZalleVik
                 float calPosX = Math.Min(minPosX, line * cellWidth);
                 // Horizontal content moves in the opposite direction to vertical content, so the
                 // sign is inverted.
-                resultPosition = new Vector3(calPosX * -symbol, 0f, 0f);
+                resultPosition = new Vector3(calPosX * -sign, 0f, 0f);
             }
             return resultPosition;
         }
@@ -507,7 +507,7 @@ namespace ZalleVik
                 // line offset instead of adding to the current scroll.
                 uiDraggablePanel.ResetPosition();
 
-                float symbol = 1f;
+                float sign = 1f;
 
                 if (vertical)
                 {
@@ -515,13 +515,13 @@ namespace ZalleVik
                         uiDraggablePanel.contentPivot == UIWidget.Pivot.TopLeft ||
                         uiDraggablePanel.contentPivot == UIWidget.Pivot.TopRight)
                     {
-                        symbol = 1f;
+                        sign = 1f;
                     }
                     else if (uiDraggablePanel.contentPivot == UIWidget.Pivot.Bottom ||
                         uiDraggablePanel.contentPivot == UIWidget.Pivot.BottomLeft ||
                         uiDraggablePanel.contentPivot == UIWidget.Pivot.BottomRight)
                     {
-                        symbol = -1f;
+                        sign = -1f;
                         // For bottom- or right-pivoted content, lines are counted from the far
                         // end, the last line's index less this one, and then clamped to 0.
                         line = (totalCount - 1) / singleLineCount - line;
@@ -530,7 +530,7 @@ namespace ZalleVik
                             line = 0;
                         }
                     }
-                    uiDraggablePanel.MoveRelative(new Vector3(0, line * cellHeight * symbol, 0));
+                    uiDraggablePanel.MoveRelative(new Vector3(0, line * cellHeight * sign, 0));
                 }
                 else
                 {
@@ -538,20 +538,20 @@ namespace ZalleVik
                         uiDraggablePanel.contentPivot == UIWidget.Pivot.TopLeft ||
                         uiDraggablePanel.contentPivot == UIWidget.Pivot.BottomLeft)
                     {
-                        symbol = -1f;
+                        sign = -1f;
                     }
                     else if (uiDraggablePanel.contentPivot == UIWidget.Pivot.Right ||
                         uiDraggablePanel.contentPivot == UIWidget.Pivot.BottomRight ||
                         uiDraggablePanel.contentPivot == UIWidget.Pivot.TopRight)
                     {
-                        symbol = 1f;
+                        sign = 1f;
                         line = (totalCount - 1) / singleLineCount - line;
                         if (line < 0)
                         {
                             line = 0;
                         }
                     }
-                    uiDraggablePanel.MoveRelative(new Vector3(line * cellWidth * symbol, 0, 0));
+                    uiDraggablePanel.MoveRelative(new Vector3(line * cellWidth * sign, 0, 0));
                 }
                 // This pulls any overshoot back inside the content bounds on the scrolling axes
                 // only.
