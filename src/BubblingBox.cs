@@ -68,7 +68,7 @@ public  class BubblingBox : Form
 	/// Reward notice. A non-zero itemid shows an item, and 0 shows the currency type instead. An
 	/// unknown itemid shows no text.
 	/// </summary>
-	public void ShowBox(uint itemid,CurrencyType type,uint num)
+	public void ShowBox(uint itemid,CurrencyType type,uint count)
 	{
         if (m_basePanel == null)
         {
@@ -94,13 +94,13 @@ public  class BubblingBox : Form
                 lbltipsExt.text = string.Empty;
                 return;
             }
-            tips = StringBuilderManager.Format("[{0}]{1}[-]×{2}",DataManager.GetQualitySpriteName(proto.quality), DataManager.GetItemName(itemid), num);
+            tips = StringBuilderManager.Format("[{0}]{1}[-]×{2}",DataManager.GetQualitySpriteName(proto.quality), DataManager.GetItemName(itemid), count);
             DataManager.GetItemIconPath(itemid, icon, true);
             iconQulity.spriteName = DataManager.GetQualitySpriteName(proto.quality);
         }
         else
         {
-            tips =StringBuilderManager.Format( "{0}×{1}", DataManager.GetCurrencyTypeName(type), num);
+            tips =StringBuilderManager.Format( "{0}×{1}", DataManager.GetCurrencyTypeName(type), count);
             icon.spriteName = DataManager.GetCurrencyIconName(type);
         }
 		
