@@ -429,16 +429,16 @@ namespace ZalleVik
             {
                 // The offset is capped so the last page fills the panel. Example: 4 lines of 100
                 // in a 250-high panel caps at 150, and shorter content gives 0.
-                float minPosY = lineCount * cellHeight - uiDraggablePanel.panel.height;
-                minPosY = (minPosY < 0) ? 0f : minPosY;
-                float calPosY = Math.Min(minPosY, line * cellHeight);
+                float maxPosY = lineCount * cellHeight - uiDraggablePanel.panel.height;
+                maxPosY = (maxPosY < 0) ? 0f : maxPosY;
+                float calPosY = Math.Min(maxPosY, line * cellHeight);
                 resultPosition = new Vector3(0f, calPosY * sign, 0f);
             }
             else if (horizontal)
             {
-                float minPosX = lineCount * cellWidth - uiDraggablePanel.panel.width;
-                minPosX = (minPosX < 0) ? 0f : minPosX;
-                float calPosX = Math.Min(minPosX, line * cellWidth);
+                float maxPosX = lineCount * cellWidth - uiDraggablePanel.panel.width;
+                maxPosX = (maxPosX < 0) ? 0f : maxPosX;
+                float calPosX = Math.Min(maxPosX, line * cellWidth);
                 // Horizontal content moves in the opposite direction to vertical content, so the
                 // sign is inverted.
                 resultPosition = new Vector3(calPosX * -sign, 0f, 0f);
