@@ -411,8 +411,7 @@ namespace ZalleVik
 
         public TableForm GetParentTable()
         {
-            TableForm tab = this.Parent.GetComponent<TableForm>();
-            return tab;
+            return this.Parent.GetComponent<TableForm>();
         }
 
         protected static Dictionary<FUNC_FORM_ARG, string> mDicChildViewNames = new Dictionary<FUNC_FORM_ARG, string> {};
@@ -437,12 +436,11 @@ namespace ZalleVik
                 {
                     FormTabItemData data = mFormTabData[i];
 
-                    // temp
-                    FunctionLockDef FuncConTemp;
+                    FunctionLockDef funcLock;
                     // Tabs without a FunctionLockDef entry stay shown.
-                    if (FunctionLockDef.mTemplateList.TryGetValue(data.nFormId, out FuncConTemp))
+                    if (FunctionLockDef.mTemplateList.TryGetValue(data.nFormId, out funcLock))
                     {
-                        if (FuncConTemp.bEnable == 0u)
+                        if (funcLock.bEnable == 0u)
                         {
                             continue;
                         }
@@ -536,9 +534,7 @@ namespace ZalleVik
         /// <returns></returns>
         public override bool IsPlayingAnimation()
         {
-            bool bPlaying = base.IsPlayingAnimation();
-            
-            if (bPlaying == true)
+            if (base.IsPlayingAnimation())
             {
                 return true;
             }
