@@ -65,7 +65,7 @@ public class sdmb_FriendsTableForm : TableForm
 
     public void OnClickLatestContactsLocked()
     {
-        Hero.MyHero.ClickCheckIsLocked(2421, true);
+        Hero.MyHero.ClickCheckIsLocked((uint)FUNC_FORM_ARG.SHOW_RECENT, true);
     }
    
     public void OnShowContacts()
@@ -84,7 +84,7 @@ public class sdmb_FriendsTableForm : TableForm
 
     public void OnClickContactsLocked()
     {
-        Hero.MyHero.ClickCheckIsLocked(2422, true);
+        Hero.MyHero.ClickCheckIsLocked((uint)FUNC_FORM_ARG.SHOW_FRIENDS, true);
     }
 
     public void OnShowMail()
@@ -105,6 +105,6 @@ public class sdmb_FriendsTableForm : TableForm
 
     public void OnClickMailLocked()
     {
-        Hero.MyHero.ClickCheckIsLocked(2423, true);
+        Hero.MyHero.ClickCheckIsLocked((uint)FUNC_FORM_ARG.SHOW_MAIL, true);
     }
 }

@@ -16,7 +16,7 @@ public class sdmb_HorcruxesView : TableForm
 	public static bool CheckRedDot()
 	{
 		bool result;
-		if (Hero.MyHero.ClickCheckIsLocked(2046U, false))
+		if (Hero.MyHero.ClickCheckIsLocked((uint)FUNC_FORM_ARG.CHARACTER_SHOW_HORCRUXES, false))
 		{
 			result = false;
 		}
@@ -159,7 +159,7 @@ public class sdmb_HorcruxesView : TableForm
 				itemData.nExp = 0U;
 			}
 			// Relics still at level 0 are left out unless their function entry says to show them.
-			bool hidden = itemData.nLevel == 0U && !Hero.MyHero.CheckFuncShow(2046U, itemData.nBaseId);
+			bool hidden = itemData.nLevel == 0U && !Hero.MyHero.CheckFuncShow((uint)FUNC_FORM_ARG.CHARACTER_SHOW_HORCRUXES, itemData.nBaseId);
 			if (!hidden)
 			{
 				itemData.bRed = sdmb_HorcruxesView.CheckRedDotById(itemData.nBaseId);
