@@ -171,7 +171,7 @@ public class sdmb_ContactsView : TableForm
     private ContactData GetDataFromGUID(ObjGUID id)
     {
         GameObject obj = AppGame.Instance.GetGameObject(id);
-        if (obj != null && ObjectDef.IS_KIND_OF((uint)id.TID, 11u))
+        if (obj != null && ObjectDef.IS_KIND_OF((uint)id.TID, (uint)ObjectDef.OBJECT_TYPE.TYPE_PLAYER))
         {
             PlayerController pc = obj.GetComponent<PlayerController>();
             Player p = pc.GetLocatable<Player>();

@@ -456,8 +456,7 @@ public class sdmb_EquipView : TableForm
 
         ItemStorage bag = Hero.MyHero.GetItemStorage();
         uint curLevel = 0;
-        // 22 is used as the wing slot id here, where GetEquipWing uses EquipParts.EQUIP_WING_SLOT.
-        Item equip = bag.GetEquipBySlotID(22);
+        Item equip = bag.GetEquipBySlotID((uint)EquipParts.EQUIP_WING_SLOT);
 
         if (equip != null)
         {          
@@ -507,7 +506,7 @@ public class sdmb_EquipView : TableForm
     public void OnShowItem1()
     {
         uint vipd = 0;
-        sdmb_JumpSourceTools.GotoJumpSource(1, vipd);
+        sdmb_JumpSourceTools.GotoJumpSource(sdmb_JumpSourceTools.SOURCE_ITEM, vipd);
     }
 
     //加载预览
@@ -642,7 +641,7 @@ public class sdmb_EquipView : TableForm
                 return;
             }
         }
-        sdmb_JumpSourceTools.GotoJumpSource(1, wf.refineitemid);
+        sdmb_JumpSourceTools.GotoJumpSource(sdmb_JumpSourceTools.SOURCE_ITEM, wf.refineitemid);
     }
 
     //选择翅膀

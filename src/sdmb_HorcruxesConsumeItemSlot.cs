@@ -54,7 +54,7 @@ public class sdmb_HorcruxesConsumeItemSlot : UIItemSlot
         // click just selects the slot.
         if (grid !=  null && grid.SelectIndex == nIndex)
         {
-            sdmb_JumpSourceTools.GotoJumpSource(1, mItemData.nItemId, true);
+            sdmb_JumpSourceTools.GotoJumpSource(sdmb_JumpSourceTools.SOURCE_ITEM, mItemData.nItemId, true);
         }
         else
         {

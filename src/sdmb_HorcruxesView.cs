@@ -302,7 +302,7 @@ public class sdmb_HorcruxesView : TableForm
 				this.mUIModel.transform.localPosition = new Vector3(0f, (float)((list.Count > 0) ? 72 : 22), 0f);
 				this.gridSkillList.DataProvider = list;
 				// unlockIdx is used to pick a grid slot, so it must be below the skill count.
-				bool playSkillUnlock = !bResetConsume && unlockIdx != 4294967295U && (long)((ulong)unlockIdx) < (long)list.Count && this.CheckSfx(sdmb_HorcruxesView.E_SFX_TYPE.LEVEL_UP);
+				bool playSkillUnlock = !bResetConsume && unlockIdx != uint.MaxValue && (long)((ulong)unlockIdx) < (long)list.Count && this.CheckSfx(sdmb_HorcruxesView.E_SFX_TYPE.LEVEL_UP);
 				if (playSkillUnlock)
 				{
 					base.StartCoroutine(this.SkillUnlockAnim(list, unlockIdx));
@@ -433,7 +433,7 @@ public class sdmb_HorcruxesView : TableForm
 			List<UIItemData> list = this.gridConsumeList.InitDataProvider;
 			// Three consume tiers. The tier index is stored as nQuality and later indexes
 			// ConsumeItemExps.
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < (int)HorcruxesDef.HorcruxesMaxLevelUpItemCount; i++)
 			{
 				sdmb_HorcruxesConsumeItemData consumeData = new sdmb_HorcruxesConsumeItemData();
 				consumeData.nItemId = mHorc.nConsumeItemIds[i];
@@ -509,7 +509,7 @@ public class sdmb_HorcruxesView : TableForm
 			bool noneOwned = this._curSelectConsume.nHaveCount <= 0U;
 			if (noneOwned)
 			{
-				sdmb_JumpSourceTools.GotoJumpSource(1U, this._curSelectConsume.nItemId, true, false, false);
+				sdmb_JumpSourceTools.GotoJumpSource(sdmb_JumpSourceTools.SOURCE_ITEM, this._curSelectConsume.nItemId, true, false, false);
 				result = false;
 			}
 			else

@@ -119,6 +119,6 @@ public class sdmb_UseitemItem : UIItemSlot
 
     public void OnClickItem1()
     {
-        sdmb_JumpSourceTools.GotoJumpSource(1, aps.wing_useitem.itemid);
+        sdmb_JumpSourceTools.GotoJumpSource(sdmb_JumpSourceTools.SOURCE_ITEM, aps.wing_useitem.itemid);
     }
 }
