@@ -144,7 +144,7 @@ public class sdmb_ContactsView : TableForm
                 d.spriteName = atlas.spriteList[nIdx].name;
                 if (d.spriteName[0] == 'f')
                 {
-                    l.Add((UIItemData)d);
+                    l.Add(d);
                 }
             }
 

@@ -654,7 +654,7 @@ public class sdmb_EquipView : TableForm
     public void callFun(UIItemData obj)
     {
         // A callback with any other item data type is ignored.
-        WingDataServer wds = (object)obj as WingDataServer;
+        WingDataServer wds = obj as WingDataServer;
         if(wds != null)
         {
             Hero.MyHero.GameServerSession.m_WingHandler.SendWingEquip(wds.slotId);
@@ -709,13 +709,13 @@ public class sdmb_EquipView : TableForm
     /// </summary>
     int SortWing(UIItemData x, UIItemData y)
     {
-        if (((WingDataServer)(object)x).wing_base == null)
-            return ((WingDataServer)(object)y).wing_base == null ? 0 : 1;
-        else if (((WingDataServer)(object)y).wing_base == null)
+        if (((WingDataServer)x).wing_base == null)
+            return ((WingDataServer)y).wing_base == null ? 0 : 1;
+        else if (((WingDataServer)y).wing_base == null)
             return -1;
-        else if (((WingDataServer)(object)x).wing_base.winglevel < ((WingDataServer)(object)y).wing_base.winglevel)
+        else if (((WingDataServer)x).wing_base.winglevel < ((WingDataServer)y).wing_base.winglevel)
             return 1;
-        else if (((WingDataServer)(object)x).wing_base.winglevel > ((WingDataServer)(object)y).wing_base.winglevel)
+        else if (((WingDataServer)x).wing_base.winglevel > ((WingDataServer)y).wing_base.winglevel)
             return -1;
         else
             return 0;

@@ -109,7 +109,7 @@ public class sdmb_HorcruxesView : TableForm
 					this.bWaiting = true;
 				}
 				// Hide the thumb when the bar is empty.
-				this.sldExp.thumb.gameObject.SetActive((double)this.sldExp.value > 1E-07);
+				this.sldExp.thumb.gameObject.SetActive(this.sldExp.value > 1E-07);
 			}
 		}
 	}
@@ -299,10 +299,10 @@ public class sdmb_HorcruxesView : TableForm
 				}
 				this.gbSkillPanel.SetActive(list.Count > 0);
 				// Raise the model when the skill panel is shown beneath it.
-				this.mUIModel.transform.localPosition = new Vector3(0f, (float)((list.Count > 0) ? 72 : 22), 0f);
+				this.mUIModel.transform.localPosition = new Vector3(0f, (list.Count > 0) ? 72 : 22, 0f);
 				this.gridSkillList.DataProvider = list;
 				// unlockIdx is used to pick a grid slot, so it must be below the skill count.
-				bool playSkillUnlock = !bResetConsume && unlockIdx != uint.MaxValue && (long)((ulong)unlockIdx) < (long)list.Count && this.CheckSfx(sdmb_HorcruxesView.E_SFX_TYPE.LEVEL_UP);
+				bool playSkillUnlock = !bResetConsume && unlockIdx != uint.MaxValue && unlockIdx < list.Count && this.CheckSfx(sdmb_HorcruxesView.E_SFX_TYPE.LEVEL_UP);
 				if (playSkillUnlock)
 				{
 					base.StartCoroutine(this.SkillUnlockAnim(list, unlockIdx));
@@ -366,7 +366,7 @@ public class sdmb_HorcruxesView : TableForm
 						// replay level-ups.
 						this.nProgressCurLevel = this._curSelectHorc.nLevel;
 						this.nProgressTargetPct = this.sldExp.value;
-						this.sldExp.thumb.gameObject.SetActive((double)this.sldExp.value > 1E-07);
+						this.sldExp.thumb.gameObject.SetActive(this.sldExp.value > 1E-07);
 					}
 					bool playLevelUp = !bResetConsume && this.CheckSfx(sdmb_HorcruxesView.E_SFX_TYPE.LEVEL_UP);
 					if (playLevelUp)
@@ -634,11 +634,11 @@ public class sdmb_HorcruxesView : TableForm
 				HorcruxesLevelUp byBaseIdAndLevel = HorcruxesLevelUp.GetByBaseIdAndLevel(this._curSelectHorc.nBaseId, this._curSelectHorc.nLevel);
 				// Items needed to reach the next level. Example: need 100, have 30, item worth 25
 				// exp gives ceil(70/25) = 3.
-				int needCount = Mathf.CeilToInt((float)(byBaseIdAndLevel.nNeedExp - this._curSelectHorc.nExp) / (float)this.ConsumeItemExps[(int)this._curSelectConsume.nQuality]);
+				int needCount = Mathf.CeilToInt((float)(byBaseIdAndLevel.nNeedExp - this._curSelectHorc.nExp) / (float)this.ConsumeItemExps[this._curSelectConsume.nQuality]);
 				needCount = ((needCount > 0) ? needCount : 1);
 				// Too few items asks whether to spend all of them anyway. Otherwise only the
 				// needed count is sent.
-				bool notEnough = (ulong)this._curSelectConsume.nHaveCount < (ulong)((long)needCount);
+				bool notEnough = this._curSelectConsume.nHaveCount < needCount;
 				if (notEnough)
 				{
 					MessageManager.Instance.PopMsgBox(DataManager.GetStringLangById(110008U), DataManager.GetCommandName(CommandName.eOK), new Response(this.LevelUpOneKey), DataManager.GetCommandName(CommandName.eCancel), null, null, null, true);

@@ -71,7 +71,7 @@ public class sdmb_MailAttachSlot : UIItemSlot
             }
             else if (m_Item.attachType == 0) //物品类型
             {
-                ip = ItemPrototype.GetEntry((uint)m_Item.attachSlot);
+                ip = ItemPrototype.GetEntry(m_Item.attachSlot);
                 overLap = m_Item.attachCount;
                 if (ip != null)
                 {
