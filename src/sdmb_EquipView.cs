@@ -505,8 +505,7 @@ public class sdmb_EquipView : TableForm
     //跳转
     public void OnShowItem1()
     {
-        uint vipd = 0;
-        sdmb_JumpSourceTools.GotoJumpSource(sdmb_JumpSourceTools.SOURCE_ITEM, vipd);
+        sdmb_JumpSourceTools.GotoJumpSource(sdmb_JumpSourceTools.SOURCE_ITEM, 0);
     }
 
     //加载预览
@@ -625,7 +624,7 @@ public class sdmb_EquipView : TableForm
         {
             if (wds.item != null)
             {
-                sdmb_ItemIntroduceForm _Form = UIMainLayer.Instance.PushForm("sg_ItemIntroduceForm", new FormParamter(wds.item, sdmb_ItemIntroduceForm.ArgType.E_WING_ID)) as sdmb_ItemIntroduceForm;
+                UIMainLayer.Instance.PushForm("sg_ItemIntroduceForm", new FormParamter(wds.item, sdmb_ItemIntroduceForm.ArgType.E_WING_ID));
             }
         }
     }

@@ -332,8 +332,7 @@ public class sdmb_FashionView : TableForm
             if (isUnlocked)
             {
                 // The Unload button appears only on the color that is currently worn.
-                uint unlocindex = (uint)(colorIndex + 1);
-                if (_curFashion.m_nEquipId == unlocindex)
+                if (_curFashion.m_nEquipId == (uint)(colorIndex + 1))
                     m_BtnUnload.SetActive(true);
                 else
                     m_BtnWear.SetActive(true);

@@ -24,8 +24,7 @@ public class sdmb_HorcruxesView : TableForm
 		{
 			foreach (KeyValuePair<uint, HorcruxesBase> keyValuePair in HorcruxesBase.mTemplateList)
 			{
-				bool hasRedDot = sdmb_HorcruxesView.CheckRedDotById(keyValuePair.Key);
-				if (hasRedDot)
+				if (sdmb_HorcruxesView.CheckRedDotById(keyValuePair.Key))
 				{
 					return true;
 				}
@@ -146,8 +145,7 @@ public class sdmb_HorcruxesView : TableForm
 		foreach (uint baseId in HorcruxesBase.mTemplateList.Keys)
 		{
 			sdmb_HorcruxesItemData itemData = null;
-			bool exists = dictionary.ContainsKey(baseId);
-			if (exists)
+			if (dictionary.ContainsKey(baseId))
 			{
 				itemData = dictionary[baseId];
 			}
@@ -168,8 +166,7 @@ public class sdmb_HorcruxesView : TableForm
 		}
 		this.gridHorcruxesList.DataProvider = list;
 		// With more than five entries, scroll so the selection sits about two rows from the top.
-		bool needScroll = list.Count > 5;
-		if (needScroll)
+		if (list.Count > 5)
 		{
 			this.gridHorcruxesList.AutoScrollWithContraint(this.gridHorcruxesList.SelectIndex - 2, 0);
 		}
@@ -225,8 +222,7 @@ public class sdmb_HorcruxesView : TableForm
 	{
 		// Fly the skill-unlock effect from above the grid to the unlocked slot, then play its two
 		// stages.
-		bool hasSfx = this.gbSfxList[1] != null;
-		if (hasSfx)
+		if (this.gbSfxList[1] != null)
 		{
 			this.gbSfxList[1].transform.localPosition = new Vector3(0f, 220f, 0f);
 			List<UIItemSlot> slots = this.gridSkillList.getComponentsInChildren(false);
@@ -260,8 +256,7 @@ public class sdmb_HorcruxesView : TableForm
 		if (this._curSelectHorc != null)
 		{
 			HorcruxesBase horcruxesBase;
-			bool found = HorcruxesBase.mTemplateList.TryGetValue(this._curSelectHorc.nBaseId, out horcruxesBase);
-			if (found)
+			if (HorcruxesBase.mTemplateList.TryGetValue(this._curSelectHorc.nBaseId, out horcruxesBase))
 			{
 				this.nMaxLevel = horcruxesBase.nMaxlevel;
 				DataManager.GetIconPath(horcruxesBase.nIconId, this.sprIcon, true);
@@ -312,14 +307,12 @@ public class sdmb_HorcruxesView : TableForm
 					this.gridSkillList.DataProvider = list;
 				}
 				HorcruxesLevelUp byBaseIdAndLevel = HorcruxesLevelUp.GetByBaseIdAndLevel(this._curSelectHorc.nBaseId, this._curSelectHorc.nLevel);
-				bool hasLevelInfo = byBaseIdAndLevel != null;
-				if (hasLevelInfo)
+				if (byBaseIdAndLevel != null)
 				{
 					bool bIsMax = false;
 					HorcruxesLevelUp horcruxesLevelUp = byBaseIdAndLevel.GetNextProto();
 					// No next level row means max level. Next values then repeat the current ones.
-					bool isLastLevel = horcruxesLevelUp == null;
-					if (isLastLevel)
+					if (horcruxesLevelUp == null)
 					{
 						horcruxesLevelUp = byBaseIdAndLevel;
 						bIsMax = true;
@@ -413,8 +406,7 @@ public class sdmb_HorcruxesView : TableForm
 			this.bWaiting = false;
 			for (int k = 0; k < this.gbSfxList.Length; k++)
 			{
-				bool hasSfx = this.gbSfxList[k] != null;
-				if (hasSfx)
+				if (this.gbSfxList[k] != null)
 				{
 					this.gbSfxList[k].gameObject.SetActive(false);
 				}
@@ -427,8 +419,7 @@ public class sdmb_HorcruxesView : TableForm
 	private void RefreshConsumeData()
 	{
 		HorcruxesBase mHorc = null;
-		bool found = this._curSelectHorc != null && HorcruxesBase.mTemplateList.TryGetValue(this._curSelectHorc.nBaseId, out mHorc);
-		if (found)
+		if (this._curSelectHorc != null && HorcruxesBase.mTemplateList.TryGetValue(this._curSelectHorc.nBaseId, out mHorc))
 		{
 			List<UIItemData> list = this.gridConsumeList.InitDataProvider;
 			// Three consume tiers. The tier index is stored as nQuality and later indexes
@@ -452,15 +443,13 @@ public class sdmb_HorcruxesView : TableForm
 	{
 		// Attribute effects play on each row slot. Other types index gbSfxList by enum value, so
 		// the enum order must match that array.
-		bool isAttribute = type == sdmb_HorcruxesView.E_SFX_TYPE.ATTRIBUTE_SFX;
-		if (isAttribute)
+		if (type == sdmb_HorcruxesView.E_SFX_TYPE.ATTRIBUTE_SFX)
 		{
 			List<UIItemSlot> list = this.gridAttrLevelUp.getComponentsInChildren(false);
 			for (int i = 0; i < list.Count; i++)
 			{
 				sngx_AttrPairItemSlot attrSlot = list[i] as sngx_AttrPairItemSlot;
-				bool hasSlot = attrSlot != null;
-				if (hasSlot)
+				if (attrSlot != null)
 				{
 					attrSlot.ShowSfx();
 				}
@@ -468,8 +457,7 @@ public class sdmb_HorcruxesView : TableForm
 		}
 		else
 		{
-			bool hasSfx = this.gbSfxList[(int)type] != null;
-			if (hasSfx)
+			if (this.gbSfxList[(int)type] != null)
 			{
 				// Deactivate then activate to restart an effect that is already showing.
 				this.gbSfxList[(int)type].SetActive(false);
@@ -480,9 +468,8 @@ public class sdmb_HorcruxesView : TableForm
 
 	private bool CheckHorcruxes()
 	{
-		bool noSelection = this._curSelectHorc == null;
 		bool result;
-		if (noSelection)
+		if (this._curSelectHorc == null)
 		{
 			PromptBoxMgr.Instance.PopPromtpBubblingBoxById(110006U, true);
 			result = false;
@@ -496,9 +483,8 @@ public class sdmb_HorcruxesView : TableForm
 
 	private bool CheckConsume()
 	{
-		bool noSelection = this._curSelectConsume == null;
 		bool result;
-		if (noSelection)
+		if (this._curSelectConsume == null)
 		{
 			PromptBoxMgr.Instance.PopPromtpBubblingBoxById(110007U, true);
 			result = false;
@@ -506,8 +492,7 @@ public class sdmb_HorcruxesView : TableForm
 		else
 		{
 			// No items owned: open the item's source instead of upgrading.
-			bool noneOwned = this._curSelectConsume.nHaveCount <= 0U;
-			if (noneOwned)
+			if (this._curSelectConsume.nHaveCount <= 0U)
 			{
 				sdmb_JumpSourceTools.GotoJumpSource(sdmb_JumpSourceTools.SOURCE_ITEM, this._curSelectConsume.nItemId, true, false, false);
 				result = false;
@@ -523,8 +508,7 @@ public class sdmb_HorcruxesView : TableForm
 	public void OnSelectHorcruxes(UIItemSlot slot)
 	{
 		bool bResetConsume = true;
-		bool noSlot = slot == null;
-		if (noSlot)
+		if (slot == null)
 		{
 			this._curSelectHorc = null;
 		}
@@ -592,14 +576,11 @@ public class sdmb_HorcruxesView : TableForm
 
 	public void OnClickLevelUp()
 	{
-		bool horcInvalid = !this.CheckHorcruxes();
-		if (!horcInvalid)
+		if (this.CheckHorcruxes())
 		{
-			bool consumeInvalid = !this.CheckConsume();
-			if (!consumeInvalid)
+			if (this.CheckConsume())
 			{
-				bool noConsumeIndex = this.gridConsumeList.SelectIndex < 0;
-				if (!noConsumeIndex)
+				if (this.gridConsumeList.SelectIndex >= 0)
 				{
 					Hero.MyHero.GameServerSession.m_ModuleHandler.SendHorcruxesUpgrade(this._curSelectHorc.nBaseId, (uint)this.gridConsumeList.SelectIndex, this._curSelectConsume.nNeedCount);
 				}
@@ -612,11 +593,9 @@ public class sdmb_HorcruxesView : TableForm
 	/// </summary>
 	private void LevelUpOneKey(MessageBox messgaeBox)
 	{
-		bool horcInvalid = !this.CheckHorcruxes();
-		if (!horcInvalid)
+		if (this.CheckHorcruxes())
 		{
-			bool consumeInvalid = !this.CheckConsume();
-			if (!consumeInvalid)
+			if (this.CheckConsume())
 			{
 				Hero.MyHero.GameServerSession.m_ModuleHandler.SendHorcruxesUpgrade(this._curSelectHorc.nBaseId, (uint)this.gridConsumeList.SelectIndex, this._curSelectConsume.nHaveCount);
 			}
@@ -625,11 +604,9 @@ public class sdmb_HorcruxesView : TableForm
 
 	public void OnClickLevelUpOnekey()
 	{
-		bool horcInvalid = !this.CheckHorcruxes();
-		if (!horcInvalid)
+		if (this.CheckHorcruxes())
 		{
-			bool consumeInvalid = !this.CheckConsume();
-			if (!consumeInvalid)
+			if (this.CheckConsume())
 			{
 				HorcruxesLevelUp byBaseIdAndLevel = HorcruxesLevelUp.GetByBaseIdAndLevel(this._curSelectHorc.nBaseId, this._curSelectHorc.nLevel);
 				// Items needed to reach the next level. Example: need 100, have 30, item worth 25

@@ -93,8 +93,7 @@ public class sdmb_SMJDLevelTips : Form
                 }
                 else
                 {
-                    float t =  1.0f;
-                    LevelTip.gameObject.transform.localPosition = Vector3.Lerp(LevelTipStartPos, LevelTipEndPos, t);
+                    LevelTip.gameObject.transform.localPosition = Vector3.Lerp(LevelTipStartPos, LevelTipEndPos, 1.0f);
                 }
 
                 // Rounds to the nearest second; the sprite name must match a sprite named after

@@ -160,7 +160,6 @@ public class sdmb_ShiMenJinDi : AnimationForm
         }
 
 
-        List<UIItemData> temp = new List<UIItemData>();
         Struct_SMJDInfo mData = null;
         // Floor 100 is the top, so the screen keeps showing it instead of looking up a floor 101.
         uint CurLayer = Hero.MyHero.m_ShiMenJinDiInfo.ChallengeLevel == 100 ? 100 : Hero.MyHero.m_ShiMenJinDiInfo.ChallengeLevel + 1;
@@ -195,8 +194,7 @@ public class sdmb_ShiMenJinDi : AnimationForm
             m_lbl_type.text = StringBuilderManager.Format(DataManager.GetStringLangById(400001051), ShowInfo.type);
 
 
-        temp = DataManager.GetDuplicateReward(mData.MapID);
-        m_grid_Reward.DataProvider = temp;
+        m_grid_Reward.DataProvider = DataManager.GetDuplicateReward(mData.MapID);
     }
 
     /// <summary>
@@ -232,8 +230,7 @@ public class sdmb_ShiMenJinDi : AnimationForm
     protected override void OnMPEventHandler(MPEventArgs args)
     {
         base.OnMPEventHandler(args);
-        MPETypes mPetTypes = args.Type;
-        if (mPetTypes == MPETypes.SMJD_INFO_UPDATE)
+        if (args.Type == MPETypes.SMJD_INFO_UPDATE)
         {
             // Any info update redraws the whole form through OnReset.
             Dirty(true);
