@@ -28,9 +28,9 @@ public class sdmb_GangLeagueHistoryRecordView : AnimationForm
     {
         List<UIItemData> initDataProvider = m_gridHistoryTimes.InitDataProvider;
         // Rounds run from nMaxTimes down to 1. A count of 0 adds nothing.
-        for (uint num = nMaxTimes; num > 0; num--)
+        for (uint round = nMaxTimes; round > 0; round--)
         {
-            initDataProvider.Add(new GangLeagueHistoryTimesData(num));
+            initDataProvider.Add(new GangLeagueHistoryTimesData(round));
         }
         m_gridHistoryTimes.DataProvider = initDataProvider;
     }

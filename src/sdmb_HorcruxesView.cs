@@ -306,21 +306,21 @@ public class sdmb_HorcruxesView : TableForm
 				{
 					this.gridSkillList.DataProvider = list;
 				}
-				HorcruxesLevelUp byBaseIdAndLevel = HorcruxesLevelUp.GetByBaseIdAndLevel(this._curSelectHorc.nBaseId, this._curSelectHorc.nLevel);
-				if (byBaseIdAndLevel != null)
+				HorcruxesLevelUp curLevelUp = HorcruxesLevelUp.GetByBaseIdAndLevel(this._curSelectHorc.nBaseId, this._curSelectHorc.nLevel);
+				if (curLevelUp != null)
 				{
 					bool bIsMax = false;
-					HorcruxesLevelUp horcruxesLevelUp = byBaseIdAndLevel.GetNextProto();
+					HorcruxesLevelUp nextLevelUp = curLevelUp.GetNextProto();
 					// No next level row means max level. Next values then repeat the current ones.
-					if (horcruxesLevelUp == null)
+					if (nextLevelUp == null)
 					{
-						horcruxesLevelUp = byBaseIdAndLevel;
+						nextLevelUp = curLevelUp;
 						bIsMax = true;
 						this.gbShowNextLevel.SetActive(false);
 						this.gbShowMaxLevel.SetActive(true);
 						this.lblIsMaxLevel.text = StringBuilderManager.Format(DataManager.GetStringLangById(110013U), new object[]
 						{
-							byBaseIdAndLevel.nLevel
+							curLevelUp.nLevel
 						});
 						this.lblExp.text = DataManager.GetStringLangById(110014U);
 					}
@@ -330,20 +330,20 @@ public class sdmb_HorcruxesView : TableForm
 						this.gbShowMaxLevel.SetActive(false);
 						this.lblLevel.text = StringBuilderManager.Format(DataManager.GetStringLangById(110001U), new object[]
 						{
-							byBaseIdAndLevel.nLevel
+							curLevelUp.nLevel
 						});
 						this.lblNextLevel.text = StringBuilderManager.Format(DataManager.GetStringLangById(110001U), new object[]
 						{
-							horcruxesLevelUp.nLevel
+							nextLevelUp.nLevel
 						});
 						this.lblExp.text = StringBuilderManager.Format("{0}/{1}", new object[]
 						{
 							this._curSelectHorc.nExp,
-							byBaseIdAndLevel.nNeedExp
+							curLevelUp.nNeedExp
 						});
 					}
 					// Example: 30 exp of 120 needed gives 0.25.
-					float progress = bIsMax ? 1f : ((float)this._curSelectHorc.nExp / (float)byBaseIdAndLevel.nNeedExp);
+					float progress = bIsMax ? 1f : ((float)this._curSelectHorc.nExp / (float)curLevelUp.nNeedExp);
 					bool playProgress = !bResetConsume && this.CheckSfx(sdmb_HorcruxesView.E_SFX_TYPE.PROGRESS_SFX);
 					if (playProgress)
 					{
@@ -369,19 +369,19 @@ public class sdmb_HorcruxesView : TableForm
 					List<UIItemData> attrList = this.gridAttrLevelUp.InitDataProvider;
 					// First row is combat value. The following rows are attributes where either
 					// the current or the next level has a value above 0.
-					sngx_AttrPairItemData item = new sngx_AttrPairItemData(600103U, byBaseIdAndLevel.nCombatValue, true);
-					item.nNextValue = horcruxesLevelUp.nCombatValue;
-					item.bIsMax = bIsMax;
-					attrList.Add(item);
+					sngx_AttrPairItemData combatItem = new sngx_AttrPairItemData(600103U, curLevelUp.nCombatValue, true);
+					combatItem.nNextValue = nextLevelUp.nCombatValue;
+					combatItem.bIsMax = bIsMax;
+					attrList.Add(combatItem);
 					for (int j = 0; j < (int)HorcruxesDef.HorcruxesMaxAttrCount; j++)
 					{
-						bool hasAttr = byBaseIdAndLevel.arrAttribute[j].value > 0U || horcruxesLevelUp.arrAttribute[j].value > 0U;
+						bool hasAttr = curLevelUp.arrAttribute[j].value > 0U || nextLevelUp.arrAttribute[j].value > 0U;
 						if (hasAttr)
 						{
-							sngx_AttrPairItemData item2 = new sngx_AttrPairItemData(byBaseIdAndLevel.arrAttribute[j]);
-							item2.nNextValue = horcruxesLevelUp.arrAttribute[j].value;
-							item2.bIsMax = bIsMax;
-							attrList.Add(item2);
+							sngx_AttrPairItemData attrItem = new sngx_AttrPairItemData(curLevelUp.arrAttribute[j]);
+							attrItem.nNextValue = nextLevelUp.arrAttribute[j].value;
+							attrItem.bIsMax = bIsMax;
+							attrList.Add(attrItem);
 						}
 					}
 					this.gridAttrLevelUp.DataProvider = attrList;
@@ -608,10 +608,10 @@ public class sdmb_HorcruxesView : TableForm
 		{
 			if (this.CheckConsume())
 			{
-				HorcruxesLevelUp byBaseIdAndLevel = HorcruxesLevelUp.GetByBaseIdAndLevel(this._curSelectHorc.nBaseId, this._curSelectHorc.nLevel);
+				HorcruxesLevelUp curLevelUp = HorcruxesLevelUp.GetByBaseIdAndLevel(this._curSelectHorc.nBaseId, this._curSelectHorc.nLevel);
 				// Items needed to reach the next level. Example: need 100, have 30, item worth 25
 				// exp gives ceil(70/25) = 3.
-				int needCount = Mathf.CeilToInt((float)(byBaseIdAndLevel.nNeedExp - this._curSelectHorc.nExp) / (float)this.ConsumeItemExps[this._curSelectConsume.nQuality]);
+				int needCount = Mathf.CeilToInt((float)(curLevelUp.nNeedExp - this._curSelectHorc.nExp) / (float)this.ConsumeItemExps[this._curSelectConsume.nQuality]);
 				needCount = ((needCount > 0) ? needCount : 1);
 				// Too few items asks whether to spend all of them anyway. Otherwise only the
 				// needed count is sent.
