@@ -272,8 +272,8 @@ public class sdmb_EquipView : TableForm
             notHaveWing.SetActive(true);
             // With no wing equipped, the red point appears when any bag wing usable by this class
             // exists.
-            List<UIItemData> wt = GetNotEquipWing();
-            if (wt != null && wt.Count > 0)
+            List<UIItemData> wings = GetNotEquipWing();
+            if (wings != null && wings.Count > 0)
             {
                 redPoint.SetActive(true);
             }
@@ -663,7 +663,7 @@ public class sdmb_EquipView : TableForm
     //从背包中获取能用装备中的翅膀
     public List<UIItemData> GetNotEquipWing()
     {
-        List<UIItemData> attrList = new List<UIItemData>();
+        List<UIItemData> wings = new List<UIItemData>();
         ItemStorage bag = Hero.MyHero.GetItemStorage();
         for (uint i = (uint)ePackageFlags.MAIN_PACK_FLAG_BEGIN; i < (uint)ePackageFlags.MAIN_PACK_FLAG_END; i++)
         {
@@ -696,11 +696,11 @@ public class sdmb_EquipView : TableForm
                 wds.wing_base = wf;
             }
             wds.quality = item.GetQuality();
-            attrList.Add(wds);
+            wings.Add(wds);
         }
         // The list is sorted by wing level, highest first.
-        attrList.Sort(SortWing);
-        return attrList;
+        wings.Sort(SortWing);
+        return wings;
     }
 
     /// <summary>

@@ -447,13 +447,13 @@ public class sdmb_FashionView : TableForm
         {
             if (FashionListHave(enumerator.Current.Value.itemid))
                 continue;
-            FashionStruct fashionData = new FashionStruct();
-            fashionData.m_nFashionId = enumerator.Current.Value.itemid;
-            fashionData.m_IconID = enumerator.Current.Value.iconid;
-            fashionData.m_nEquipId = 0;
-            fashionData.isUse = false;
-            fashionData.bHave = false;
-            m_FashionData.Add(fashionData);
+            FashionStruct placeholder = new FashionStruct();
+            placeholder.m_nFashionId = enumerator.Current.Value.itemid;
+            placeholder.m_IconID = enumerator.Current.Value.iconid;
+            placeholder.m_nEquipId = 0;
+            placeholder.isUse = false;
+            placeholder.bHave = false;
+            m_FashionData.Add(placeholder);
         }
 
         m_FashionGrid.DataProvider = m_FashionData;
@@ -509,12 +509,12 @@ public class sdmb_FashionView : TableForm
             {
                 int index = int.Parse(itemData[0]);
                 int itemId = int.Parse(itemData[1]);
-                int num = int.Parse(itemData[2]);
-                if (itemId > 0 && num > 0)
+                int count = int.Parse(itemData[2]);
+                if (itemId > 0 && count > 0)
                 {
                     MountCostItem costItem = new MountCostItem();
                     costItem.m_ItemId = (uint)itemId;
-                    costItem.m_Number = (uint)num;
+                    costItem.m_Number = (uint)count;
                     needItemData.Add(index, costItem);
                 }
             }
@@ -556,10 +556,10 @@ public class sdmb_FashionView : TableForm
             ItemStorage itemSys = Hero.MyHero.GetItemStorage();
             if (itemSys != null)
             {
-                int colorIndex = (cur_choose_indexColor + 1);
-                if (needItemData1.ContainsKey(colorIndex))
+                int colorId = (cur_choose_indexColor + 1);
+                if (needItemData1.ContainsKey(colorId))
                 {
-                    MountCostItem costItem = needItemData1[colorIndex] as MountCostItem;
+                    MountCostItem costItem = needItemData1[colorId] as MountCostItem;
                     ItemPrototype item = DataManager.GetItemPrototype(costItem.m_ItemId);
                     if (item == null)
                     {
@@ -569,15 +569,15 @@ public class sdmb_FashionView : TableForm
                     {
                         DataManager.GetIconPath(item.iconId, this.itemIcon1, true);
 
-                        uint num = costItem.m_Number;
+                        uint need = costItem.m_Number;
                         uint own = itemSys.GetItemCount(costItem.m_ItemId);
 
                         // The owned count turns red when it is below the amount needed, using NGUI
                         // color tags closed by [-].
-                        string color = (own < num ? "[E54E4E]" : "[FFFFFF]");
+                        string color = (own < need ? "[E54E4E]" : "[FFFFFF]");
 
                         this.itemDesc1.text = StringBuilderManager.FormatStr(DataManager.GetItemName(costItem.m_ItemId), " ",
-                            color, own.ToString(), "[-]/", num.ToString());
+                            color, own.ToString(), "[-]/", need.ToString());
 
                         needItemId1 = costItem.m_ItemId;
                     }
@@ -588,9 +588,9 @@ public class sdmb_FashionView : TableForm
                     needItem1.gameObject.SetActive(false);
                 }
 
-                if (needItemData2.ContainsKey(colorIndex))
+                if (needItemData2.ContainsKey(colorId))
                 {
-                    MountCostItem costItem = needItemData2[colorIndex] as MountCostItem;
+                    MountCostItem costItem = needItemData2[colorId] as MountCostItem;
                     ItemPrototype item = DataManager.GetItemPrototype(costItem.m_ItemId);
                     if (item == null)
                     {
@@ -599,13 +599,13 @@ public class sdmb_FashionView : TableForm
                     else
                     {
                         DataManager.GetIconPath(item.iconId, this.itemIcon2, true);
-                        uint num = costItem.m_Number;
+                        uint need = costItem.m_Number;
                         uint own = itemSys.GetItemCount(costItem.m_ItemId);
 
-                        string color = (own < num ? "[E54E4E]" : "[FFFFFF]");
+                        string color = (own < need ? "[E54E4E]" : "[FFFFFF]");
 
                         this.itemDesc2.text = StringBuilderManager.FormatStr(DataManager.GetItemName(costItem.m_ItemId), " ",
-                            color, own.ToString(), "[-]/", num.ToString());
+                            color, own.ToString(), "[-]/", need.ToString());
 
                         needItemId2 = costItem.m_ItemId;
                     }

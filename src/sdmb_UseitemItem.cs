@@ -30,17 +30,17 @@ public class sdmb_UseitemItem : UIItemSlot
 	public GameObject useObj;
 	public GameObject redDot;
 	
-	private Wing_useitemSlot aps = null;
+	private Wing_useitemSlot useItemData = null;
 
 	protected override void OnReset()
 	{
 		base.OnReset();
-        aps = GetItemData<Wing_useitemSlot>();
-		if (aps != null)
+        useItemData = GetItemData<Wing_useitemSlot>();
+		if (useItemData != null)
 		{
-            if(aps.wing_useitem != null)
+            if(useItemData.wing_useitem != null)
             {
-                if(aps.currentUseNum >= aps.wing_useitem.maxcount)
+                if(useItemData.currentUseNum >= useItemData.wing_useitem.maxcount)
                 {
                     useObj.SetActive(false);
                 }
@@ -49,29 +49,29 @@ public class sdmb_UseitemItem : UIItemSlot
                     useObj.SetActive(true);
                 }
                 // maxcount must be above zero; a zero cap gives a NaN or infinite slider fill.
-                num.value = (float)aps.currentUseNum / (float)aps.wing_useitem.maxcount;
-                numLbl.text = StringBuilderManager.FormatStr(aps.currentUseNum.ToString(), "/", aps.wing_useitem.maxcount.ToString());
+                num.value = (float)useItemData.currentUseNum / (float)useItemData.wing_useitem.maxcount;
+                numLbl.text = StringBuilderManager.FormatStr(useItemData.currentUseNum.ToString(), "/", useItemData.wing_useitem.maxcount.ToString());
 
                 List<UIItemData> ud = attrGrid.InitDataProvider;
 
                 // With no uses yet, the bonus of a single use is shown as a preview instead of
                 // zero.
-                uint actualUseVal = aps.currentUseNum == 0 ? 1u : aps.currentUseNum;
-                for (int i = 0; i < aps.wing_useitem.attributetypes.Length; i++)
+                uint actualUseVal = useItemData.currentUseNum == 0 ? 1u : useItemData.currentUseNum;
+                for (int i = 0; i < useItemData.wing_useitem.attributetypes.Length; i++)
                 {
-                    if (aps.wing_useitem.attributevalues[i] != 0)
+                    if (useItemData.wing_useitem.attributevalues[i] != 0)
                     {
-                        AttrPairSlot aps1 = new AttrPairSlot();
-                        aps1.id = aps.wing_useitem.attributetypes[i];
+                        AttrPairSlot aps = new AttrPairSlot();
+                        aps.id = useItemData.wing_useitem.attributetypes[i];
                         // Example: 3 uses at 20 per use shows 60.
-                        aps1.value = aps.wing_useitem.attributevalues[i] * actualUseVal;
-                        ud.Add(aps1);
+                        aps.value = useItemData.wing_useitem.attributevalues[i] * actualUseVal;
+                        ud.Add(aps);
                     }
                 }
                 attrGrid.DataProvider = ud;
 
                 //添加物品刷新
-                uint id = aps.wing_useitem.itemid;
+                uint id = useItemData.wing_useitem.itemid;
                 ItemPrototype itemBase = null;
                 if (!ItemPrototype.mTemplateList.TryGetValue(id, out itemBase))
                 {
@@ -85,7 +85,7 @@ public class sdmb_UseitemItem : UIItemSlot
 
                 ItemStorage bag = Hero.MyHero.GetItemStorage();
                 uint cur = bag.GetItemCount(id);
-                uint need = aps.wing_useitem.itemnumber;
+                uint need = useItemData.wing_useitem.itemnumber;
                 _needItem1.gameObject.SetActive(true);
                 bool isNeed = cur < need;
                 string colorHead = string.Empty;
@@ -95,14 +95,14 @@ public class sdmb_UseitemItem : UIItemSlot
 
                 // Below the cap, a shortage shows the add-item button; enough items shows the red
                 // dot. At the cap both are hidden.
-                if (isNeed && aps.currentUseNum < aps.wing_useitem.maxcount)
+                if (isNeed && useItemData.currentUseNum < useItemData.wing_useitem.maxcount)
                 {
                     addItem1.SetActive(true);
                     redDot.SetActive(false);
                 }
                 else
                 {
-                    redDot.SetActive(aps.currentUseNum < aps.wing_useitem.maxcount);
+                    redDot.SetActive(useItemData.currentUseNum < useItemData.wing_useitem.maxcount);
                     addItem1.SetActive(false);
                 }
             }
@@ -113,12 +113,12 @@ public class sdmb_UseitemItem : UIItemSlot
 	{
 		base.OnClickItem();
 
-        // aps is null until OnReset finds data, so clicking an empty slot throws.
-        Hero.MyHero.GameServerSession.m_WingHandler.SendWingUseItem(aps.wing_useitem.itemid);
+        // useItemData is null until OnReset finds data, so clicking an empty slot throws.
+        Hero.MyHero.GameServerSession.m_WingHandler.SendWingUseItem(useItemData.wing_useitem.itemid);
     }
 
     public void OnClickItem1()
     {
-        sdmb_JumpSourceTools.GotoJumpSource(sdmb_JumpSourceTools.SOURCE_ITEM, aps.wing_useitem.itemid);
+        sdmb_JumpSourceTools.GotoJumpSource(sdmb_JumpSourceTools.SOURCE_ITEM, useItemData.wing_useitem.itemid);
     }
 }
