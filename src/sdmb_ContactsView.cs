@@ -430,13 +430,13 @@ public class sdmb_ContactsView : TableForm
             // transform is copied.
             if (m_newIndex >= m_content.childCount)
             {
-                Transform oldNewPoint = m_content.transform.GetChild(0);
-                obj = GameObject.Instantiate(oldNewPoint.gameObject);
+                Transform firstRow = m_content.transform.GetChild(0);
+                obj = GameObject.Instantiate(firstRow.gameObject);
                 obj.SetActive(true);
                 obj.transform.SetParent(m_content);
-                obj.transform.localPosition = oldNewPoint.localPosition;
-                obj.transform.localScale = oldNewPoint.localScale;
-                obj.transform.localRotation = oldNewPoint.localRotation;
+                obj.transform.localPosition = firstRow.localPosition;
+                obj.transform.localScale = firstRow.localScale;
+                obj.transform.localRotation = firstRow.localRotation;
             }
             else
             {
@@ -453,10 +453,10 @@ public class sdmb_ContactsView : TableForm
                 // After more than 30 rows have been filled, the oldest child is removed. It is
                 // detached first so childCount drops at once, because Destroy only takes effect at
                 // the end of the frame.
-                GameObject temp = m_content.transform.GetChild(0).gameObject;
-                temp.GetComponent<sdmb_ContactChatSlot>().DecreaseHeight();
-                temp.transform.parent = null;
-                GameObject.Destroy(temp);
+                GameObject oldest = m_content.transform.GetChild(0).gameObject;
+                oldest.GetComponent<sdmb_ContactChatSlot>().DecreaseHeight();
+                oldest.transform.parent = null;
+                GameObject.Destroy(oldest);
             }
         }
     }

@@ -33,8 +33,8 @@ public class sdmb_MailAttachSlot : UIItemSlot
 
             if (m_Item.isMoney) //货币类型
             {
-                uint moneyType = DataManager.GetCurrencyTypeItemId((CurrencyType)m_Item.money_type);
-                ip = ItemPrototype.GetEntry(moneyType);
+                uint moneyItemId = DataManager.GetCurrencyTypeItemId((CurrencyType)m_Item.money_type);
+                ip = ItemPrototype.GetEntry(moneyItemId);
                 overLap = m_Item.money;
                 if (ip != null)
                 {
@@ -110,9 +110,9 @@ public class sdmb_MailAttachSlot : UIItemSlot
         {
             if (m_Item.isMoney)
             {
-                uint moneyType = DataManager.GetCurrencyTypeItemId((CurrencyType)m_Item.money_type);
+                uint moneyItemId = DataManager.GetCurrencyTypeItemId((CurrencyType)m_Item.money_type);
                 UIMainLayer.Instance.PushForm("sg_ItemIntroduceForm",
-                                            new FormParamter(moneyType,
+                                            new FormParamter(moneyItemId,
                                                              sdmb_ItemIntroduceForm.ArgType.E_ITEM_ID,
                                                              sdmb_ItemIntroduceForm.ButtonType.NoSource));
             }

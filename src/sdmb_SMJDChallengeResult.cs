@@ -97,12 +97,12 @@ public class sdmb_SMJDChallengeResult : TableForm
             {
                 // Currencies with no item id, or whose item has no template, are silently dropped
                 // from the list.
-                uint temp = DataManager.GetCurrencyTypeItemId((CurrencyType)pair.Key);
-                if (temp != 0 && ItemPrototype.mTemplateList.ContainsKey(temp))
+                uint itemId = DataManager.GetCurrencyTypeItemId((CurrencyType)pair.Key);
+                if (itemId != 0 && ItemPrototype.mTemplateList.ContainsKey(itemId))
                 {
                     RewardItem item = new RewardItem();
                     item.mCount = pair.Value;
-                    item.mItemId = temp;
+                    item.mItemId = itemId;
                     item.mCanShowIntro = true;
                     list.Add(item);
                 }

@@ -41,12 +41,12 @@ public class sdmb_SMJDGetRewardView : TableForm
         // if they are empty.
         foreach (var pair in mCurrencyMap)
         {
-            uint temp = DataManager.GetCurrencyTypeItemId((CurrencyType)pair.Key);
-            if (temp != 0 && ItemPrototype.mTemplateList.ContainsKey(temp))
+            uint itemId = DataManager.GetCurrencyTypeItemId((CurrencyType)pair.Key);
+            if (itemId != 0 && ItemPrototype.mTemplateList.ContainsKey(itemId))
             {
                 RewardItem item = new RewardItem();
                 item.mCount = pair.Value;
-                item.mItemId = temp;
+                item.mItemId = itemId;
                 item.mCanShowIntro = false;
                 list.Add(item);
             }
