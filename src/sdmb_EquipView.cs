@@ -272,8 +272,8 @@ public class sdmb_EquipView : TableForm
             notHaveWing.SetActive(true);
             // With no wing equipped, the red point appears when any bag wing usable by this class
             // exists.
-            List<UIItemData> wt = GetNotEquipWing();
-            if (wt != null && wt.Count > 0)
+            List<UIItemData> wings = GetNotEquipWing();
+            if (wings != null && wings.Count > 0)
             {
                 redPoint.SetActive(true);
             }
@@ -456,8 +456,7 @@ public class sdmb_EquipView : TableForm
 
         ItemStorage bag = Hero.MyHero.GetItemStorage();
         uint curLevel = 0;
-        // 22 is used as the wing slot id here, where GetEquipWing uses EquipParts.EQUIP_WING_SLOT.
-        Item equip = bag.GetEquipBySlotID(22);
+        Item equip = bag.GetEquipBySlotID((uint)EquipParts.EQUIP_WING_SLOT);
 
         if (equip != null)
         {          
@@ -506,8 +505,7 @@ public class sdmb_EquipView : TableForm
     //跳转
     public void OnShowItem1()
     {
-        uint vipd = 0;
-        sdmb_JumpSourceTools.GotoJumpSource(1, vipd);
+        sdmb_JumpSourceTools.GotoJumpSource(sdmb_JumpSourceTools.SOURCE_ITEM, 0);
     }
 
     //加载预览
@@ -626,7 +624,7 @@ public class sdmb_EquipView : TableForm
         {
             if (wds.item != null)
             {
-                sdmb_ItemIntroduceForm _Form = UIMainLayer.Instance.PushForm("sg_ItemIntroduceForm", new FormParamter(wds.item, sdmb_ItemIntroduceForm.ArgType.E_WING_ID)) as sdmb_ItemIntroduceForm;
+                UIMainLayer.Instance.PushForm("sg_ItemIntroduceForm", new FormParamter(wds.item, sdmb_ItemIntroduceForm.ArgType.E_WING_ID));
             }
         }
     }
@@ -642,7 +640,7 @@ public class sdmb_EquipView : TableForm
                 return;
             }
         }
-        sdmb_JumpSourceTools.GotoJumpSource(1, wf.refineitemid);
+        sdmb_JumpSourceTools.GotoJumpSource(sdmb_JumpSourceTools.SOURCE_ITEM, wf.refineitemid);
     }
 
     //选择翅膀
@@ -655,7 +653,7 @@ public class sdmb_EquipView : TableForm
     public void callFun(UIItemData obj)
     {
         // A callback with any other item data type is ignored.
-        WingDataServer wds = (object)obj as WingDataServer;
+        WingDataServer wds = obj as WingDataServer;
         if(wds != null)
         {
             Hero.MyHero.GameServerSession.m_WingHandler.SendWingEquip(wds.slotId);
@@ -665,7 +663,7 @@ public class sdmb_EquipView : TableForm
     //从背包中获取能用装备中的翅膀
     public List<UIItemData> GetNotEquipWing()
     {
-        List<UIItemData> attrList = new List<UIItemData>();
+        List<UIItemData> wings = new List<UIItemData>();
         ItemStorage bag = Hero.MyHero.GetItemStorage();
         for (uint i = (uint)ePackageFlags.MAIN_PACK_FLAG_BEGIN; i < (uint)ePackageFlags.MAIN_PACK_FLAG_END; i++)
         {
@@ -698,11 +696,11 @@ public class sdmb_EquipView : TableForm
                 wds.wing_base = wf;
             }
             wds.quality = item.GetQuality();
-            attrList.Add(wds);
+            wings.Add(wds);
         }
         // The list is sorted by wing level, highest first.
-        attrList.Sort(SortWing);
-        return attrList;
+        wings.Sort(SortWing);
+        return wings;
     }
 
     /// <summary>
@@ -710,13 +708,13 @@ public class sdmb_EquipView : TableForm
     /// </summary>
     int SortWing(UIItemData x, UIItemData y)
     {
-        if (((WingDataServer)(object)x).wing_base == null)
-            return ((WingDataServer)(object)y).wing_base == null ? 0 : 1;
-        else if (((WingDataServer)(object)y).wing_base == null)
+        if (((WingDataServer)x).wing_base == null)
+            return ((WingDataServer)y).wing_base == null ? 0 : 1;
+        else if (((WingDataServer)y).wing_base == null)
             return -1;
-        else if (((WingDataServer)(object)x).wing_base.winglevel < ((WingDataServer)(object)y).wing_base.winglevel)
+        else if (((WingDataServer)x).wing_base.winglevel < ((WingDataServer)y).wing_base.winglevel)
             return 1;
-        else if (((WingDataServer)(object)x).wing_base.winglevel > ((WingDataServer)(object)y).wing_base.winglevel)
+        else if (((WingDataServer)x).wing_base.winglevel > ((WingDataServer)y).wing_base.winglevel)
             return -1;
         else
             return 0;

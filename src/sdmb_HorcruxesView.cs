@@ -16,7 +16,7 @@ public class sdmb_HorcruxesView : TableForm
 	public static bool CheckRedDot()
 	{
 		bool result;
-		if (Hero.MyHero.ClickCheckIsLocked(2046U, false))
+		if (Hero.MyHero.ClickCheckIsLocked((uint)FUNC_FORM_ARG.CHARACTER_SHOW_HORCRUXES, false))
 		{
 			result = false;
 		}
@@ -24,8 +24,7 @@ public class sdmb_HorcruxesView : TableForm
 		{
 			foreach (KeyValuePair<uint, HorcruxesBase> keyValuePair in HorcruxesBase.mTemplateList)
 			{
-				bool hasRedDot = sdmb_HorcruxesView.CheckRedDotById(keyValuePair.Key);
-				if (hasRedDot)
+				if (sdmb_HorcruxesView.CheckRedDotById(keyValuePair.Key))
 				{
 					return true;
 				}
@@ -109,7 +108,7 @@ public class sdmb_HorcruxesView : TableForm
 					this.bWaiting = true;
 				}
 				// Hide the thumb when the bar is empty.
-				this.sldExp.thumb.gameObject.SetActive((double)this.sldExp.value > 1E-07);
+				this.sldExp.thumb.gameObject.SetActive(this.sldExp.value > 1E-07);
 			}
 		}
 	}
@@ -146,8 +145,7 @@ public class sdmb_HorcruxesView : TableForm
 		foreach (uint baseId in HorcruxesBase.mTemplateList.Keys)
 		{
 			sdmb_HorcruxesItemData itemData = null;
-			bool exists = dictionary.ContainsKey(baseId);
-			if (exists)
+			if (dictionary.ContainsKey(baseId))
 			{
 				itemData = dictionary[baseId];
 			}
@@ -159,7 +157,7 @@ public class sdmb_HorcruxesView : TableForm
 				itemData.nExp = 0U;
 			}
 			// Relics still at level 0 are left out unless their function entry says to show them.
-			bool hidden = itemData.nLevel == 0U && !Hero.MyHero.CheckFuncShow(2046U, itemData.nBaseId);
+			bool hidden = itemData.nLevel == 0U && !Hero.MyHero.CheckFuncShow((uint)FUNC_FORM_ARG.CHARACTER_SHOW_HORCRUXES, itemData.nBaseId);
 			if (!hidden)
 			{
 				itemData.bRed = sdmb_HorcruxesView.CheckRedDotById(itemData.nBaseId);
@@ -168,8 +166,7 @@ public class sdmb_HorcruxesView : TableForm
 		}
 		this.gridHorcruxesList.DataProvider = list;
 		// With more than five entries, scroll so the selection sits about two rows from the top.
-		bool needScroll = list.Count > 5;
-		if (needScroll)
+		if (list.Count > 5)
 		{
 			this.gridHorcruxesList.AutoScrollWithContraint(this.gridHorcruxesList.SelectIndex - 2, 0);
 		}
@@ -225,8 +222,7 @@ public class sdmb_HorcruxesView : TableForm
 	{
 		// Fly the skill-unlock effect from above the grid to the unlocked slot, then play its two
 		// stages.
-		bool hasSfx = this.gbSfxList[1] != null;
-		if (hasSfx)
+		if (this.gbSfxList[1] != null)
 		{
 			this.gbSfxList[1].transform.localPosition = new Vector3(0f, 220f, 0f);
 			List<UIItemSlot> slots = this.gridSkillList.getComponentsInChildren(false);
@@ -260,8 +256,7 @@ public class sdmb_HorcruxesView : TableForm
 		if (this._curSelectHorc != null)
 		{
 			HorcruxesBase horcruxesBase;
-			bool found = HorcruxesBase.mTemplateList.TryGetValue(this._curSelectHorc.nBaseId, out horcruxesBase);
-			if (found)
+			if (HorcruxesBase.mTemplateList.TryGetValue(this._curSelectHorc.nBaseId, out horcruxesBase))
 			{
 				this.nMaxLevel = horcruxesBase.nMaxlevel;
 				DataManager.GetIconPath(horcruxesBase.nIconId, this.sprIcon, true);
@@ -299,10 +294,10 @@ public class sdmb_HorcruxesView : TableForm
 				}
 				this.gbSkillPanel.SetActive(list.Count > 0);
 				// Raise the model when the skill panel is shown beneath it.
-				this.mUIModel.transform.localPosition = new Vector3(0f, (float)((list.Count > 0) ? 72 : 22), 0f);
+				this.mUIModel.transform.localPosition = new Vector3(0f, (list.Count > 0) ? 72 : 22, 0f);
 				this.gridSkillList.DataProvider = list;
 				// unlockIdx is used to pick a grid slot, so it must be below the skill count.
-				bool playSkillUnlock = !bResetConsume && unlockIdx != 4294967295U && (long)((ulong)unlockIdx) < (long)list.Count && this.CheckSfx(sdmb_HorcruxesView.E_SFX_TYPE.LEVEL_UP);
+				bool playSkillUnlock = !bResetConsume && unlockIdx != uint.MaxValue && unlockIdx < list.Count && this.CheckSfx(sdmb_HorcruxesView.E_SFX_TYPE.LEVEL_UP);
 				if (playSkillUnlock)
 				{
 					base.StartCoroutine(this.SkillUnlockAnim(list, unlockIdx));
@@ -311,23 +306,21 @@ public class sdmb_HorcruxesView : TableForm
 				{
 					this.gridSkillList.DataProvider = list;
 				}
-				HorcruxesLevelUp byBaseIdAndLevel = HorcruxesLevelUp.GetByBaseIdAndLevel(this._curSelectHorc.nBaseId, this._curSelectHorc.nLevel);
-				bool hasLevelInfo = byBaseIdAndLevel != null;
-				if (hasLevelInfo)
+				HorcruxesLevelUp curLevelUp = HorcruxesLevelUp.GetByBaseIdAndLevel(this._curSelectHorc.nBaseId, this._curSelectHorc.nLevel);
+				if (curLevelUp != null)
 				{
 					bool bIsMax = false;
-					HorcruxesLevelUp horcruxesLevelUp = byBaseIdAndLevel.GetNextProto();
+					HorcruxesLevelUp nextLevelUp = curLevelUp.GetNextProto();
 					// No next level row means max level. Next values then repeat the current ones.
-					bool isLastLevel = horcruxesLevelUp == null;
-					if (isLastLevel)
+					if (nextLevelUp == null)
 					{
-						horcruxesLevelUp = byBaseIdAndLevel;
+						nextLevelUp = curLevelUp;
 						bIsMax = true;
 						this.gbShowNextLevel.SetActive(false);
 						this.gbShowMaxLevel.SetActive(true);
 						this.lblIsMaxLevel.text = StringBuilderManager.Format(DataManager.GetStringLangById(110013U), new object[]
 						{
-							byBaseIdAndLevel.nLevel
+							curLevelUp.nLevel
 						});
 						this.lblExp.text = DataManager.GetStringLangById(110014U);
 					}
@@ -337,20 +330,20 @@ public class sdmb_HorcruxesView : TableForm
 						this.gbShowMaxLevel.SetActive(false);
 						this.lblLevel.text = StringBuilderManager.Format(DataManager.GetStringLangById(110001U), new object[]
 						{
-							byBaseIdAndLevel.nLevel
+							curLevelUp.nLevel
 						});
 						this.lblNextLevel.text = StringBuilderManager.Format(DataManager.GetStringLangById(110001U), new object[]
 						{
-							horcruxesLevelUp.nLevel
+							nextLevelUp.nLevel
 						});
 						this.lblExp.text = StringBuilderManager.Format("{0}/{1}", new object[]
 						{
 							this._curSelectHorc.nExp,
-							byBaseIdAndLevel.nNeedExp
+							curLevelUp.nNeedExp
 						});
 					}
 					// Example: 30 exp of 120 needed gives 0.25.
-					float progress = bIsMax ? 1f : ((float)this._curSelectHorc.nExp / (float)byBaseIdAndLevel.nNeedExp);
+					float progress = bIsMax ? 1f : ((float)this._curSelectHorc.nExp / (float)curLevelUp.nNeedExp);
 					bool playProgress = !bResetConsume && this.CheckSfx(sdmb_HorcruxesView.E_SFX_TYPE.PROGRESS_SFX);
 					if (playProgress)
 					{
@@ -366,7 +359,7 @@ public class sdmb_HorcruxesView : TableForm
 						// replay level-ups.
 						this.nProgressCurLevel = this._curSelectHorc.nLevel;
 						this.nProgressTargetPct = this.sldExp.value;
-						this.sldExp.thumb.gameObject.SetActive((double)this.sldExp.value > 1E-07);
+						this.sldExp.thumb.gameObject.SetActive(this.sldExp.value > 1E-07);
 					}
 					bool playLevelUp = !bResetConsume && this.CheckSfx(sdmb_HorcruxesView.E_SFX_TYPE.LEVEL_UP);
 					if (playLevelUp)
@@ -376,19 +369,19 @@ public class sdmb_HorcruxesView : TableForm
 					List<UIItemData> attrList = this.gridAttrLevelUp.InitDataProvider;
 					// First row is combat value. The following rows are attributes where either
 					// the current or the next level has a value above 0.
-					sngx_AttrPairItemData item = new sngx_AttrPairItemData(600103U, byBaseIdAndLevel.nCombatValue, true);
-					item.nNextValue = horcruxesLevelUp.nCombatValue;
-					item.bIsMax = bIsMax;
-					attrList.Add(item);
+					sngx_AttrPairItemData combatItem = new sngx_AttrPairItemData(600103U, curLevelUp.nCombatValue, true);
+					combatItem.nNextValue = nextLevelUp.nCombatValue;
+					combatItem.bIsMax = bIsMax;
+					attrList.Add(combatItem);
 					for (int j = 0; j < (int)HorcruxesDef.HorcruxesMaxAttrCount; j++)
 					{
-						bool hasAttr = byBaseIdAndLevel.arrAttribute[j].value > 0U || horcruxesLevelUp.arrAttribute[j].value > 0U;
+						bool hasAttr = curLevelUp.arrAttribute[j].value > 0U || nextLevelUp.arrAttribute[j].value > 0U;
 						if (hasAttr)
 						{
-							sngx_AttrPairItemData item2 = new sngx_AttrPairItemData(byBaseIdAndLevel.arrAttribute[j]);
-							item2.nNextValue = horcruxesLevelUp.arrAttribute[j].value;
-							item2.bIsMax = bIsMax;
-							attrList.Add(item2);
+							sngx_AttrPairItemData attrItem = new sngx_AttrPairItemData(curLevelUp.arrAttribute[j]);
+							attrItem.nNextValue = nextLevelUp.arrAttribute[j].value;
+							attrItem.bIsMax = bIsMax;
+							attrList.Add(attrItem);
 						}
 					}
 					this.gridAttrLevelUp.DataProvider = attrList;
@@ -413,8 +406,7 @@ public class sdmb_HorcruxesView : TableForm
 			this.bWaiting = false;
 			for (int k = 0; k < this.gbSfxList.Length; k++)
 			{
-				bool hasSfx = this.gbSfxList[k] != null;
-				if (hasSfx)
+				if (this.gbSfxList[k] != null)
 				{
 					this.gbSfxList[k].gameObject.SetActive(false);
 				}
@@ -427,13 +419,12 @@ public class sdmb_HorcruxesView : TableForm
 	private void RefreshConsumeData()
 	{
 		HorcruxesBase mHorc = null;
-		bool found = this._curSelectHorc != null && HorcruxesBase.mTemplateList.TryGetValue(this._curSelectHorc.nBaseId, out mHorc);
-		if (found)
+		if (this._curSelectHorc != null && HorcruxesBase.mTemplateList.TryGetValue(this._curSelectHorc.nBaseId, out mHorc))
 		{
 			List<UIItemData> list = this.gridConsumeList.InitDataProvider;
 			// Three consume tiers. The tier index is stored as nQuality and later indexes
 			// ConsumeItemExps.
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < (int)HorcruxesDef.HorcruxesMaxLevelUpItemCount; i++)
 			{
 				sdmb_HorcruxesConsumeItemData consumeData = new sdmb_HorcruxesConsumeItemData();
 				consumeData.nItemId = mHorc.nConsumeItemIds[i];
@@ -452,15 +443,13 @@ public class sdmb_HorcruxesView : TableForm
 	{
 		// Attribute effects play on each row slot. Other types index gbSfxList by enum value, so
 		// the enum order must match that array.
-		bool isAttribute = type == sdmb_HorcruxesView.E_SFX_TYPE.ATTRIBUTE_SFX;
-		if (isAttribute)
+		if (type == sdmb_HorcruxesView.E_SFX_TYPE.ATTRIBUTE_SFX)
 		{
 			List<UIItemSlot> list = this.gridAttrLevelUp.getComponentsInChildren(false);
 			for (int i = 0; i < list.Count; i++)
 			{
 				sngx_AttrPairItemSlot attrSlot = list[i] as sngx_AttrPairItemSlot;
-				bool hasSlot = attrSlot != null;
-				if (hasSlot)
+				if (attrSlot != null)
 				{
 					attrSlot.ShowSfx();
 				}
@@ -468,8 +457,7 @@ public class sdmb_HorcruxesView : TableForm
 		}
 		else
 		{
-			bool hasSfx = this.gbSfxList[(int)type] != null;
-			if (hasSfx)
+			if (this.gbSfxList[(int)type] != null)
 			{
 				// Deactivate then activate to restart an effect that is already showing.
 				this.gbSfxList[(int)type].SetActive(false);
@@ -480,9 +468,8 @@ public class sdmb_HorcruxesView : TableForm
 
 	private bool CheckHorcruxes()
 	{
-		bool noSelection = this._curSelectHorc == null;
 		bool result;
-		if (noSelection)
+		if (this._curSelectHorc == null)
 		{
 			PromptBoxMgr.Instance.PopPromtpBubblingBoxById(110006U, true);
 			result = false;
@@ -496,9 +483,8 @@ public class sdmb_HorcruxesView : TableForm
 
 	private bool CheckConsume()
 	{
-		bool noSelection = this._curSelectConsume == null;
 		bool result;
-		if (noSelection)
+		if (this._curSelectConsume == null)
 		{
 			PromptBoxMgr.Instance.PopPromtpBubblingBoxById(110007U, true);
 			result = false;
@@ -506,10 +492,9 @@ public class sdmb_HorcruxesView : TableForm
 		else
 		{
 			// No items owned: open the item's source instead of upgrading.
-			bool noneOwned = this._curSelectConsume.nHaveCount <= 0U;
-			if (noneOwned)
+			if (this._curSelectConsume.nHaveCount <= 0U)
 			{
-				sdmb_JumpSourceTools.GotoJumpSource(1U, this._curSelectConsume.nItemId, true, false, false);
+				sdmb_JumpSourceTools.GotoJumpSource(sdmb_JumpSourceTools.SOURCE_ITEM, this._curSelectConsume.nItemId, true, false, false);
 				result = false;
 			}
 			else
@@ -523,8 +508,7 @@ public class sdmb_HorcruxesView : TableForm
 	public void OnSelectHorcruxes(UIItemSlot slot)
 	{
 		bool bResetConsume = true;
-		bool noSlot = slot == null;
-		if (noSlot)
+		if (slot == null)
 		{
 			this._curSelectHorc = null;
 		}
@@ -592,14 +576,11 @@ public class sdmb_HorcruxesView : TableForm
 
 	public void OnClickLevelUp()
 	{
-		bool horcInvalid = !this.CheckHorcruxes();
-		if (!horcInvalid)
+		if (this.CheckHorcruxes())
 		{
-			bool consumeInvalid = !this.CheckConsume();
-			if (!consumeInvalid)
+			if (this.CheckConsume())
 			{
-				bool noConsumeIndex = this.gridConsumeList.SelectIndex < 0;
-				if (!noConsumeIndex)
+				if (this.gridConsumeList.SelectIndex >= 0)
 				{
 					Hero.MyHero.GameServerSession.m_ModuleHandler.SendHorcruxesUpgrade(this._curSelectHorc.nBaseId, (uint)this.gridConsumeList.SelectIndex, this._curSelectConsume.nNeedCount);
 				}
@@ -612,11 +593,9 @@ public class sdmb_HorcruxesView : TableForm
 	/// </summary>
 	private void LevelUpOneKey(MessageBox messgaeBox)
 	{
-		bool horcInvalid = !this.CheckHorcruxes();
-		if (!horcInvalid)
+		if (this.CheckHorcruxes())
 		{
-			bool consumeInvalid = !this.CheckConsume();
-			if (!consumeInvalid)
+			if (this.CheckConsume())
 			{
 				Hero.MyHero.GameServerSession.m_ModuleHandler.SendHorcruxesUpgrade(this._curSelectHorc.nBaseId, (uint)this.gridConsumeList.SelectIndex, this._curSelectConsume.nHaveCount);
 			}
@@ -625,20 +604,18 @@ public class sdmb_HorcruxesView : TableForm
 
 	public void OnClickLevelUpOnekey()
 	{
-		bool horcInvalid = !this.CheckHorcruxes();
-		if (!horcInvalid)
+		if (this.CheckHorcruxes())
 		{
-			bool consumeInvalid = !this.CheckConsume();
-			if (!consumeInvalid)
+			if (this.CheckConsume())
 			{
-				HorcruxesLevelUp byBaseIdAndLevel = HorcruxesLevelUp.GetByBaseIdAndLevel(this._curSelectHorc.nBaseId, this._curSelectHorc.nLevel);
+				HorcruxesLevelUp curLevelUp = HorcruxesLevelUp.GetByBaseIdAndLevel(this._curSelectHorc.nBaseId, this._curSelectHorc.nLevel);
 				// Items needed to reach the next level. Example: need 100, have 30, item worth 25
 				// exp gives ceil(70/25) = 3.
-				int needCount = Mathf.CeilToInt((float)(byBaseIdAndLevel.nNeedExp - this._curSelectHorc.nExp) / (float)this.ConsumeItemExps[(int)this._curSelectConsume.nQuality]);
+				int needCount = Mathf.CeilToInt((float)(curLevelUp.nNeedExp - this._curSelectHorc.nExp) / (float)this.ConsumeItemExps[this._curSelectConsume.nQuality]);
 				needCount = ((needCount > 0) ? needCount : 1);
 				// Too few items asks whether to spend all of them anyway. Otherwise only the
 				// needed count is sent.
-				bool notEnough = (ulong)this._curSelectConsume.nHaveCount < (ulong)((long)needCount);
+				bool notEnough = this._curSelectConsume.nHaveCount < needCount;
 				if (notEnough)
 				{
 					MessageManager.Instance.PopMsgBox(DataManager.GetStringLangById(110008U), DataManager.GetCommandName(CommandName.eOK), new Response(this.LevelUpOneKey), DataManager.GetCommandName(CommandName.eCancel), null, null, null, true);
