@@ -73,17 +73,17 @@ public class sg_CharDetailMountView : TableForm
 		MountLevelUp entry = MountLevelUp.GetEntry(mount.m_nMountLevelUpId);
 		if (entry != null)
 		{
-			ItemMount value;
+			ItemMount mountItem;
 			if (
-				ItemMount.mTemplateList.TryGetValue(entry.nUnlockMount, out value)
+				ItemMount.mTemplateList.TryGetValue(entry.nUnlockMount, out mountItem)
 			)
 			{
 				lblMountName.text = StringBuilderManager.Format(
 					"{0}  {1}",
-					DataManager.GetStringLangById(value.nameid),
+					DataManager.GetStringLangById(mountItem.nameid),
 					DataManager.GetLocationStringOrder(entry.nOrder)
 				);
-				mUIModel.ResetModel(value.moudleid);
+				mUIModel.ResetModel(mountItem.moudleid);
 				mUIModel.SetModelScaleAndRotation(
 					Vector3.one,
 					Quaternion.Euler(0f, 55f, 0f)
@@ -113,35 +113,35 @@ public class sg_CharDetailMountView : TableForm
 				activeDic[destAttr.id] += destAttr.value;
 			}
 		}
-		foreach (KeyValuePair<uint, uint> p in mount.m_dicAyakashiLevel)
+		foreach (KeyValuePair<uint, uint> ayakashi in mount.m_dicAyakashiLevel)
 		{
-			MountAyakashiLevelUp entry2 = MountAyakashiLevelUp.GetEntry(p.Value);
-			if (entry2 != null)
+			MountAyakashiLevelUp ayakashiEntry = MountAyakashiLevelUp.GetEntry(ayakashi.Value);
+			if (ayakashiEntry != null)
 			{
-				foreach (AttrPair destAttr2 in entry2.arrActivedAttr)
+				foreach (AttrPair ayakashiAttr in ayakashiEntry.arrActivedAttr)
 				{
-					if (!activeDic.ContainsKey(destAttr2.id))
+					if (!activeDic.ContainsKey(ayakashiAttr.id))
 					{
-						activeDic[destAttr2.id] = destAttr2.value;
+						activeDic[ayakashiAttr.id] = ayakashiAttr.value;
 						continue;
 					}
-					activeDic[destAttr2.id] += destAttr2.value;
+					activeDic[ayakashiAttr.id] += ayakashiAttr.value;
 				}
 			}
 		}
-		foreach (KeyValuePair<uint, uint> p2 in mount.m_dicIllusionLevel)
+		foreach (KeyValuePair<uint, uint> illusion in mount.m_dicIllusionLevel)
 		{
-			MountIllusionLevelUp entry3 = MountIllusionLevelUp.GetEntry(p2.Value);
-			if (entry3 != null)
+			MountIllusionLevelUp illusionEntry = MountIllusionLevelUp.GetEntry(illusion.Value);
+			if (illusionEntry != null)
 			{
-				foreach (AttrPair destAttr3 in entry3.arrActivedAttr)
+				foreach (AttrPair illusionAttr in illusionEntry.arrActivedAttr)
 				{
-					if (!activeDic.ContainsKey(destAttr3.id))
+					if (!activeDic.ContainsKey(illusionAttr.id))
 					{
-						activeDic[destAttr3.id] = destAttr3.value;
+						activeDic[illusionAttr.id] = illusionAttr.value;
 						continue;
 					}
-					activeDic[destAttr3.id] += destAttr3.value;
+					activeDic[illusionAttr.id] += illusionAttr.value;
 				}
 			}
 		}
@@ -152,12 +152,12 @@ public class sg_CharDetailMountView : TableForm
 			select attr
 		);
 		List<UIItemData> data = gridAttrList.InitDataProvider;
-		foreach (KeyValuePair<uint, uint> p3 in activeList)
+		foreach (KeyValuePair<uint, uint> attr in activeList)
 		{
 			// Attributes whose total is zero are not listed.
-			if (p3.Value > 0)
+			if (attr.Value > 0)
 			{
-				data.Add(new sngx_AttrPairItemData(DataManager.GetLocationStringIdWithPlayerAttr(p3.Key), p3.Value, true));
+				data.Add(new sngx_AttrPairItemData(DataManager.GetLocationStringIdWithPlayerAttr(attr.Key), attr.Value, true));
 			}
 		}
 		gridAttrList.DataProvider = data;
@@ -165,10 +165,10 @@ public class sg_CharDetailMountView : TableForm
 		// Rows needed for two attributes per row, rounding up. The division is integer, so for 5
 		// items it gives 5/2 = 2, plus 1 = 3 rows, which is 135 pixels high. For 4 items it gives
 		// 2 rows.
-		float b = ((data.Count % 2 != 0) ? (Mathf.Ceil((float)(data.Count / 2)) + 1f) : ((float)(data.Count / 2)));
+		float rows = ((data.Count % 2 != 0) ? (Mathf.Ceil((float)(data.Count / 2)) + 1f) : ((float)(data.Count / 2)));
 		if ((bool)m_bg)
 		{
-			m_bg.SetDimensions(521, 45 * (int)b);
+			m_bg.SetDimensions(521, 45 * (int)rows);
 		}
 	}
 
@@ -176,15 +176,15 @@ public class sg_CharDetailMountView : TableForm
 	{
 		CharacterMountInfo mount = ServerDataCache.Instance._charDetailInfo._charMountInfo;
 		List<UIItemData> data = gridMountList.InitDataProvider;
-		foreach (KeyValuePair<uint, uint> p in mount.m_dicIllusionLevel)
+		foreach (KeyValuePair<uint, uint> illusion in mount.m_dicIllusionLevel)
 		{
 			// The level is the value's remainder by MountIllusionIdMod. Values that divide exactly
 			// give level 0 and are left out of the list.
-			if (p.Value % MountDef.MountIllusionIdMod > 0)
+			if (illusion.Value % MountDef.MountIllusionIdMod > 0)
 			{
 				sg_CharDetailMountItemData itemData = new sg_CharDetailMountItemData();
-				itemData.nMountId = p.Key;
-				itemData.nLevel = p.Value % MountDef.MountIllusionIdMod;
+				itemData.nMountId = illusion.Key;
+				itemData.nLevel = illusion.Value % MountDef.MountIllusionIdMod;
 				data.Add(itemData);
 			}
 		}
@@ -197,13 +197,13 @@ public class sg_CharDetailMountView : TableForm
 	{
 		CharacterMountInfo mount = ServerDataCache.Instance._charDetailInfo._charMountInfo;
 		List<UIItemData> data = gridSkillList.InitDataProvider;
-		foreach (KeyValuePair<uint, uint> p in mount.m_dicSkillLevel)
+		foreach (KeyValuePair<uint, uint> skill in mount.m_dicSkillLevel)
 		{
 			// Skips skills whose level remainder is zero. The item still keeps the full value.
-			if (p.Value % MountDef.MountSkillIdMod > 0)
+			if (skill.Value % MountDef.MountSkillIdMod > 0)
 			{
 				sg_CharDetailMountSkillItemData itemData = new sg_CharDetailMountSkillItemData();
-				itemData.nSkillId = p.Value;
+				itemData.nSkillId = skill.Value;
 				data.Add(itemData);
 			}
 		}
