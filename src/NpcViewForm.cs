@@ -285,11 +285,11 @@ public class NpcViewForm : Form
                         npcDailogItemData.flags = NpcPrototype.NPCFlags.UNIT_NPC_FLAG_CREATE_TEAM;
                         m_npcDailogList.Add(npcDailogItemData);
                     }
-                    UINpcDailogItemData npcDailogItemData1 = new UINpcDailogItemData();
-                    npcDailogItemData1.flags = NpcPrototype.NPCFlags.UNIT_NPC_FLAG_CHALLENGE_INSTANCE;
-                    npcDailogItemData1.npcPro = npc.m_ProtoType;
-                    npcDailogItemData1.npcId = npc.m_ProtoType.id;
-                    m_npcDailogList.Add(npcDailogItemData1);
+                    UINpcDailogItemData challengeItemData = new UINpcDailogItemData();
+                    challengeItemData.flags = NpcPrototype.NPCFlags.UNIT_NPC_FLAG_CHALLENGE_INSTANCE;
+                    challengeItemData.npcPro = npc.m_ProtoType;
+                    challengeItemData.npcId = npc.m_ProtoType.id;
+                    m_npcDailogList.Add(challengeItemData);
                     bNpcClick = true;
                 }
 
@@ -454,11 +454,11 @@ public class NpcViewForm : Form
                     // 隐藏所有的Avatar
                     HideAllCachedAvatar();
                     // 显示NPC avatar
-                    NpcDialogQuestList npcDialogList1 =
+                    NpcDialogQuestList finishDialogList =
                         ServerDataCache.Instance._npcDialogQuestList;
-                    Npc npc1 = npcDialogList1.gameObject.GetComponent<NpcController>().GetLocatable<Npc>();
+                    Npc finishNpc = finishDialogList.gameObject.GetComponent<NpcController>().GetLocatable<Npc>();
 
-                    this.ShowChatForm(npc1.m_ProtoType.id, m_questStr.finishedChatId);
+                    this.ShowChatForm(finishNpc.m_ProtoType.id, m_questStr.finishedChatId);
                     m_curPhase = E_CURPHASE.E_FINISHTASK_TALK;
                 }
                 else
@@ -497,11 +497,11 @@ public class NpcViewForm : Form
                     // 隐藏所有的Avatar
                     HideAllCachedAvatar();
                     // 显示NPC avatar
-                    NpcDialogQuestList npcDialogList2 =
+                    NpcDialogQuestList acceptDialogList =
                         ServerDataCache.Instance._npcDialogQuestList;
-                    Npc npc2 = npcDialogList2.gameObject.GetComponent<NpcController>().GetLocatable<Npc>();
+                    Npc acceptNpc = acceptDialogList.gameObject.GetComponent<NpcController>().GetLocatable<Npc>();
 
-                    this.ShowChatForm(npc2.m_ProtoType.id, m_questStr.accpetChatId);
+                    this.ShowChatForm(acceptNpc.m_ProtoType.id, m_questStr.accpetChatId);
                     m_curPhase = E_CURPHASE.E_ACCEPTTASK_TALK;
                 }
                 else
@@ -1123,16 +1123,16 @@ public class NpcViewForm : Form
             PromptBoxMgr.Instance.PopPromtpBubblingBox(DataManager.GetStringLangById(400000184), true);
             return;
         }
-        bool flag = false;
+        bool friendInTeam = false;
         foreach (SocialItemData socialItemData in Hero.MyHero.m_Social._FriendList)
         {
             if (Hero.MyHero.m_Team.m_members.ContainsKey(socialItemData.m_socialGuid))
             {
-                flag = true;
+                friendInTeam = true;
                 break;
             }
         }
-        if (!flag)
+        if (!friendInTeam)
         {
             PromptBoxMgr.Instance.PopPromtpBubblingBox(DataManager.GetStringLangById(400000185), true);
             return;
