@@ -151,10 +151,10 @@ public class sngx_FbAppriaseChange : ZalleVik.Form
         }
     }
 
-    private void SetShowData(string str)
+    private void SetShowData(string nextGrade)
     {
         time.text = StringBuilderManager.FormatStr(DataManager.GetStringLangById(100669u), DataManager.GetRemainTime(mTime, "D2"));
-        movetimelb.text = StringBuilderManager.Format(DataManager.GetStringLangById(400200151u), DataManager.GetRemainTime(mTime, "D2"), str);
+        movetimelb.text = StringBuilderManager.Format(DataManager.GetStringLangById(400200151u), DataManager.GetRemainTime(mTime, "D2"), nextGrade);
     }
 
     public void ResetPos()
@@ -164,10 +164,10 @@ public class sngx_FbAppriaseChange : ZalleVik.Form
         StopAllCoroutines();
         appriaseObj.SetActive(value: false);
         MoveObj.SetActive(value: false);
-        GameObject gameObject = UnityHelper.Find(MainView.Instance.gameObject, "gridBtns");
-        if (gameObject != null)
+        GameObject gridBtns = UnityHelper.Find(MainView.Instance.gameObject, "gridBtns");
+        if (gridBtns != null)
         {
-            gameObject.SetActive(value: true);
+            gridBtns.SetActive(value: true);
         }
     }
 
@@ -181,10 +181,10 @@ public class sngx_FbAppriaseChange : ZalleVik.Form
         // Deactivating first makes the effect restart even if it is already active.
         sfx.SetActive(value: false);
         sfx.SetActive(value: true);
-        GameObject gb = UnityHelper.Find(MainView.Instance.gameObject, "gridBtns");
-        if (gb != null)
+        GameObject gridBtns = UnityHelper.Find(MainView.Instance.gameObject, "gridBtns");
+        if (gridBtns != null)
         {
-            gb.SetActive(value: false);
+            gridBtns.SetActive(value: false);
         }
     }
 
