@@ -36,14 +36,14 @@ public class sngx_MonsterManualCollectView : TableForm
             MonsterManualLevelUp levelNeed = MonsterManualLevelUp.GetByMonsterIdAndLevel(mm.nId, nLevel);
             if (levelNeed != null)
             {
-                int nNum = 0;
-                if (!Hero.MyHero.GameServerSession.m_ModuleHandler.m_dicMonsterCardInfo.TryGetValue(mm.nItemId, out nNum))
+                int nCardCount = 0;
+                if (!Hero.MyHero.GameServerSession.m_ModuleHandler.m_dicMonsterCardInfo.TryGetValue(mm.nItemId, out nCardCount))
                 {
-                    nNum = 0;
+                    nCardCount = 0;
                 }
                 // Owned card count for the entry's item is compared against the exp the current
                 // level needs.
-                if (nNum >= levelNeed.nNeedExp)
+                if (nCardCount >= levelNeed.nNeedExp)
                 {
                     return true;
                 }
