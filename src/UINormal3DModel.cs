@@ -283,19 +283,19 @@ public class UINormal3DModel : MonoBehaviour
         }
         if (m_bClipSfx)
         {
-            var components2 = m_modelObj.GetComponentsInChildren<ParticleSystem>();
-            foreach (var particleSystem in components2) {
+            var particleSystems = m_modelObj.GetComponentsInChildren<ParticleSystem>();
+            foreach (var particleSystem in particleSystems) {
                 particleSystem.gameObject.AddComponent<UISfxClip>();
             }
         }
         // Frame size in widget units: the larger side of m_Widget, or 250 when there is no widget
         // or it has no size.
-        float height = 250;
+        float frameSize = 250;
         if (m_Widget != null)
         {
-            height = Mathf.Max(m_Widget.width, m_Widget.height);
-            if (height <= 0)
-                height = 250;
+            frameSize = Mathf.Max(m_Widget.width, m_Widget.height);
+            if (frameSize <= 0)
+                frameSize = 250;
         }
         var collider = m_modelObj.GetComponent<CapsuleCollider>();
         float scale = 1;
@@ -312,25 +312,25 @@ public class UINormal3DModel : MonoBehaviour
                 // 300/2 = 150.
                 float percent = colHeight / m_fAutoReposUnderSize;
 
-                float percentPos = Mathf.Abs(pos.y) / height;
-                float reposValue = Mathf.Abs(pos.y) - percent * height * percentPos;
+                float percentPos = Mathf.Abs(pos.y) / frameSize;
+                float reposValue = Mathf.Abs(pos.y) - percent * frameSize * percentPos;
 
                 m_modelObj.transform.localPosition = new Vector3(0, reposValue, 0);
 
                 // Small models all share the under-size scale, so their apparent size follows
                 // their collider.
-                scale = height / m_fAutoReposUnderSize;
+                scale = frameSize / m_fAutoReposUnderSize;
             }
             else
             {
                 // Example: a 300x200 widget and a collider height of 1.5 give a scale of 300/1.5 =
                 // 200.
-                scale = height / colHeight;
+                scale = frameSize / colHeight;
             }
         }
         else
         {
-            scale = height / m_DisplayModelHeight;
+            scale = frameSize / m_DisplayModelHeight;
         }
 
         m_modelObj.transform.localScale = Vector3.one * scale;
@@ -352,20 +352,20 @@ public class UINormal3DModel : MonoBehaviour
         // object is parented under m_parentObj.
         if (m_modelObj == null && !string.IsNullOrEmpty(m_modelPath))
         {
-            var _CustomSetting = new LoadFinishedGameObject();
-            _CustomSetting._callBack = OnLoadComplete;
-            _CustomSetting._callBackFail = OnLoadFailed;
-            _CustomSetting._holder = m_parentObj;
+            var customParams = new LoadFinishedGameObject();
+            customParams._callBack = OnLoadComplete;
+            customParams._callBackFail = OnLoadFailed;
+            customParams._holder = m_parentObj;
 
-            ResourceManager.Instance.LoadObjectBundle(m_modelPath, _CustomSetting);
+            ResourceManager.Instance.LoadObjectBundle(m_modelPath, customParams);
         }
     }
 
-    public void ResetRotate(bool can)
+    public void ResetRotate(bool canRotate)
     {
         if (m_PanelWithMouse != null)
         {
-            m_PanelWithMouse.target = can ? m_modelObj.transform : null;
+            m_PanelWithMouse.target = canRotate ? m_modelObj.transform : null;
         }
     }
 }
