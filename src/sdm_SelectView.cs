@@ -32,20 +32,20 @@ public class sdm_SelectView : MonoBehaviour
     /// depth is the caller's panel depth. This panel draws one level above it. wingLevel only
     /// matters for EquipView with an empty list.
     /// </summary>
-    public void SetItem(SelectViewType tempType, List<UIItemData> tempData, CallFunc tempCallFunc, int depth
+    public void SetItem(SelectViewType viewType, List<UIItemData> items, CallFunc onChosen, int depth
         , uint wingLevel = 1)
     {
         gameObject.SetActive(true);
-        curViewType = tempType;
-        callFunc = tempCallFunc;
-        itemGrid.DataProvider = tempData;
+        curViewType = viewType;
+        callFunc = onChosen;
+        itemGrid.DataProvider = items;
         // Data is assigned before scrolling, so the scroll works on the new items.
         itemGrid.AutoScrollWithContraint(0);
 
         if (curViewType == SelectViewType.EquipView)
         {
             nameLbl.text = DataManager.GetStringLangById(30000427);
-            if (tempData.Count == 0)
+            if (items.Count == 0)
             {
                 des.gameObject.SetActive(true);
                 // Levels 1 to 3 share one hint. For levels outside 1 to 5, the hint keeps its
@@ -78,7 +78,7 @@ public class sdm_SelectView : MonoBehaviour
         else if (curViewType == SelectViewType.WingView)
         {
             nameLbl.text = DataManager.GetStringLangById(30000431);
-            if (tempData.Count == 0)
+            if (items.Count == 0)
             {
                 des.gameObject.SetActive(true);
                 des.text = DataManager.GetStringLangById(30000436);
