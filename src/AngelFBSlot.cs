@@ -164,7 +164,7 @@ public class AngelFBSlot : ZalleVik.UIItemSlot
 
 	public override void OnClickItem()
     {
-        if (attData != null)
+        if (angelData != null)
         {
         }
         // A grid parent takes priority; the table is only tried when no grid is found.
@@ -180,12 +180,12 @@ public class AngelFBSlot : ZalleVik.UIItemSlot
             table.SelectItemSlot(this);
         }
     }
-    ActivityAngel attData;
+    ActivityAngel angelData;
     protected override void OnReset()
     {
         base.OnReset();
-        attData = GetItemData<ActivityAngel>();
-        if (attData!=null)
+        angelData = GetItemData<ActivityAngel>();
+        if (angelData!=null)
         {
             if (m_lockObj!=null)
             {
@@ -196,7 +196,7 @@ public class AngelFBSlot : ZalleVik.UIItemSlot
 			if(m_name!=null)
             {
 				// Assumes mapId fits in an int and matches an FBType value.
-				m_name.text = GetFBNameBytype((FBType)((int)attData.mapId));
+				m_name.text = GetFBNameBytype((FBType)((int)angelData.mapId));
 
                 if (selectName!=null)
                 {
@@ -205,7 +205,7 @@ public class AngelFBSlot : ZalleVik.UIItemSlot
                 }
 
 				MapInfo info;
-				if(MapInfo.mTemplateList.TryGetValue(attData.mapId, out info))
+				if(MapInfo.mTemplateList.TryGetValue(angelData.mapId, out info))
 				{
 					// Entries with no map template are never locked.
 					if (Hero.MyHero.Level < info.min_level && m_lockObj != null)
