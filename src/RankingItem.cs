@@ -109,7 +109,7 @@ public class RankingItem : ZalleVik.UIItemData
     /// Adds one flower or egg to every cached row of the player with the given GUID. Only the
     /// player (0) and pet (1) categories are touched.
     /// </summary>
-    public static void UpdateFlowerOrEgg(ObjGUID nLowGuid, bool bIsFlower)
+    public static void UpdateFlowerOrEgg(ObjGUID playerGuid, bool bIsFlower)
     {
         Dictionary<uint, Dictionary<uint, CRankList>>.Enumerator rankListCategory = sCacheRankData.GetEnumerator();
         while (rankListCategory.MoveNext())
@@ -133,8 +133,8 @@ public class RankingItem : ZalleVik.UIItemData
                             {
                                 RankingItem pData = curtypesEnum.Current.Value.mRankList[i] as RankingItem;
                                 // The GUID is rebuilt as a player object from server id and player
-                                // id so it can be compared with nLowGuid.
-                                if (nLowGuid == ObjectDef.MAKE_GUID(ObjectDef.OBJECT_TYPE.TYPE_PLAYER, pData.GsId, pData.PlayerId))
+                                // id so it can be compared with playerGuid.
+                                if (playerGuid == ObjectDef.MAKE_GUID(ObjectDef.OBJECT_TYPE.TYPE_PLAYER, pData.GsId, pData.PlayerId))
                                 {
                                     if (bIsFlower)
                                         pData.PopularFlower++;
