@@ -127,7 +127,6 @@ public class RankingItem : ZalleVik.UIItemData
                             if (curtypesEnum.Current.Value == null)
                                 continue;
 
-                            uint nCurrentRankingType = curtypesEnum.Current.Key;
                             bool bUpdated = false;
                             for (int i = 0; i < curtypesEnum.Current.Value.mRankList.Count; ++i)
                             {
