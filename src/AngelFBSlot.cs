@@ -196,7 +196,7 @@ public class AngelFBSlot : ZalleVik.UIItemSlot
 			if(m_name!=null)
             {
 				// Assumes mapId fits in an int and matches an FBType value.
-				m_name.text = GetFBNameBytype((FBType)((int)angelData.mapId));
+				m_name.text = GetFBNameBytype((FBType)angelData.mapId);
 
                 if (selectName!=null)
                 {

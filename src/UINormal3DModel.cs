@@ -192,7 +192,7 @@ public class UINormal3DModel : MonoBehaviour
 
         m_parentObj = new GameObject("Model");
         m_parentObj.transform.parent = transform;
-        m_parentObj.transform.localPosition = new Vector3((float) proto.nDevX, (float) proto.nDevY, (float) proto.nDevZ);
+        m_parentObj.transform.localPosition = new Vector3(proto.nDevX, proto.nDevY, proto.nDevZ);
         m_parentObj.transform.localRotation = Quaternion.Euler(proto.nRotX, proto.nRotY, proto.nRotZ);
         m_parentObj.transform.localScale = Vector3.one;
 

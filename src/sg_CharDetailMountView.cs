@@ -166,7 +166,7 @@ public class sg_CharDetailMountView : TableForm
 		// items it gives 5/2 = 2, plus 1 = 3 rows, which is 135 pixels high. For 4 items it gives
 		// 2 rows.
 		float rows = ((data.Count % 2 != 0) ? (Mathf.Ceil((float)(data.Count / 2)) + 1f) : ((float)(data.Count / 2)));
-		if ((bool)m_bg)
+		if (m_bg)
 		{
 			m_bg.SetDimensions(521, 45 * (int)rows);
 		}

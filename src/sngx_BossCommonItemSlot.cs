@@ -87,7 +87,7 @@ public class sngx_BossCommonItemSlot : UIItemSlot
 				this.gbLock.SetActive(false);
 				this.sprIcon.color = new Color(255f, 255f, 255f, 255f);
 				// Only boss type 3 looks up its refresh time per instance SID; the others use 1.
-				this.nUpdateTimeStamp = Hero.MyHero.GetBossRefreshTime(this.mItemData.creatureID, (uint)((this.mItemData.bossType == 3) ? Hero.MyHero.InstanceID.SID : 1));
+				this.nUpdateTimeStamp = Hero.MyHero.GetBossRefreshTime(this.mItemData.creatureID, (this.mItemData.bossType == 3) ? Hero.MyHero.InstanceID.SID : 1);
 				if (this.nUpdateTimeStamp < Hero.MyHero.GameServerTime)
 				{
 					this.nUpdateTimeStamp = 0u;

@@ -45,7 +45,7 @@ public class sngx_FbAppriaseChange : ZalleVik.Form
         int adaptationHeight = AppGame.GetAdaptationHeight();
         // Converts the screen width into UI units at the adapted height; for example, a 1920x1080
         // screen at height 720 gives 1280.
-        _width = (int)((float)Screen.width / (float)Screen.height * (float)adaptationHeight);
+        _width = (int)((float)Screen.width / Screen.height * adaptationHeight);
         instance = this;
         sfx.gameObject.SetActive(value: false);
         base.gameObject.SetActive(value: false);

@@ -174,9 +174,8 @@ public class sngx_MonsterManualCollectView : TableForm
     public void OnSelectMonsterType(UIItemSlot slot)
     {
         sngx_MonsterTypeItemData oldType = this._curSelectMonsterType;
-        // The UnityEngine.Object cast makes the check use Unity's null test, which also catches
-        // destroyed slots.
-        if ((UnityEngine.Object)slot == null)
+        // Unity's == on a slot is also true for a destroyed one.
+        if (slot == null)
         {
             _curSelectMonsterType = null;
         }
