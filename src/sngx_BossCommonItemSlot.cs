@@ -60,8 +60,8 @@ public class sngx_BossCommonItemSlot : UIItemSlot
 		base.OnReset();
 		this.gbDead.SetActive(true);
 		this.mItemData = base.GetItemData<BossTreasure>();
-		// mOpenView minus 2261 gives the main type, e.g. 2261 maps to 0.
-		this.nMainType = (BossTreasure.MainType)((uint)sngx_BossTreasureTableForm.mInstance.mOpenView - 2260u - 1u);
+		// mOpenView minus BOSS_LEADER gives the main type, e.g. BOSS_LEADER maps to 0.
+		this.nMainType = (BossTreasure.MainType)((uint)sngx_BossTreasureTableForm.mInstance.mOpenView - (uint)FUNC_FORM_ARG.BOSS_LEADER);
 		if (this.mItemData != null && this.mItemData.mCreature != null)
 		{
 			CreaturePrototype mCreature = this.mItemData.mCreature;
