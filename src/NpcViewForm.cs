@@ -865,9 +865,7 @@ public class NpcViewForm : Form
                         }
                         else if (NpcDailogItem.npcPro.extValue == (uint)eNpcExtValue.eNEV_Guess)
                         {
-                            FormParamter formParamter = null;
-                            formParamter = new FormParamter(0u, LITTLE_GAME_TYPE.GUESS, 0);
-                            UIMainLayer.Instance.PushForm("sg_LittleGameForm", formParamter);
+                            UIMainLayer.Instance.PushForm("sg_LittleGameForm", new FormParamter(0u, LITTLE_GAME_TYPE.GUESS, 0));
                         }
                     }
 
