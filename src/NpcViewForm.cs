@@ -169,11 +169,11 @@ public class NpcViewForm : Form
 
         // Cached models are destroyed and the cache emptied on close, so each opening draws them
         // again.
-        foreach (KeyValuePair<string, GameObject> dgo in m_AvatarCache)
+        foreach (KeyValuePair<string, GameObject> cachedAvatar in m_AvatarCache)
         {
-            if (dgo.Value)
+            if (cachedAvatar.Value)
             {
-                GameObject.Destroy(dgo.Value);
+                GameObject.Destroy(cachedAvatar.Value);
             }
         }
         m_AvatarCache.Clear();
@@ -986,9 +986,9 @@ public class NpcViewForm : Form
             }
         }
 
-        foreach (KeyValuePair<string, GameObject> dgo in m_AvatarCache)
+        foreach (KeyValuePair<string, GameObject> cachedAvatar in m_AvatarCache)
         {
-            dgo.Value.SetActive(false);
+            cachedAvatar.Value.SetActive(false);
         }
 
         go.SetActive(true);
@@ -997,9 +997,9 @@ public class NpcViewForm : Form
     private void HideAllCachedAvatar()
     {
 
-        foreach (KeyValuePair<string, GameObject> dgo in m_AvatarCache)
+        foreach (KeyValuePair<string, GameObject> cachedAvatar in m_AvatarCache)
         {
-            dgo.Value.SetActive(false);
+            cachedAvatar.Value.SetActive(false);
         }
     }
 
