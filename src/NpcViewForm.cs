@@ -169,11 +169,11 @@ public class NpcViewForm : Form
 
         // Cached models are destroyed and the cache emptied on close, so each opening draws them
         // again.
-        foreach (KeyValuePair<string, GameObject> dgo in m_AvatarCache)
+        foreach (KeyValuePair<string, GameObject> cachedAvatar in m_AvatarCache)
         {
-            if (dgo.Value)
+            if (cachedAvatar.Value)
             {
-                GameObject.Destroy(dgo.Value);
+                GameObject.Destroy(cachedAvatar.Value);
             }
         }
         m_AvatarCache.Clear();
@@ -285,11 +285,11 @@ public class NpcViewForm : Form
                         npcDailogItemData.flags = NpcPrototype.NPCFlags.UNIT_NPC_FLAG_CREATE_TEAM;
                         m_npcDailogList.Add(npcDailogItemData);
                     }
-                    UINpcDailogItemData npcDailogItemData1 = new UINpcDailogItemData();
-                    npcDailogItemData1.flags = NpcPrototype.NPCFlags.UNIT_NPC_FLAG_CHALLENGE_INSTANCE;
-                    npcDailogItemData1.npcPro = npc.m_ProtoType;
-                    npcDailogItemData1.npcId = npc.m_ProtoType.id;
-                    m_npcDailogList.Add(npcDailogItemData1);
+                    UINpcDailogItemData challengeItemData = new UINpcDailogItemData();
+                    challengeItemData.flags = NpcPrototype.NPCFlags.UNIT_NPC_FLAG_CHALLENGE_INSTANCE;
+                    challengeItemData.npcPro = npc.m_ProtoType;
+                    challengeItemData.npcId = npc.m_ProtoType.id;
+                    m_npcDailogList.Add(challengeItemData);
                     bNpcClick = true;
                 }
 
@@ -454,11 +454,11 @@ public class NpcViewForm : Form
                     // 隐藏所有的Avatar
                     HideAllCachedAvatar();
                     // 显示NPC avatar
-                    NpcDialogQuestList npcDialogList1 =
+                    NpcDialogQuestList finishDialogList =
                         ServerDataCache.Instance._npcDialogQuestList;
-                    Npc npc1 = npcDialogList1.gameObject.GetComponent<NpcController>().GetLocatable<Npc>();
+                    Npc finishNpc = finishDialogList.gameObject.GetComponent<NpcController>().GetLocatable<Npc>();
 
-                    this.ShowChatForm(npc1.m_ProtoType.id, m_questStr.finishedChatId);
+                    this.ShowChatForm(finishNpc.m_ProtoType.id, m_questStr.finishedChatId);
                     m_curPhase = E_CURPHASE.E_FINISHTASK_TALK;
                 }
                 else
@@ -497,11 +497,11 @@ public class NpcViewForm : Form
                     // 隐藏所有的Avatar
                     HideAllCachedAvatar();
                     // 显示NPC avatar
-                    NpcDialogQuestList npcDialogList2 =
+                    NpcDialogQuestList acceptDialogList =
                         ServerDataCache.Instance._npcDialogQuestList;
-                    Npc npc2 = npcDialogList2.gameObject.GetComponent<NpcController>().GetLocatable<Npc>();
+                    Npc acceptNpc = acceptDialogList.gameObject.GetComponent<NpcController>().GetLocatable<Npc>();
 
-                    this.ShowChatForm(npc2.m_ProtoType.id, m_questStr.accpetChatId);
+                    this.ShowChatForm(acceptNpc.m_ProtoType.id, m_questStr.accpetChatId);
                     m_curPhase = E_CURPHASE.E_ACCEPTTASK_TALK;
                 }
                 else
@@ -865,9 +865,7 @@ public class NpcViewForm : Form
                         }
                         else if (NpcDailogItem.npcPro.extValue == (uint)eNpcExtValue.eNEV_Guess)
                         {
-                            FormParamter formParamter = null;
-                            formParamter = new FormParamter(0u, LITTLE_GAME_TYPE.GUESS, 0);
-                            UIMainLayer.Instance.PushForm("sg_LittleGameForm", formParamter);
+                            UIMainLayer.Instance.PushForm("sg_LittleGameForm", new FormParamter(0u, LITTLE_GAME_TYPE.GUESS, 0));
                         }
                     }
 
@@ -988,9 +986,9 @@ public class NpcViewForm : Form
             }
         }
 
-        foreach (KeyValuePair<string, GameObject> dgo in m_AvatarCache)
+        foreach (KeyValuePair<string, GameObject> cachedAvatar in m_AvatarCache)
         {
-            dgo.Value.SetActive(false);
+            cachedAvatar.Value.SetActive(false);
         }
 
         go.SetActive(true);
@@ -999,9 +997,9 @@ public class NpcViewForm : Form
     private void HideAllCachedAvatar()
     {
 
-        foreach (KeyValuePair<string, GameObject> dgo in m_AvatarCache)
+        foreach (KeyValuePair<string, GameObject> cachedAvatar in m_AvatarCache)
         {
-            dgo.Value.SetActive(false);
+            cachedAvatar.Value.SetActive(false);
         }
     }
 
@@ -1123,16 +1121,16 @@ public class NpcViewForm : Form
             PromptBoxMgr.Instance.PopPromtpBubblingBox(DataManager.GetStringLangById(400000184), true);
             return;
         }
-        bool flag = false;
+        bool friendInTeam = false;
         foreach (SocialItemData socialItemData in Hero.MyHero.m_Social._FriendList)
         {
             if (Hero.MyHero.m_Team.m_members.ContainsKey(socialItemData.m_socialGuid))
             {
-                flag = true;
+                friendInTeam = true;
                 break;
             }
         }
-        if (!flag)
+        if (!friendInTeam)
         {
             PromptBoxMgr.Instance.PopPromtpBubblingBox(DataManager.GetStringLangById(400000185), true);
             return;
