@@ -47,14 +47,14 @@ public class OpacPlayScore : OperationClassBase
         mUserData.Clear();
         if (!string.IsNullOrEmpty(m_strUserData))
         {
-            TextUnpacker _u = new TextUnpacker(m_strUserData);
-            while (!_u.IsEmpty())
+            TextUnpacker unpacker = new TextUnpacker(m_strUserData);
+            while (!unpacker.IsEmpty())
             {
                 OneUserData one = new OneUserData();
 
-                uint idx = _u.UnpackUInt32();
-                one.joinCnt = _u.UnpackUInt32();
-                one.surplusNum = _u.UnpackUInt32();
+                uint idx = unpacker.UnpackUInt32();
+                one.joinCnt = unpacker.UnpackUInt32();
+                one.surplusNum = unpacker.UnpackUInt32();
 
                 mUserData[idx] = one;
             }

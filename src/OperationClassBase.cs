@@ -109,10 +109,10 @@ public class OperationClassBase : ZalleVik.UIItemData
         m_ListExtParam.Clear();
         if (extParamStr.Length > 0)
         {
-            TextUnpacker _u = new TextUnpacker(extParamStr);
-            while (!_u.IsEmpty())
+            TextUnpacker unpacker = new TextUnpacker(extParamStr);
+            while (!unpacker.IsEmpty())
             {
-                m_ListExtParam.Add(_u.UnpackInt32());
+                m_ListExtParam.Add(unpacker.UnpackInt32());
             }
         }
 
@@ -121,24 +121,24 @@ public class OperationClassBase : ZalleVik.UIItemData
         // 0 has no count after it and adds nothing, so a tier can end up empty.
         if (prizeStr.Length > 0)
         {
-            TextUnpacker _u = new TextUnpacker(prizeStr);
-            while (!_u.IsEmpty())
+            TextUnpacker unpacker = new TextUnpacker(prizeStr);
+            while (!unpacker.IsEmpty())
             {
                 List<UIItemData> itemlist = new List<UIItemData>();
 
                 do
                 {
                     sngx_RewardItemData itemData = new sngx_RewardItemData();
-                    itemData.nItemId = _u.UnpackUInt32();
+                    itemData.nItemId = unpacker.UnpackUInt32();
                     if (0 != itemData.nItemId)
                     {
-                        itemData.nCount = _u.UnpackUInt32();
+                        itemData.nCount = unpacker.UnpackUInt32();
                         itemlist.Add(itemData);
                     }
-                } while (!_u.IsEmpty() && !_u.IsDelimiter('|'));
+                } while (!unpacker.IsEmpty() && !unpacker.IsDelimiter('|'));
                 // Skips an optional line break between tiers.
-                _u.IsAnchor('\r');
-                _u.IsAnchor('\n');
+                unpacker.IsAnchor('\r');
+                unpacker.IsAnchor('\n');
                 rewards.Add(itemlist);
             }
         }
@@ -182,18 +182,18 @@ public class OperationClassBase : ZalleVik.UIItemData
             m_SaveData.Clear();
             m_strUserData = null;
 
-            bool _has = false;
-            pack.Read(out _has);
-            if (_has)
+            bool hasSaveData = false;
+            pack.Read(out hasSaveData);
+            if (hasSaveData)
             {
                 // The count is one byte, so there are at most 255 save values.
-                Byte _num = 0;
-                pack.Read(out _num);
-                for (Byte i = 0; i < _num; ++i)
+                Byte saveDataCount = 0;
+                pack.Read(out saveDataCount);
+                for (Byte i = 0; i < saveDataCount; ++i)
                 {
-                    UInt32 _savedata = 0;
-                    pack.Read(out _savedata);
-                    m_SaveData.Add(_savedata);
+                    UInt32 saveData = 0;
+                    pack.Read(out saveData);
+                    m_SaveData.Add(saveData);
                 }
 
                 pack.Read(out m_strUserData);

@@ -83,19 +83,19 @@ public class OperationExchange : OperationClassBase
         int i = 0;
         while (i < m_ListExtParam.Count && m_ListExtParam[i] > 0)
         {
-            ActivityExchangeParam temp = new ActivityExchangeParam();
-            System.Collections.Generic.Dictionary<int, int> tempDictionary = new System.Collections.Generic.Dictionary<int, int>();
+            ActivityExchangeParam exchangeParam = new ActivityExchangeParam();
+            System.Collections.Generic.Dictionary<int, int> requiredItemMap = new System.Collections.Generic.Dictionary<int, int>();
     
             int requiredItemCount = m_ListExtParam[i];
-            temp.nMaxExchangeCount = m_ListExtParam[i + 1];
+            exchangeParam.nMaxExchangeCount = m_ListExtParam[i + 1];
             for (int j = 0; j < requiredItemCount; ++j)
             {
                 int itemId = m_ListExtParam[i + 2 + 2 * j];
                 int itemCount = m_ListExtParam[i + 2 + 2 * j + 1];
-                tempDictionary[itemId] = itemCount;
+                requiredItemMap[itemId] = itemCount;
             }
-            temp.requiredItemMap = tempDictionary;
-            m_ExchangeParams.Add(temp);
+            exchangeParam.requiredItemMap = requiredItemMap;
+            m_ExchangeParams.Add(exchangeParam);
             i += 2 * requiredItemCount + 2;
         }
     }

@@ -24,9 +24,9 @@ public class OperationSuperValueBag : OperationClassBase
         m_ListPayIndexParam.Clear();
         for (int i = 0; i < nSuperValueStageCount; i++)
         {
-            uint num = 0;
-            pack.Read(out num);
-            m_ListPayIndexParam.Add(num);
+            uint payIndex = 0;
+            pack.Read(out payIndex);
+            m_ListPayIndexParam.Add(payIndex);
         }
 
         base.BasePacketTo(pack);
