@@ -225,24 +225,24 @@ public class ArenaHandler
 		byte state;
 		pack.Read(out state);
 
-		GladiatorInfo gate = MyHero.m_Arena.FindGladiator(heroGUID);
-		if (gate != null)
+		GladiatorInfo gladiator = MyHero.m_Arena.FindGladiator(heroGUID);
+		if (gladiator != null)
 		{
-			gate.playerState = (ArenaPlayerState)state;
+			gladiator.playerState = (ArenaPlayerState)state;
 
-            switch (gate.playerState)
+            switch (gladiator.playerState)
             {
 			    case ArenaPlayerState.Arena_Player_Enter:
                     //<!--加入观战-->
-                    PromptBoxMgr.Instance.PopPromtpBubblingBox(gate.name + DataManager.GetStringLangById(400000201u), true);
+                    PromptBoxMgr.Instance.PopPromtpBubblingBox(gladiator.name + DataManager.GetStringLangById(400000201u), true);
                     break;
 			    case ArenaPlayerState.Arena_Player_Leave:
                     //<!--退出观战-->
-                    PromptBoxMgr.Instance.PopPromtpBubblingBox(gate.name + DataManager.GetStringLangById(400000202u), true);
+                    PromptBoxMgr.Instance.PopPromtpBubblingBox(gladiator.name + DataManager.GetStringLangById(400000202u), true);
                     break;
 			    case ArenaPlayerState.Arena_player_Dead:
                     //<!--死亡-->
-                    PromptBoxMgr.Instance.PopPromtpBubblingBox(gate.name + DataManager.GetStringLangById(400000203u), true);
+                    PromptBoxMgr.Instance.PopPromtpBubblingBox(gladiator.name + DataManager.GetStringLangById(400000203u), true);
                     break;
             }
 			MPEventManager.Instance.AddNewEvent(MPETypes.ARENA_WAIT_FORM_UPDATE);
@@ -579,11 +579,11 @@ public class ArenaHandler
         }
         else
         {
-            PlayerController player = AppGame.Instance.GetGameObjectComponent<PlayerController>(playerGuid);
-            if (player != null)
+            PlayerController playerController = AppGame.Instance.GetGameObjectComponent<PlayerController>(playerGuid);
+            if (playerController != null)
             {
-                Player player2 = player.GetLocatable<Player>();
-                player2.m_isCountryGang = isCountryMaster;
+                Player player = playerController.GetLocatable<Player>();
+                player.m_isCountryGang = isCountryMaster;
             }
         }
 

@@ -216,10 +216,10 @@ public class GachaHandler
 			// currency prompt; a negative value would still pass this check and throw.
 			if (lotteryType < LotteryType.mTemplateList.Count)
 			{
-				LotteryType lotteryType2 = LotteryType.mTemplateList[lotteryType];
-				if (lotteryType2.addmoney > 0)
+				LotteryType lotteryTemplate = LotteryType.mTemplateList[lotteryType];
+				if (lotteryTemplate.addmoney > 0)
 				{
-					PromptBoxMgr.Instance.PopPromtpBubblingBox(StringBuilderManager.Format(DataManager.GetStringLangById(20032u), lotteryType2.addmoneynum, DataManager.GetCurrencyTypeName((CurrencyType)lotteryType2.addmoney)));
+					PromptBoxMgr.Instance.PopPromtpBubblingBox(StringBuilderManager.Format(DataManager.GetStringLangById(20032u), lotteryTemplate.addmoneynum, DataManager.GetCurrencyTypeName((CurrencyType)lotteryTemplate.addmoney)));
 				}
 			}
 		}
@@ -265,13 +265,13 @@ public class GachaHandler
 	{
 		// Both casts assume every entry is a LotteryWinLog; any other UIItemData in the list makes
 		// the cast yield null and the timeStamp access throws.
-		LotteryWinLog obj = _log1 as LotteryWinLog;
-		LotteryWinLog lotteryWinLog = _log2 as LotteryWinLog;
-		if (obj.timeStamp > lotteryWinLog.timeStamp)
+		LotteryWinLog log1 = _log1 as LotteryWinLog;
+		LotteryWinLog log2 = _log2 as LotteryWinLog;
+		if (log1.timeStamp > log2.timeStamp)
 		{
 			return -1;
 		}
-		if (obj.timeStamp < lotteryWinLog.timeStamp)
+		if (log1.timeStamp < log2.timeStamp)
 		{
 			return 1;
 		}
