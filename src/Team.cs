@@ -279,14 +279,14 @@ public class Team
 
                 // The follow flag is always read to keep the stream aligned, even when the guid
                 // has no teamer entry.
-                bool bInfo = false;
-                pack.Read(out bInfo);
+                bool wantBeInTeam = false;
+                pack.Read(out wantBeInTeam);
                 stTeamerInfo ltInfo;
                 if (m_teamerInfo.TryGetValue(guid, out ltInfo))
                 {
                     // stTeamerInfo is a reference type, so this updates the entry stored in the
                     // map.
-                    ltInfo.bWantBeInTeam = bInfo;
+                    ltInfo.bWantBeInTeam = wantBeInTeam;
                 }
             }
         }
@@ -482,12 +482,12 @@ public class Team
     {
         get
         {
-            bool flag = true;
+            bool sameGang = true;
             foreach (var item in m_members)
             {
-                flag = flag && item.Value.mGangId == Hero.MyHero.m_gangId;
+                sameGang = sameGang && item.Value.mGangId == Hero.MyHero.m_gangId;
             }
-            return flag;
+            return sameGang;
         }
     }
 
@@ -520,23 +520,23 @@ public class Team
         }
         // If the guid is not a member, fall back to the first online non-leader member in map
         // order.
-        Character_Info ch = GetTeamerInfo(guid);
-        if (ch == null)
+        Character_Info newLeader = GetTeamerInfo(guid);
+        if (newLeader == null)
         {
             foreach (var item in m_members.Values)
             {
                 if (item.guid != m_leaderGuid && item.isOnline)
                 {
-                    ch = item;
+                    newLeader = item;
                     break;
                 }
             }
         }
-        if (ch != null)
+        if (newLeader != null)
         {
             // This only sends the request. m_leaderGuid changes when the server's UPF_LEADER
             // update arrives.
-            Hero.MyHero.GameServerSession.m_TeamHandler.SendAssignLeader(ch.guid);
+            Hero.MyHero.GameServerSession.m_TeamHandler.SendAssignLeader(newLeader.guid);
             return true;
         }
         {
