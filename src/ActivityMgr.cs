@@ -36,17 +36,17 @@ public class ActivityMgr {
 	/// </summary>
 	public uint TreasureKeyNum{
 		get{
-			uint key = 0;
-			foreach(KeyValuePair<uint,uint> tar in mTreasureTargetDic){
-				TreasureTarget tmp;
-				if(TreasureTarget.mTemplateList.TryGetValue(tar.Key,out tmp)){
-					uint targetNum = tar.Value;
+			uint keyNum = 0;
+			foreach(KeyValuePair<uint,uint> target in mTreasureTargetDic){
+				TreasureTarget template;
+				if(TreasureTarget.mTemplateList.TryGetValue(target.Key,out template)){
+					uint targetNum = target.Value;
 					if(targetNum > 0){
-						key += targetNum * tmp.mAwordkey;
+						keyNum += targetNum * template.mAwordkey;
 					}
 				}
 			}
-			mTreasureKeyNum = key;
+			mTreasureKeyNum = keyNum;
 			return mTreasureKeyNum;
 		}
 	}

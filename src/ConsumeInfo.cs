@@ -60,20 +60,20 @@ public class ConsumeInfo : MonoBehaviour
         for (int i = 0; i < mConsumeList.Count; i++)
         {
             // Items not sold for mConsumeCt have a price of 0, so they add nothing.
-            var itemP = GetConsumeItemPrice(mConsumeList[i].nItemId);
+            var itemPrice = GetConsumeItemPrice(mConsumeList[i].nItemId);
             // Shortfall is the needed count minus the count owned, floored at 0. With 3 needed and
             // 1 owned, it is 2.
-            var tmpD = (uint)(Hero.MyHero.GetItemStorage().GetItemCount(mConsumeList[i].nItemId) >= mConsumeList[i].nNeedCount ? 0 :
+            var shortfall = (uint)(Hero.MyHero.GetItemStorage().GetItemCount(mConsumeList[i].nItemId) >= mConsumeList[i].nNeedCount ? 0 :
                 mConsumeList[i].nNeedCount - Hero.MyHero.GetItemStorage().GetItemCount(mConsumeList[i].nItemId));
-            var tmpD2 = (uint)(Hero.MyHero.GetItemStorage().GetItemCount(mConsumeList[i].nItemId) >= mConsumeList[i].nExtraCount ? 0 :
+            var extraShortfall = (uint)(Hero.MyHero.GetItemStorage().GetItemCount(mConsumeList[i].nItemId) >= mConsumeList[i].nExtraCount ? 0 :
             mConsumeList[i].nExtraCount - Hero.MyHero.GetItemStorage().GetItemCount(mConsumeList[i].nItemId));
             if (mConsumeList[i].nNeedCount > 0)
             {
-                mConsumeItemPrice += itemP * tmpD;
+                mConsumeItemPrice += itemPrice * shortfall;
             }
             if (mConsumeList[i].nExtraCount > 0)
             {
-                mConsumeExtraPrice += itemP * tmpD2;
+                mConsumeExtraPrice += itemPrice * extraShortfall;
             }
         }
         if (mConsumeItemPrice >= 0)
