@@ -107,14 +107,14 @@ public class OperateActivity : UIItemData
         System.DateTime StartTime = UnityHelper.ConvertIntDatetime((uint)mTimeStart);
         System.DateTime EndTime = UnityHelper.ConvertIntDatetime((uint)mTimeEnd);
 
-        System.Double tempNotOpen = (System.Double)(StartTime - UnityHelper.ConvertIntDatetime((uint)Hero.MyHero.GameServerTime)).TotalSeconds;
-        System.Double tempOpen = (System.Double)(EndTime - UnityHelper.ConvertIntDatetime((uint)Hero.MyHero.GameServerTime)).TotalSeconds;
+        System.Double secondsToStart = (System.Double)(StartTime - UnityHelper.ConvertIntDatetime((uint)Hero.MyHero.GameServerTime)).TotalSeconds;
+        System.Double secondsToEnd = (System.Double)(EndTime - UnityHelper.ConvertIntDatetime((uint)Hero.MyHero.GameServerTime)).TotalSeconds;
         // Before the start it is NOTOPEN, up to the end OPEN, after that CLOSE.
-        if (tempNotOpen > 0)
+        if (secondsToStart > 0)
         {
             return State.NOTOPEN;
         }
-        else if (tempOpen > 0)
+        else if (secondsToEnd > 0)
         {
             return State.OPEN;
         }
@@ -130,13 +130,13 @@ public class OperateActivity : UIItemData
         // Reward state runs to the display end time, which can be later than mTimeEnd.
         System.DateTime EndTime = UnityHelper.ConvertIntDatetime((uint)mTimeShowEnd);
 
-        System.Double tempNotOpen = (System.Double)(StartTime - UnityHelper.ConvertIntDatetime((uint)Hero.MyHero.GameServerTime)).TotalSeconds;
-        System.Double tempOpen = (System.Double)(EndTime - UnityHelper.ConvertIntDatetime((uint)Hero.MyHero.GameServerTime)).TotalSeconds;
-        if (tempNotOpen > 0)
+        System.Double secondsToStart = (System.Double)(StartTime - UnityHelper.ConvertIntDatetime((uint)Hero.MyHero.GameServerTime)).TotalSeconds;
+        System.Double secondsToEnd = (System.Double)(EndTime - UnityHelper.ConvertIntDatetime((uint)Hero.MyHero.GameServerTime)).TotalSeconds;
+        if (secondsToStart > 0)
         {
             return State.NOTOPEN;
         }
-        else if (tempOpen > 0)
+        else if (secondsToEnd > 0)
         {
             return State.OPEN;
         }

@@ -74,10 +74,10 @@ public class QuestLog : UIItemData
         // with condition_num.
         CanBeFinished = can_finish == 1 ? true : false;
 
-        StringQuest mStringQuest;
-        if (StringQuest.mTemplateList.TryGetValue(m_questProto.Id, out mStringQuest))
+        StringQuest stringQuest;
+        if (StringQuest.mTemplateList.TryGetValue(m_questProto.Id, out stringQuest))
         {
-            QuestName = mStringQuest.strName;
+            QuestName = stringQuest.strName;
         }
 
         QuestRequestObjectiveName = String.Empty;
@@ -169,11 +169,11 @@ public class QuestLog : UIItemData
 
     public static int SortShowData(UIItemData a, UIItemData b)
     {
-        QuestLog v = (QuestLog)a;
-        QuestLog u = (QuestLog)b;
+        QuestLog logA = (QuestLog)a;
+        QuestLog logB = (QuestLog)b;
         // The sign is negated so larger sortValue comes first. Both arguments must be QuestLog
         // instances or the casts throw.
-        return -(v.sortValue - u.sortValue);
+        return -(logA.sortValue - logB.sortValue);
     }
 
 
@@ -237,10 +237,10 @@ public class QuestLog : UIItemData
         m_questProto = questProto;
         m_questType = (QUEST_TYPE)m_questProto.questType;
         QuestTypeRule.mTemplateList.TryGetValue(m_questProto.questType, out m_questFlagRule);
-        StringQuest mStringQuest;
-        if (StringQuest.mTemplateList.TryGetValue(m_questProto.Id, out mStringQuest))
+        StringQuest stringQuest;
+        if (StringQuest.mTemplateList.TryGetValue(m_questProto.Id, out stringQuest))
         {
-            QuestName = mStringQuest.strName;
+            QuestName = stringQuest.strName;
         }
     }
 
@@ -395,14 +395,14 @@ public class QuestLog : UIItemData
                 return StringBuilderManager.Format(str15, DataManager.GetNpcName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_CAST:
                 ItemPrototype itemPrototype = null;
-                string str16 = DataManager.GetSpellName(questProto.condition_id);
+                string usedName = DataManager.GetSpellName(questProto.condition_id);
                 if (ItemPrototype.mTemplateList.TryGetValue(questProto.srcitem, out itemPrototype))
                 {
-                    str16 = DataManager.GetStringLangById(itemPrototype.nameId);
+                    usedName = DataManager.GetStringLangById(itemPrototype.nameId);
                 }
                 //20000104 使用{0} {1}/{2}
                 string str17 = DataManager.GetStringLangById(20000104);
-                return StringBuilderManager.Format(str17, str16, questLog.m_mobcount, questProto.condition_num);
+                return StringBuilderManager.Format(str17, usedName, questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_BUY:
                 //20000105 购买{0} {1}/{2}
                 string str18 = DataManager.GetStringLangById(20000105);
@@ -500,8 +500,8 @@ public class QuestLog : UIItemData
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_JOIN_ACTIVITY:
                 string str37 = DataManager.GetStringLangById(20000384);
                 Activity activity = ActivityMgr.Instance.GetActivity(questProto.condition_id);
-                string name2 = activity == null ? string.Empty : activity.Name;
-                return StringBuilderManager.Format(str37, name2, questLog.m_mobcount, questProto.condition_num);
+                string activityName = activity == null ? string.Empty : activity.Name;
+                return StringBuilderManager.Format(str37, activityName, questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_QUICK_TRANS:
                 string str38 = DataManager.GetStringLangById(20000385);
                 return StringBuilderManager.Format(str38, questLog.m_mobcount, questProto.condition_num);
@@ -563,9 +563,9 @@ public class QuestLog : UIItemData
         // questType 0 means the quest has no type rule, so null is returned without a lookup.
         if (m_questProto.questType != 0)
         {
-            QuestTypeRule o;
-            QuestTypeRule.mTemplateList.TryGetValue(m_questProto.questType, out o);
-            return o;
+            QuestTypeRule rule;
+            QuestTypeRule.mTemplateList.TryGetValue(m_questProto.questType, out rule);
+            return rule;
         }
         return null;
     }
