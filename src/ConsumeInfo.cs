@@ -63,9 +63,9 @@ public class ConsumeInfo : MonoBehaviour
             var itemPrice = GetConsumeItemPrice(mConsumeList[i].nItemId);
             // Shortfall is the needed count minus the count owned, floored at 0. With 3 needed and
             // 1 owned, it is 2.
-            var shortfall = (uint)(Hero.MyHero.GetItemStorage().GetItemCount(mConsumeList[i].nItemId) >= mConsumeList[i].nNeedCount ? 0 :
+            var shortfall = (Hero.MyHero.GetItemStorage().GetItemCount(mConsumeList[i].nItemId) >= mConsumeList[i].nNeedCount ? 0 :
                 mConsumeList[i].nNeedCount - Hero.MyHero.GetItemStorage().GetItemCount(mConsumeList[i].nItemId));
-            var extraShortfall = (uint)(Hero.MyHero.GetItemStorage().GetItemCount(mConsumeList[i].nItemId) >= mConsumeList[i].nExtraCount ? 0 :
+            var extraShortfall = (Hero.MyHero.GetItemStorage().GetItemCount(mConsumeList[i].nItemId) >= mConsumeList[i].nExtraCount ? 0 :
             mConsumeList[i].nExtraCount - Hero.MyHero.GetItemStorage().GetItemCount(mConsumeList[i].nItemId));
             if (mConsumeList[i].nNeedCount > 0)
             {

@@ -63,7 +63,7 @@ public class GachaHandler
 		recvPacket.Read(out uint itemCount);
 		// The count is read as uint and widened to long, so the loop bound covers the full
 		// unsigned range.
-		for (int i = 0; (long)i < (long)(ulong)itemCount; i++)
+		for (int i = 0; i < itemCount; i++)
 		{
 			recvPacket.Read(out uint itemId);
 			recvPacket.Read(out float ratio);
@@ -247,7 +247,7 @@ public class GachaHandler
 		// Cleared before reading, so each log reply replaces the previous history.
 		m_lotteryWinLog.Clear();
 		recvPacket.Read(out uint itemCount);
-		for (int i = 0; (long)i < (long)(ulong)itemCount; i++)
+		for (int i = 0; i < itemCount; i++)
 		{
 			LotteryWinLog lotteryWinLog = new LotteryWinLog();
 			lotteryWinLog.Read(recvPacket);

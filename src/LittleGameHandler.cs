@@ -44,7 +44,7 @@ public class LittleGameHandler
     //客户端点击人物请求，打开游戏请求
     public void SendLittleGameRequire(int type)
     {
-        NetPacket packet = NetPacket.CreateNetPacket((ushort)GameTypes.CS_MSG_RANDOMGAME_REQUIRE, (byte)0);
+        NetPacket packet = NetPacket.CreateNetPacket((ushort)GameTypes.CS_MSG_RANDOMGAME_REQUIRE, 0);
         packet.InitMemory();
 
         packet.Write(type);
@@ -55,7 +55,7 @@ public class LittleGameHandler
     //客户端点击再来请求，游戏重来
     public void SendRestartGame(int type)
     {
-        NetPacket packet = NetPacket.CreateNetPacket((ushort)GameTypes.CS_MSG_RANDOMGAME_RESTART, (byte)0);
+        NetPacket packet = NetPacket.CreateNetPacket((ushort)GameTypes.CS_MSG_RANDOMGAME_RESTART, 0);
         packet.InitMemory();
 
         packet.Write(type);
@@ -66,7 +66,7 @@ public class LittleGameHandler
     //客户端向服务器发送游戏子类型
     public void SendSlectGameSubType(int mainType, int subType)
     {
-        NetPacket packet = NetPacket.CreateNetPacket((ushort)GameTypes.CS_MSG_RANDOMGAME_SELECT_TYPE, (byte)0);
+        NetPacket packet = NetPacket.CreateNetPacket((ushort)GameTypes.CS_MSG_RANDOMGAME_SELECT_TYPE, 0);
         packet.InitMemory();
 
         packet.Write(mainType);
@@ -77,7 +77,7 @@ public class LittleGameHandler
 
     public void SendSlectGuessCard(int mainType, int subType, int selectCard)
     {
-        NetPacket packet = NetPacket.CreateNetPacket((ushort)GameTypes.CS_MSG_SELECT_GUESS_CARD, (byte)0);
+        NetPacket packet = NetPacket.CreateNetPacket((ushort)GameTypes.CS_MSG_SELECT_GUESS_CARD, 0);
         packet.InitMemory();
 
         packet.Write(mainType);

@@ -107,8 +107,8 @@ public class OperateActivity : UIItemData
         System.DateTime StartTime = UnityHelper.ConvertIntDatetime((uint)mTimeStart);
         System.DateTime EndTime = UnityHelper.ConvertIntDatetime((uint)mTimeEnd);
 
-        System.Double secondsToStart = (System.Double)(StartTime - UnityHelper.ConvertIntDatetime((uint)Hero.MyHero.GameServerTime)).TotalSeconds;
-        System.Double secondsToEnd = (System.Double)(EndTime - UnityHelper.ConvertIntDatetime((uint)Hero.MyHero.GameServerTime)).TotalSeconds;
+        System.Double secondsToStart = (StartTime - UnityHelper.ConvertIntDatetime(Hero.MyHero.GameServerTime)).TotalSeconds;
+        System.Double secondsToEnd = (EndTime - UnityHelper.ConvertIntDatetime(Hero.MyHero.GameServerTime)).TotalSeconds;
         // Before the start it is NOTOPEN, up to the end OPEN, after that CLOSE.
         if (secondsToStart > 0)
         {
@@ -130,8 +130,8 @@ public class OperateActivity : UIItemData
         // Reward state runs to the display end time, which can be later than mTimeEnd.
         System.DateTime EndTime = UnityHelper.ConvertIntDatetime((uint)mTimeShowEnd);
 
-        System.Double secondsToStart = (System.Double)(StartTime - UnityHelper.ConvertIntDatetime((uint)Hero.MyHero.GameServerTime)).TotalSeconds;
-        System.Double secondsToEnd = (System.Double)(EndTime - UnityHelper.ConvertIntDatetime((uint)Hero.MyHero.GameServerTime)).TotalSeconds;
+        System.Double secondsToStart = (StartTime - UnityHelper.ConvertIntDatetime(Hero.MyHero.GameServerTime)).TotalSeconds;
+        System.Double secondsToEnd = (EndTime - UnityHelper.ConvertIntDatetime(Hero.MyHero.GameServerTime)).TotalSeconds;
         if (secondsToStart > 0)
         {
             return State.NOTOPEN;
