@@ -416,7 +416,7 @@ public class ArenaHandler
             case 2303:
                 PromptBoxMgr.Instance.PopPromtpBubblingBox(DataManager.GetStringLangById(400000892), true);
                 break;
-            case 1405:
+            case (uint)GangError.GANG_NOT_AUTHORITY:
                 PromptBoxMgr.Instance.PopPromtpBubblingBox(DataManager.GetStringLangById(400000887), true);
                 break;
             case 2307:

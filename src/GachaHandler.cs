@@ -196,7 +196,7 @@ public class GachaHandler
 		mPEventArgs.Params.Add(retCode);
 		// 4000 is the success code, shared with HandleLotteryPoints; any other value is passed on
 		// as a GachaError.
-		if (retCode == 4000)
+		if (retCode == (int)GachaError.GACHA_ERROR_NONE)
 		{
 			List<uint> list = new List<uint>();
 			recvPacket.Read(out int lotteryType);
@@ -289,7 +289,7 @@ public class GachaHandler
 	public void HandleLotteryPoints(NetPacket recvPacket)
 	{
 		recvPacket.Read(out int retCode);
-		if (retCode == 4000)
+		if (retCode == (int)GachaError.GACHA_ERROR_NONE)
 		{
 			recvPacket.Read(out int points);
 			MPEventArgs mPEventArgs = new MPEventArgs();
@@ -358,16 +358,16 @@ public class GachaHandler
 	{
 		switch (errCode)
 		{
-		case 4005u:
+		case (uint)GachaError.GACHA_ERROR_CONFIG_ERROR:
 			PromptBoxMgr.Instance.PopPromtpBubblingBoxById(18031u);
 			break;
-		case 4001u:
+		case (uint)GachaError.GACHA_ERROR_MONEY_NOT_ENOUGH:
 			PromptBoxMgr.Instance.PopPromtpBubblingBox(StringBuilderManager.Format(DataManager.GetStringLangById(18023u), DataManager.GetCurrencyTypeName(CurrencyType.eGold)));
 			break;
-		case 4013u:
+		case (uint)GachaError.GACHA_ERROR_LUCKY_TURN_CLOSE:
 			PromptBoxMgr.Instance.PopPromtpBubblingBoxById(41009u);
 			break;
-		case 4012u:
+		case (uint)GachaError.GACHA_ERROR_LUCKY_TURN_BAG_NO_SPACE:
 			PromptBoxMgr.Instance.PopPromtpBubblingBoxById(100100u);
 			break;
 		}

@@ -53,7 +53,7 @@ public class OpacPlayReach : OperationClassBase
 		if (nIdx >= 0 && nIdx < this.mProto.allRewardDataList.Count)
 		{
 			// Here save slot 0 is the claimed bitmask, unlike OpacRecharge, where it is slot 1.
-			if (OperationClassBase.BIT_SET(this.GetSaveData(0), nIdx))
+			if (OperationClassBase.BIT_SET(this.GetSaveData((int)E_SAVEDATA_TYPE.RewardFlag), nIdx))
 			{
 				return OPERATION_PRIZE_STATE.OPERATION_PRIZE_STATE_HAVE_OBTAIN;
 			}

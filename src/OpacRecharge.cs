@@ -20,11 +20,11 @@ public class OpacRecharge : OperationClassBase
 		{
 			// Claimed bit is checked before the score, so a claimed reward never reads as
 			// claimable again. Slot 1 holds the claimed bitmask, slot 0 the total score.
-			if (OperationClassBase.BIT_SET(this.GetSaveData(1), idx))
+			if (OperationClassBase.BIT_SET(this.GetSaveData((int)E_SAVEDATA_TYPE.RewardFlag), idx))
 			{
 				return OPERATION_PRIZE_STATE.OPERATION_PRIZE_STATE_HAVE_OBTAIN;
 			}
-			if (this.mProto.allRewardDataList[idx].reqScore <= this.GetSaveData(0))
+			if (this.mProto.allRewardDataList[idx].reqScore <= this.GetSaveData((int)E_SAVEDATA_TYPE.TotalScore))
 			{
 				return OPERATION_PRIZE_STATE.OPERATION_PRIZE_STATE_ACCEPT_OBTAIN;
 			}

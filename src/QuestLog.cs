@@ -133,7 +133,7 @@ public class QuestLog : UIItemData
         {
             sortValue += 400000;
         }
-        else if (m_questProto.questType == 1)
+        else if (m_questProto.questType == (uint)QUEST_TYPE.MAIN_QUEST)
         {
             sortValue += 100000;
         }
@@ -272,7 +272,7 @@ public class QuestLog : UIItemData
 
         // While the tracked auto quest with condition type 3 is still unfinished, auto-navigation
         // toward its target is restarted after each update.
-        if(!CanBeFinished && m_questProto.condition_type == 3  && Hero.MyHero.AutoQuestPrototype != null && Hero.MyHero.AutoQuestPrototype.Id == m_questProto.Id)
+        if(!CanBeFinished && m_questProto.condition_type == (uint)QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_SLAY  && Hero.MyHero.AutoQuestPrototype != null && Hero.MyHero.AutoQuestPrototype.Id == m_questProto.Id)
         {
             Hero.MyHero.GoToQuester(Hero.MyHero.AutoQuestPrototype.Id,false);
         }
@@ -550,7 +550,7 @@ public class QuestLog : UIItemData
 
     public bool IsNeedPickItem(uint itemId)
     {
-        if (m_questProto.condition_type == 10u
+        if (m_questProto.condition_type == (uint)QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_LOOT
             && m_questProto.condition_id == itemId && !CanBeFinished)
         {
             return true;
@@ -615,12 +615,12 @@ public class QuestLog : UIItemData
         if (CanBeFinished || Fialed) return false;
         if (m_slot == 60) return false; // 公会任务特殊处理 
 
-        if (m_questProto.condition_type == 1u && m_questProto.srcitem != 0)
+        if (m_questProto.condition_type == (uint)QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_CAST && m_questProto.srcitem != 0)
         {
             return true;
         }
-        if (m_questProto.condition_type == 2u
-            || m_questProto.condition_type == 13u)
+        if (m_questProto.condition_type == (uint)QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_INTERACTIVE
+            || m_questProto.condition_type == (uint)QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_SEND_ITEM)
         {
             return true;
         }

@@ -541,7 +541,7 @@ public class Team
         }
         {
             // No candidate was found: report error 1231.
-            Hero.MyHero.GameServerSession.m_TeamHandler.HandleError(1231);
+            Hero.MyHero.GameServerSession.m_TeamHandler.HandleError((uint)TeamError.TeamAssignLeaderIsOffline);
         }
         return false;
     }
