@@ -38,7 +38,7 @@ public class OpacSurprisingGift : OperationClassBase
     /// </summary>
     public OPERATION_PRIZE_STATE GetStateByIdx(int nIdx)
     {
-        if (nIdx >= 0 && nIdx < rewards.Count && nIdx < GetExitParam(0))
+        if (nIdx >= 0 && nIdx < rewards.Count && nIdx < GetExtParam(0))
         {
             if ((nChargeReward & (1 << nIdx)) > 0)
             {

@@ -83,7 +83,7 @@ public class OperationClassBase : ZalleVik.UIItemData
     /// <summary>
     /// A missing parameter reads as 0, so callers can ask for an index the server did not send.
     /// </summary>
-    public int GetExitParam(int index)
+    public int GetExtParam(int index)
     {
         if (m_ListExtParam.Count <= index)
         {

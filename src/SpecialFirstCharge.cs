@@ -15,6 +15,6 @@ public class SpecialFirstCharge : OperationClassBase
 
         // The required charge is the first extra parameter, or 0 if none was sent. It can only be
         // read after BasePacketTo fills the list.
-        nNeedChargeMoney = (uint)GetExitParam(0);
+        nNeedChargeMoney = (uint)GetExtParam(0);
     }
 }

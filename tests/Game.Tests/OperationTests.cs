@@ -45,7 +45,7 @@ public class OperationTests : Scene
             tiers, true, (byte)2, 20, 1, "4,2,1,4,5,0"));
         Assert.Equal(new[] { 1, 1, 0 }, play.rewards.Select(r => r.Count));
         Assert.Equal(2u, ((sngx_RewardItemData)play.rewards[0][0]).nCount);
-        Assert.Equal(new[] { 7, 8, 0 }, new[] { play.GetExitParam(0), play.GetExitParam(1), play.GetExitParam(2) });
+        Assert.Equal(new[] { 7, 8, 0 }, new[] { play.GetExtParam(0), play.GetExtParam(1), play.GetExtParam(2) });
         Assert.Equal("Win\n", play.clientInfo.GetDescByIdx(3));
         Assert.Null(play.clientInfo.GetTexUrlByIdx(0));
         Assert.Equal(new[] { Got, No }, States(2, play.GetStateByIdx));
