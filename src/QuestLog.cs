@@ -326,8 +326,7 @@ public class QuestLog : UIItemData
                 case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_LEVELUP:
                     return stringQuest.descTarget;
                 default:
-                    string str = stringQuest.descTarget + StringBuilderManager.Format(DataManager.GetStringLangById(400100424), questLog.m_mobcount, questLog.GetTargetCount());
-                    return str;
+                    return stringQuest.descTarget + StringBuilderManager.Format(DataManager.GetStringLangById(400100424), questLog.m_mobcount, questLog.GetTargetCount());
             }
         }
 
@@ -338,61 +337,45 @@ public class QuestLog : UIItemData
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_SLAY:
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_SLAY_CALL_ENEMY:
                 //20000100 杀死{0}{1}/{2}
-                string str0 = DataManager.GetStringLangById(20000100);
-                return StringBuilderManager.Format(str0, DataManager.GetCreatureName(questProto.condition_id), questLog.m_mobcount, questLog.GetTargetCount());
+                return StringBuilderManager.Format(DataManager.GetStringLangById(20000100), DataManager.GetCreatureName(questProto.condition_id), questLog.m_mobcount, questLog.GetTargetCount());
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_CREATEEQUIP:
-                string str1 = DataManager.GetStringLangById(400100148);
-                return StringBuilderManager.Format(str1,questProto.condition_num, questLog.m_mobcount, questLog.GetTargetCount());
+                return StringBuilderManager.Format(DataManager.GetStringLangById(400100148),questProto.condition_num, questLog.m_mobcount, questLog.GetTargetCount());
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_GEM_MOUNT:
-                string str2 = DataManager.GetStringLangById(400100150);
-                return StringBuilderManager.Format(str2, questProto.condition_num, questLog.m_mobcount, questLog.GetTargetCount());
+                return StringBuilderManager.Format(DataManager.GetStringLangById(400100150), questProto.condition_num, questLog.m_mobcount, questLog.GetTargetCount());
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_GEM_COMPOSE:
-                string str3 = DataManager.GetStringLangById(400100153);
-                return StringBuilderManager.Format(str3, questProto.condition_num, questLog.m_mobcount, questLog.GetTargetCount());
+                return StringBuilderManager.Format(DataManager.GetStringLangById(400100153), questProto.condition_num, questLog.m_mobcount, questLog.GetTargetCount());
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_LEVELUP_PARTNER:
-                string str4 = DataManager.GetStringLangById(400100162);
-                return StringBuilderManager.Format(str4, questProto.condition_num, questLog.m_mobcount, questLog.GetTargetCount());
+                return StringBuilderManager.Format(DataManager.GetStringLangById(400100162), questProto.condition_num, questLog.m_mobcount, questLog.GetTargetCount());
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_PARTNER_LEARN_SKILL:
-                string str5 = DataManager.GetStringLangById(400100166);
                 // For these types the target shown is condition_num directly, not GetTargetCount,
                 // so the type-17 override does not apply.
-                return StringBuilderManager.Format(str5, questProto.condition_num,questLog.m_mobcount, questProto.condition_num);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(400100166), questProto.condition_num,questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_JOIN_GANG:
-                string str6 = DataManager.GetStringLangById(400100164);
-                return str6;
+                return DataManager.GetStringLangById(400100164);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_SKILL_LEVELUPTIMES:
-                string str7 = DataManager.GetStringLangById(400200214);  //提升{0}技能{1}次
-                return StringBuilderManager.Format(str7, questLog.m_mobcount, questProto.condition_num);       
+                return StringBuilderManager.Format(DataManager.GetStringLangById(400200214), questLog.m_mobcount, questProto.condition_num);  //提升{0}技能{1}次
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_SKILL_LEVELUP:
-                string str8 = DataManager.GetStringLangById(400200215);  //提升{0}到{1}级
-                return StringBuilderManager.Format(str8, DataManager.GetSpellName(questProto.condition_ext), questProto.condition_num);  
+                return StringBuilderManager.Format(DataManager.GetStringLangById(400200215), DataManager.GetSpellName(questProto.condition_ext), questProto.condition_num);  //提升{0}到{1}级
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_SUBMIT_MONEY:
-                string str9 =  DataManager.GetStringLangById(400100167);      
-                return StringBuilderManager.Format(str9, questProto.condition_ext, DataManager.GetCurrencyTypeName((CurrencyType)questProto.condition_id));
+                return StringBuilderManager.Format(DataManager.GetStringLangById(400100167), questProto.condition_ext, DataManager.GetCurrencyTypeName((CurrencyType)questProto.condition_id));
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_LOOT:
                 //20000101 获得{0}{1}/{2}
-                string str10 = DataManager.GetStringLangById(20000101);
-                return StringBuilderManager.Format(str10, DataManager.GetItemName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(20000101), DataManager.GetItemName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_DAILOG:
                 //20000102 对话 {0}
-                string str11 = DataManager.GetStringLangById(20000102);
-                return StringBuilderManager.Format(str11, DataManager.GetNpcName(questProto.condition_id));
+                return StringBuilderManager.Format(DataManager.GetStringLangById(20000102), DataManager.GetNpcName(questProto.condition_id));
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_PLAY_CUTSCENE:
                 //20000102 对话 {0}
-                string str12 = DataManager.GetStringLangById(20000102);
-                return StringBuilderManager.Format(str12, "场景对话");
+                return StringBuilderManager.Format(DataManager.GetStringLangById(20000102), "场景对话");
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_ANSWER:
                 //20000103 与{0}对话{1}次/{2}次 
-                string str13 = DataManager.GetStringLangById(20000103);
-                return StringBuilderManager.Format(str13, DataManager.GetNpcName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(20000103), DataManager.GetNpcName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_JIGSAW:
                 //拼图 {0}/{1}
-                string str14 = DataManager.GetStringLangById(400100032);
-                return StringBuilderManager.Format(str14, questLog.m_mobcount, questProto.condition_num);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(400100032), questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_FIGERGUESS:
                 //猜拳{0}猜拳{1}次/{2}次
-                string str15 = DataManager.GetStringLangById(400100037);
-                return StringBuilderManager.Format(str15, DataManager.GetNpcName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(400100037), DataManager.GetNpcName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_CAST:
                 ItemPrototype itemPrototype = null;
                 string usedName = DataManager.GetSpellName(questProto.condition_id);
@@ -401,12 +384,10 @@ public class QuestLog : UIItemData
                     usedName = DataManager.GetStringLangById(itemPrototype.nameId);
                 }
                 //20000104 使用{0} {1}/{2}
-                string str17 = DataManager.GetStringLangById(20000104);
-                return StringBuilderManager.Format(str17, usedName, questLog.m_mobcount, questProto.condition_num);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(20000104), usedName, questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_BUY:
                 //20000105 购买{0} {1}/{2}
-                string str18 = DataManager.GetStringLangById(20000105);
-                return StringBuilderManager.Format(str18, DataManager.GetItemName(questProto.condition_id),questLog.m_mobcount,questProto.condition_num);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(20000105), DataManager.GetItemName(questProto.condition_id),questLog.m_mobcount,questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_ESCORT:
                 BiaoJuProtoType biaojuProto;
                 string name =null;
@@ -414,75 +395,58 @@ public class QuestLog : UIItemData
                 {
                     name = DataManager.GetStringLangById(biaojuProto._nameId);
                     //20000106 护送{0} {1}/{2}
-                    string str19 = DataManager.GetStringLangById(20000106);
-                    return StringBuilderManager.Format(str19, name, questLog.m_mobcount, questProto.condition_num);
+                    return StringBuilderManager.Format(DataManager.GetStringLangById(20000106), name, questLog.m_mobcount, questProto.condition_num);
                 }
                 return String.Empty;
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_SEND_ITEM:
                 //20000107 完成递送  {0}/{1} 
-                string str20 = DataManager.GetStringLangById(20000107);
-                return StringBuilderManager.Format(str20, questLog.m_mobcount, questProto.condition_num);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(20000107), questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_KILL_GETITEM:
                 //20000108 杀死{0}可以获得{1}  {2}/{3}
-                string str21 = DataManager.GetStringLangById(20000108);
-                return StringBuilderManager.Format(str21, DataManager.GetCreatureName(questProto.condition_ext), DataManager.GetItemName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(20000108), DataManager.GetCreatureName(questProto.condition_ext), DataManager.GetItemName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_PASS_MAPINSTANCE:
                 //20000109 通过 {0} {1}/{2}
-                string str22 = DataManager.GetStringLangById(20000109);
-                return StringBuilderManager.Format(str22, DataManager.GetMapName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(20000109), DataManager.GetMapName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_LEARNSPELL:
                 //20000110 学习{0}{1}/{2}
-                string str23 = DataManager.GetStringLangById(20000110);
-                return StringBuilderManager.Format(str23, DataManager.GetSpellName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(20000110), DataManager.GetSpellName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_LEVELUP:
                 //20000111 练级 角色达到{0}级
-                string str24 = DataManager.GetStringLangById(20000111);
-                return StringBuilderManager.Format(str24, questProto.condition_id);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(20000111), questProto.condition_id);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_EXPLORE:
                 //20000112 探索区域 {0} {1}/{2}
-                string str25 = DataManager.GetStringLangById(20000112);
-                return StringBuilderManager.Format(str25, DataManager.GetStringLangById(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(20000112), DataManager.GetStringLangById(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_GUARD:
                 //20000113 挑战{0}成功{1}/{2} 
-                string str26 = DataManager.GetStringLangById(20000113);
-                return StringBuilderManager.Format(str26, DataManager.GetMapTargetBossName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(20000113), DataManager.GetMapTargetBossName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_STENGTHEQUIP:
                 if (questProto.condition_id == 1)
                 {  
-                    string str27 = DataManager.GetStringLangById(20000114);
-                    return StringBuilderManager.Format(str27, questProto.condition_num, questLog.m_mobcount, questProto.condition_num);
+                    return StringBuilderManager.Format(DataManager.GetStringLangById(20000114), questProto.condition_num, questLog.m_mobcount, questProto.condition_num);
                 }
                 else if (questProto.condition_id == 2)
                 {
-                    string str27 = DataManager.GetStringLangById(400100160);
-                    return StringBuilderManager.Format(str27, questProto.condition_num, questLog.m_mobcount, questProto.condition_num);
+                    return StringBuilderManager.Format(DataManager.GetStringLangById(400100160), questProto.condition_num, questLog.m_mobcount, questProto.condition_num);
                 }
                 return String.Empty;
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_HASGEM:
                 //20000115 开启{0}孔 {1}/{2}
-                string str28 = DataManager.GetStringLangById(20000115);
-                return StringBuilderManager.Format(str28, questProto.condition_id, questLog.m_mobcount, questProto.condition_num);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(20000115), questProto.condition_id, questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_LEVELUPGANG:
                 //20000116 帮派建设 达到{0} {1}/{2}
-                string str29 = DataManager.GetStringLangById(20000116);
-                return StringBuilderManager.Format(str29, questProto.condition_id, questLog.m_mobcount, questProto.condition_num);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(20000116), questProto.condition_id, questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_LEVELTALISMAN:
                 //20000117 洗髓{0}星 {1}/{2}
-                string str30 = DataManager.GetStringLangById(20000117);
-                return StringBuilderManager.Format(str30, questProto.condition_id, questLog.m_mobcount, questProto.condition_num);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(20000117), questProto.condition_id, questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_ADDFRIEND:
                 //20000118 添加{0}个好友 {1}/{2}
-                string str31 = DataManager.GetStringLangById(20000118);
-                return StringBuilderManager.Format(str31, questProto.condition_num, questLog.m_mobcount,questProto.condition_num);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(20000118), questProto.condition_num, questLog.m_mobcount,questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_LEVELUPTALENT:
-                string str32 = DataManager.GetStringLangById(400000857);
-                return StringBuilderManager.Format(str32, questProto.condition_id, questLog.m_mobcount, questProto.condition_num);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(400000857), questProto.condition_id, questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_LEVELSUBTALISMAN:
-                string str33 = DataManager.GetStringLangById(400000858);
-                return StringBuilderManager.Format(str33, questProto.condition_id, questLog.m_mobcount, questProto.condition_num);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(400000858), questProto.condition_id, questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_GET_ITEM:
-                string str34 = DataManager.GetStringLangById(400001021);
-                return StringBuilderManager.Format(str34, DataManager.GetItemName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(400001021), DataManager.GetItemName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_GET_ITEM_IN_LIST:
                 string str35 = DataManager.GetStringLangById(400001021);
                 QuestConditionItemList conditionItemList = null;
@@ -495,25 +459,19 @@ public class QuestLog : UIItemData
                 // unfilled.
                 return str35;
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_FIND_PEOPLE:
-                string str36 = DataManager.GetStringLangById(20000600);
-                return StringBuilderManager.Format(str36, DataManager.GetNpcName(questProto.NavNpcId));
+                return StringBuilderManager.Format(DataManager.GetStringLangById(20000600), DataManager.GetNpcName(questProto.NavNpcId));
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_JOIN_ACTIVITY:
-                string str37 = DataManager.GetStringLangById(20000384);
                 Activity activity = ActivityMgr.Instance.GetActivity(questProto.condition_id);
                 string activityName = activity == null ? string.Empty : activity.Name;
-                return StringBuilderManager.Format(str37, activityName, questLog.m_mobcount, questProto.condition_num);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(20000384), activityName, questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_QUICK_TRANS:
-                string str38 = DataManager.GetStringLangById(20000385);
-                return StringBuilderManager.Format(str38, questLog.m_mobcount, questProto.condition_num);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(20000385), questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_BOSS_TREASURE:
-                string str39 = DataManager.GetStringLangById(20000386);
-                return StringBuilderManager.Format(str39, questLog.m_mobcount, questProto.condition_num);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(20000386), questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_GANG_DONATE:
-                string str40 = DataManager.GetStringLangById(20000387);
-                return StringBuilderManager.Format(str40, questLog.m_mobcount, questProto.condition_num);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(20000387), questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_ANGEL_LEVELUP:
-                string str41 = DataManager.GetStringLangById(20000388);
-                return StringBuilderManager.Format(str41, questLog.m_mobcount, questProto.condition_num);
+                return StringBuilderManager.Format(DataManager.GetStringLangById(20000388), questLog.m_mobcount, questProto.condition_num);
         }
         return null;
     }
