@@ -448,16 +448,16 @@ public class QuestLog : UIItemData
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_GET_ITEM:
                 return StringBuilderManager.Format(DataManager.GetStringLangById(400001021), DataManager.GetItemName(questProto.condition_id), questLog.m_mobcount, questProto.condition_num);
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_GET_ITEM_IN_LIST:
-                string str35 = DataManager.GetStringLangById(400001021);
+                string itemFormat = DataManager.GetStringLangById(400001021);
                 QuestConditionItemList conditionItemList = null;
                 if (QuestConditionItemList.mTemplateList.TryGetValue(questProto.condition_id, out conditionItemList))
                 {
                     // Only the first item of the list is named in the text.
-                    return StringBuilderManager.Format(str35, DataManager.GetItemName(conditionItemList.items[0]), questLog.m_mobcount, questProto.condition_num);
+                    return StringBuilderManager.Format(itemFormat, DataManager.GetItemName(conditionItemList.items[0]), questLog.m_mobcount, questProto.condition_num);
                 }
                 // If the list is missing, the raw format string is returned with its placeholders
                 // unfilled.
-                return str35;
+                return itemFormat;
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_FIND_PEOPLE:
                 return StringBuilderManager.Format(DataManager.GetStringLangById(20000600), DataManager.GetNpcName(questProto.NavNpcId));
             case QUEST_CONDITION_TYPE.QUEST_CONDITION_TYPE_JOIN_ACTIVITY:

@@ -86,9 +86,9 @@ public class VipManager
 
         m_HasGetGifts.Clear();
         // The gift count is a byte, so at most 255 gift ids follow.
-        byte bGiftLength = 0;
-        recvPacket.Read(out bGiftLength);
-        for (int i = 0; i < bGiftLength; i++)
+        byte count = 0;
+        recvPacket.Read(out count);
+        for (int i = 0; i < count; i++)
         {
             uint uGiftId = 0;
             recvPacket.Read(out uGiftId);
@@ -102,8 +102,8 @@ public class VipManager
         vipSpecialUse.Clear();
         vipNowBuyCount.Clear();
 
-        recvPacket.Read(out bGiftLength);
-        for (int i = 0; i < bGiftLength; i++)
+        recvPacket.Read(out count);
+        for (int i = 0; i < count; i++)
         {
             uint servicetype;
             recvPacket.Read(out servicetype);
