@@ -63,7 +63,7 @@ public class GachaHandler
 		recvPacket.Read(out uint itemCount);
 		// The count is read as uint and widened to long, so the loop bound covers the full
 		// unsigned range.
-		for (int i = 0; (long)i < (long)(ulong)itemCount; i++)
+		for (int i = 0; i < itemCount; i++)
 		{
 			recvPacket.Read(out uint itemId);
 			recvPacket.Read(out float ratio);
@@ -196,7 +196,7 @@ public class GachaHandler
 		mPEventArgs.Params.Add(retCode);
 		// 4000 is the success code, shared with HandleLotteryPoints; any other value is passed on
 		// as a GachaError.
-		if (retCode == 4000)
+		if (retCode == (int)GachaError.GACHA_ERROR_NONE)
 		{
 			List<uint> list = new List<uint>();
 			recvPacket.Read(out int lotteryType);
@@ -216,10 +216,10 @@ public class GachaHandler
 			// currency prompt; a negative value would still pass this check and throw.
 			if (lotteryType < LotteryType.mTemplateList.Count)
 			{
-				LotteryType lotteryType2 = LotteryType.mTemplateList[lotteryType];
-				if (lotteryType2.addmoney > 0)
+				LotteryType lotteryTemplate = LotteryType.mTemplateList[lotteryType];
+				if (lotteryTemplate.addmoney > 0)
 				{
-					PromptBoxMgr.Instance.PopPromtpBubblingBox(StringBuilderManager.Format(DataManager.GetStringLangById(20032u), lotteryType2.addmoneynum, DataManager.GetCurrencyTypeName((CurrencyType)lotteryType2.addmoney)));
+					PromptBoxMgr.Instance.PopPromtpBubblingBox(StringBuilderManager.Format(DataManager.GetStringLangById(20032u), lotteryTemplate.addmoneynum, DataManager.GetCurrencyTypeName((CurrencyType)lotteryTemplate.addmoney)));
 				}
 			}
 		}
@@ -247,7 +247,7 @@ public class GachaHandler
 		// Cleared before reading, so each log reply replaces the previous history.
 		m_lotteryWinLog.Clear();
 		recvPacket.Read(out uint itemCount);
-		for (int i = 0; (long)i < (long)(ulong)itemCount; i++)
+		for (int i = 0; i < itemCount; i++)
 		{
 			LotteryWinLog lotteryWinLog = new LotteryWinLog();
 			lotteryWinLog.Read(recvPacket);
@@ -265,13 +265,13 @@ public class GachaHandler
 	{
 		// Both casts assume every entry is a LotteryWinLog; any other UIItemData in the list makes
 		// the cast yield null and the timeStamp access throws.
-		LotteryWinLog obj = _log1 as LotteryWinLog;
-		LotteryWinLog lotteryWinLog = _log2 as LotteryWinLog;
-		if (obj.timeStamp > lotteryWinLog.timeStamp)
+		LotteryWinLog log1 = _log1 as LotteryWinLog;
+		LotteryWinLog log2 = _log2 as LotteryWinLog;
+		if (log1.timeStamp > log2.timeStamp)
 		{
 			return -1;
 		}
-		if (obj.timeStamp < lotteryWinLog.timeStamp)
+		if (log1.timeStamp < log2.timeStamp)
 		{
 			return 1;
 		}
@@ -289,7 +289,7 @@ public class GachaHandler
 	public void HandleLotteryPoints(NetPacket recvPacket)
 	{
 		recvPacket.Read(out int retCode);
-		if (retCode == 4000)
+		if (retCode == (int)GachaError.GACHA_ERROR_NONE)
 		{
 			recvPacket.Read(out int points);
 			MPEventArgs mPEventArgs = new MPEventArgs();
@@ -358,16 +358,16 @@ public class GachaHandler
 	{
 		switch (errCode)
 		{
-		case 4005u:
+		case (uint)GachaError.GACHA_ERROR_CONFIG_ERROR:
 			PromptBoxMgr.Instance.PopPromtpBubblingBoxById(18031u);
 			break;
-		case 4001u:
+		case (uint)GachaError.GACHA_ERROR_MONEY_NOT_ENOUGH:
 			PromptBoxMgr.Instance.PopPromtpBubblingBox(StringBuilderManager.Format(DataManager.GetStringLangById(18023u), DataManager.GetCurrencyTypeName(CurrencyType.eGold)));
 			break;
-		case 4013u:
+		case (uint)GachaError.GACHA_ERROR_LUCKY_TURN_CLOSE:
 			PromptBoxMgr.Instance.PopPromtpBubblingBoxById(41009u);
 			break;
-		case 4012u:
+		case (uint)GachaError.GACHA_ERROR_LUCKY_TURN_BAG_NO_SPACE:
 			PromptBoxMgr.Instance.PopPromtpBubblingBoxById(100100u);
 			break;
 		}
