@@ -48,8 +48,7 @@ public class stTeamerInfo
 
 	public stTeamerInfo()
 	{
-		// 0 is TEAMERSTATE_NOTHING.
-		state = 0;
+		state = (uint)TeamDef.TEAMERSTATE.TEAMERSTATE_NOTHING;
 		bWantBeInTeam = false;
 	}
 }
