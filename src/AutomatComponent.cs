@@ -338,49 +338,49 @@ public class AutomatComponent : MonoBehaviour
 
         // Ops 11 (copy), 12 (negate) and 5 (logical not) take one operand; all others take two. An
         // unknown binary op still consumes two values and pushes 0.
-        if (op == 11)
+        if (op == (int)AutomatCommon.EInstr.OP_UADD)
             b = a;
-        else if (op == 12)
+        else if (op == (int)AutomatCommon.EInstr.OP_USUB)
             b = -a;
-        else if (op == 5)
+        else if (op == (int)AutomatCommon.EInstr.OP_NOT)
             b = (Convert.ToInt32(a) == 0) ? 1 : 0;
         else
         {
             float c = PopNumber();
             switch (op)
             {
-                case 0 /*OPERAND_PLUS*/:
+                case (int)AutomatCommon.EInstr.OP_ADD:
                     b = a + c;
                     break;
-                case 1 /*OPERAND_MINUS*/:
+                case (int)AutomatCommon.EInstr.OP_SUB:
                     b = a - c;
                     break;
-                case 2 /*OPERAND_MULTIPLY*/:
+                case (int)AutomatCommon.EInstr.OP_MUL:
                     b = a * c;
                     break;
-                case 3 /*OPERAND_DIVIDE*/:
+                case (int)AutomatCommon.EInstr.OP_DIV:
                     // Division by zero follows float rules and gives infinity or NaN.
                     b = a / c;
                     break;
-                case 4 /*OPERAND_MODULAR*/:
+                case (int)AutomatCommon.EInstr.OP_MOD:
                     // Both sides are rounded to int first. A divisor that rounds to 0 throws
                     // DivideByZeroException.
                     b = Convert.ToInt32(a) % Convert.ToInt32(c);
                     break;
-                case 6 /*OPERAND_AND*/:
+                case (int)AutomatCommon.EInstr.OP_AND:
                     // Any nonzero value counts as true.
                     b = (Convert.ToBoolean(a) && Convert.ToBoolean(c)) ? 1 : 0;
                     break;
-                case 7 /*OPERAND_OR*/:
+                case (int)AutomatCommon.EInstr.OP_OR:
                     b = (Convert.ToBoolean(a) || Convert.ToBoolean(c)) ? 1 : 0;
                     break;
-                case 8 /*OPERAND_ANDI*/:
+                case (int)AutomatCommon.EInstr.OP_BITAND:
                     b = Convert.ToInt32(a) & Convert.ToInt32(c);
                     break;
-                case 9 /*OPERAND_ORI*/:
+                case (int)AutomatCommon.EInstr.OP_BITOR:
                     b = Convert.ToInt32(a) | Convert.ToInt32(c);
                     break;
-                case 10 /*OPERAND_XOR*/:
+                case (int)AutomatCommon.EInstr.OP_BITXOR:
                     b = Convert.ToInt32(a) ^ Convert.ToInt32(c);
                     break;
                 default:
@@ -439,22 +439,22 @@ public class AutomatComponent : MonoBehaviour
 
             switch (cmp)
             {
-                case 20/*OPERAND_CMP_EQ*/:
+                case (int)AutomatCommon.EInstr.CMP_EQ:
                     a = num1 == num2 ? 1 : 0;
                     break;
-                case 21/*OPERAND_CMP_NOTEQ*/:
+                case (int)AutomatCommon.EInstr.CMP_NEQ:
                     a = num1 != num2 ? 1 : 0;
                     break;
-                case 22/*OPERAND_CMP_LESSTHAN*/:
+                case (int)AutomatCommon.EInstr.CMP_LT:
                     a = num1 < num2 ? 1 : 0;
                     break;
-                case 24/*OPERAND_CMP_LESSTHANEQ*/:
+                case (int)AutomatCommon.EInstr.CMP_LTE:
                     a = num1 <= num2 ? 1 : 0;
                     break;
-                case 23/*OPERAND_CMP_GREATERTHAN*/:
+                case (int)AutomatCommon.EInstr.CMP_GT:
                     a = num1 > num2 ? 1 : 0;
                     break;
-                case 25/*OPERAND_CMP_GREATERTHANEQ*/:
+                case (int)AutomatCommon.EInstr.CMP_GTE:
                     a = num1 >= num2 ? 1 : 0;
                     break;
                 default:
@@ -470,22 +470,22 @@ public class AutomatComponent : MonoBehaviour
             int compare = String.Compare(str1, str2);
             switch (cmp)
             {
-                case 20/*OPERAND_CMP_EQ*/:
+                case (int)AutomatCommon.EInstr.CMP_EQ:
                     a = compare == 0 ? 1 : 0;
                     break;
-                case 21/*OPERAND_CMP_NOTEQ*/:
+                case (int)AutomatCommon.EInstr.CMP_NEQ:
                     a = compare != 0 ? 1 : 0;
                     break;
-                case 22/*OPERAND_CMP_LESSTHAN*/:
+                case (int)AutomatCommon.EInstr.CMP_LT:
                     a = compare < 0 ? 1 : 0;
                     break;
-                case 24/*OPERAND_CMP_LESSTHANEQ*/:
+                case (int)AutomatCommon.EInstr.CMP_LTE:
                     a = compare <= 0 ? 1 : 0;
                     break;
-                case 23/*OPERAND_CMP_GREATERTHAN*/:
+                case (int)AutomatCommon.EInstr.CMP_GT:
                     a = compare > 0 ? 1 : 0;
                     break;
-                case 25/*OPERAND_CMP_GREATERTHANEQ*/:
+                case (int)AutomatCommon.EInstr.CMP_GTE:
                     a = compare >= 0 ? 1 : 0;
                     break;
                 default:
@@ -572,15 +572,15 @@ public class AutomatComponent : MonoBehaviour
             ins.insopMap.TryGetValue(idx, out insop);
 
             // Any other code advances past its 4 bytes and pushes nothing.
-            if (tok >= 0 && tok <= 12)               // Operators
+            if (tok >= (int)AutomatCommon.EInstr.OP_FIRST_OP && tok <= (int)AutomatCommon.EInstr.OP_LAST_OP) // Operators
             {
                 HandleOp(tok);
             }
-            else if (tok >= 20 && tok <= 25)         // Comparisons
+            else if (tok >= (int)AutomatCommon.EInstr.CMP_FIRST_CMP && tok <= (int)AutomatCommon.EInstr.CMP_LAST_CMP) // Comparisons
             {
                 HandleCmp(tok);
             }
-            else if (tok == 30)                      // Function call (string)
+            else if (tok == (int)AutomatCommon.EInstr.FUNC) // Function call (string)
             {
                 if (insop == null)
                 {
@@ -615,7 +615,7 @@ public class AutomatComponent : MonoBehaviour
                 }
                 HandleFunc(insop.m_funcName, insop.m_argcNum, -1);
             }
-            else if (tok == 31)                      // Function call (a call index that can be cached)
+            else if (tok == (int)AutomatCommon.EInstr.FAST_FUNC) // Function call (a call index that can be cached)
             {
                 if (insop == null)
                 {
@@ -646,7 +646,7 @@ public class AutomatComponent : MonoBehaviour
                 }
                 HandleFunc(insop.m_funcName, insop.m_argcNum, insop.m_funcId);
             }
-            else if (tok == 40)                      // Value (float)
+            else if (tok == (int)AutomatCommon.EInstr.CONSTANT) // Value (float)
             {
                 if (insop != null)
                 {
@@ -663,7 +663,7 @@ public class AutomatComponent : MonoBehaviour
                 }
                 idx += insop.m_stride;
             }
-            else if (tok == 60)                      // Param (string)
+            else if (tok == (int)AutomatCommon.EInstr.PARAM) // Param (string)
             {
                 if (insop == null)
                 {
@@ -686,7 +686,7 @@ public class AutomatComponent : MonoBehaviour
                     idx += insop.m_stride;
                 }
             }
-            else if (tok == 50)                     // Value (string)
+            else if (tok == (int)AutomatCommon.EInstr.STRING) // Value (string)
             {
                 if (insop == null)
                 {
