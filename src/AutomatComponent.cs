@@ -328,67 +328,67 @@ public class AutomatComponent : MonoBehaviour
     }
 
     /// <summary>
-    /// a is the top of the stack and c the value beneath it, so MINUS gives top minus below and
+    /// top is the stack's top and below the value beneath it, so MINUS gives top minus below and
     /// DIVIDE gives top over below.
     /// </summary>
     public void HandleOp(int op)
     {
-        float a = PopNumber();
-        float b = 0;
+        float top = PopNumber();
+        float result = 0;
 
         // Ops 11 (copy), 12 (negate) and 5 (logical not) take one operand; all others take two. An
         // unknown binary op still consumes two values and pushes 0.
         if (op == (int)AutomatCommon.EInstr.OP_UADD)
-            b = a;
+            result = top;
         else if (op == (int)AutomatCommon.EInstr.OP_USUB)
-            b = -a;
+            result = -top;
         else if (op == (int)AutomatCommon.EInstr.OP_NOT)
-            b = (Convert.ToInt32(a) == 0) ? 1 : 0;
+            result = (Convert.ToInt32(top) == 0) ? 1 : 0;
         else
         {
-            float c = PopNumber();
+            float below = PopNumber();
             switch (op)
             {
                 case (int)AutomatCommon.EInstr.OP_ADD:
-                    b = a + c;
+                    result = top + below;
                     break;
                 case (int)AutomatCommon.EInstr.OP_SUB:
-                    b = a - c;
+                    result = top - below;
                     break;
                 case (int)AutomatCommon.EInstr.OP_MUL:
-                    b = a * c;
+                    result = top * below;
                     break;
                 case (int)AutomatCommon.EInstr.OP_DIV:
                     // Division by zero follows float rules and gives infinity or NaN.
-                    b = a / c;
+                    result = top / below;
                     break;
                 case (int)AutomatCommon.EInstr.OP_MOD:
                     // Both sides are rounded to int first. A divisor that rounds to 0 throws
                     // DivideByZeroException.
-                    b = Convert.ToInt32(a) % Convert.ToInt32(c);
+                    result = Convert.ToInt32(top) % Convert.ToInt32(below);
                     break;
                 case (int)AutomatCommon.EInstr.OP_AND:
                     // Any nonzero value counts as true.
-                    b = (Convert.ToBoolean(a) && Convert.ToBoolean(c)) ? 1 : 0;
+                    result = (Convert.ToBoolean(top) && Convert.ToBoolean(below)) ? 1 : 0;
                     break;
                 case (int)AutomatCommon.EInstr.OP_OR:
-                    b = (Convert.ToBoolean(a) || Convert.ToBoolean(c)) ? 1 : 0;
+                    result = (Convert.ToBoolean(top) || Convert.ToBoolean(below)) ? 1 : 0;
                     break;
                 case (int)AutomatCommon.EInstr.OP_BITAND:
-                    b = Convert.ToInt32(a) & Convert.ToInt32(c);
+                    result = Convert.ToInt32(top) & Convert.ToInt32(below);
                     break;
                 case (int)AutomatCommon.EInstr.OP_BITOR:
-                    b = Convert.ToInt32(a) | Convert.ToInt32(c);
+                    result = Convert.ToInt32(top) | Convert.ToInt32(below);
                     break;
                 case (int)AutomatCommon.EInstr.OP_BITXOR:
-                    b = Convert.ToInt32(a) ^ Convert.ToInt32(c);
+                    result = Convert.ToInt32(top) ^ Convert.ToInt32(below);
                     break;
                 default:
                     break;
             }
         }
 
-        PushNumber(b);
+        PushNumber(result);
     }
 
     /// <summary>
@@ -430,7 +430,7 @@ public class AutomatComponent : MonoBehaviour
     {
         AutomatToken tok1 = PopToken();
         AutomatToken tok2 = PopToken();
-        float a = 0;
+        float result = 0;
 
         if (tok1.type == AutomatToken.Token.NUMBER && tok2.type == AutomatToken.Token.NUMBER)
         {
@@ -440,22 +440,22 @@ public class AutomatComponent : MonoBehaviour
             switch (cmp)
             {
                 case (int)AutomatCommon.EInstr.CMP_EQ:
-                    a = num1 == num2 ? 1 : 0;
+                    result = num1 == num2 ? 1 : 0;
                     break;
                 case (int)AutomatCommon.EInstr.CMP_NEQ:
-                    a = num1 != num2 ? 1 : 0;
+                    result = num1 != num2 ? 1 : 0;
                     break;
                 case (int)AutomatCommon.EInstr.CMP_LT:
-                    a = num1 < num2 ? 1 : 0;
+                    result = num1 < num2 ? 1 : 0;
                     break;
                 case (int)AutomatCommon.EInstr.CMP_LTE:
-                    a = num1 <= num2 ? 1 : 0;
+                    result = num1 <= num2 ? 1 : 0;
                     break;
                 case (int)AutomatCommon.EInstr.CMP_GT:
-                    a = num1 > num2 ? 1 : 0;
+                    result = num1 > num2 ? 1 : 0;
                     break;
                 case (int)AutomatCommon.EInstr.CMP_GTE:
-                    a = num1 >= num2 ? 1 : 0;
+                    result = num1 >= num2 ? 1 : 0;
                     break;
                 default:
                     break;
@@ -471,29 +471,29 @@ public class AutomatComponent : MonoBehaviour
             switch (cmp)
             {
                 case (int)AutomatCommon.EInstr.CMP_EQ:
-                    a = compare == 0 ? 1 : 0;
+                    result = compare == 0 ? 1 : 0;
                     break;
                 case (int)AutomatCommon.EInstr.CMP_NEQ:
-                    a = compare != 0 ? 1 : 0;
+                    result = compare != 0 ? 1 : 0;
                     break;
                 case (int)AutomatCommon.EInstr.CMP_LT:
-                    a = compare < 0 ? 1 : 0;
+                    result = compare < 0 ? 1 : 0;
                     break;
                 case (int)AutomatCommon.EInstr.CMP_LTE:
-                    a = compare <= 0 ? 1 : 0;
+                    result = compare <= 0 ? 1 : 0;
                     break;
                 case (int)AutomatCommon.EInstr.CMP_GT:
-                    a = compare > 0 ? 1 : 0;
+                    result = compare > 0 ? 1 : 0;
                     break;
                 case (int)AutomatCommon.EInstr.CMP_GTE:
-                    a = compare >= 0 ? 1 : 0;
+                    result = compare >= 0 ? 1 : 0;
                     break;
                 default:
                     break;
             }
         }
 
-        PushNumber(a);
+        PushNumber(result);
     }
 
     public float PopNumber()
