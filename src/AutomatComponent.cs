@@ -115,12 +115,11 @@ public class AutomatComponent : MonoBehaviour
     // 更新AI的timer
     public void UpdateTimer(int deltaMs)
     {
-        int orgms = deltaMs;
         for (int i = 0; i < m_timer.Length; ++i)
         {
             if (m_timer[i].m_timer >= 0)
             {
-                m_timer[i].m_timer -= orgms;
+                m_timer[i].m_timer -= deltaMs;
                 if (m_timer[i].m_timer <= 0)
                 {
                     m_timer[i].m_bArrived = true;
@@ -463,11 +462,8 @@ public class AutomatComponent : MonoBehaviour
         }
         else if (tok1.type == AutomatToken.Token.STRING && tok2.type == AutomatToken.Token.STRING)
         {
-            string str1 = tok1.str;
-            string str2 = tok2.str;
-
             // Culture-sensitive and case-sensitive.
-            int compare = String.Compare(str1, str2);
+            int compare = String.Compare(tok1.str, tok2.str);
             switch (cmp)
             {
                 case (int)AutomatCommon.EInstr.CMP_EQ:
@@ -564,8 +560,7 @@ public class AutomatComponent : MonoBehaviour
         int idx = 0;
         while (idx < valueByte.Length)
         {
-            int orgtok = BitConverter.ToInt32(valueByte, idx);
-            int tok = AutomatCommon.Swap(orgtok, sysIsBig);
+            int tok = AutomatCommon.Swap(BitConverter.ToInt32(valueByte, idx), sysIsBig);
             idx += 4;
             InstructionOp insop = null;
             // idx now points just past the op code, and this offset is the cache key.
@@ -590,9 +585,8 @@ public class AutomatComponent : MonoBehaviour
                     idx += 4;
                     insop.m_argcNum = AutomatCommon.Swap(BitConverter.ToInt32(valueByte, idx), sysIsBig);
                     idx += 4;
-                    int orgtokenlen = AutomatCommon.Swap(BitConverter.ToInt32(valueByte, idx), sysIsBig);
+                    Int32 tokenlen = AutomatCommon.Swap(BitConverter.ToInt32(valueByte, idx), sysIsBig);
                     idx += 4;
-                    Int32 tokenlen = orgtokenlen;
                     // A leading '_' is dropped from the name, and the stride still covers that
                     // byte.
                     if (tokenlen > 0 && valueByte[idx] == '_')
@@ -625,9 +619,8 @@ public class AutomatComponent : MonoBehaviour
                     idx += 4;
                     insop.m_argcNum = AutomatCommon.Swap(BitConverter.ToInt32(valueByte, idx), sysIsBig);
                     idx += 4;
-                    int orgtokenlen = AutomatCommon.Swap(BitConverter.ToInt32(valueByte, idx), sysIsBig);
+                    Int32 tokenlen = AutomatCommon.Swap(BitConverter.ToInt32(valueByte, idx), sysIsBig);
                     idx += 4;
-                    Int32 tokenlen = orgtokenlen;
                     if (tokenlen > 0 && valueByte[idx] == '_')
                     {
                         tokenlen -= 1;
@@ -671,9 +664,8 @@ public class AutomatComponent : MonoBehaviour
                     // String operands are a 4-byte length followed by that many bytes, with
                     // trailing NUL bytes trimmed.
                     ins.insopMap.Add(idx, insop);
-                    Int32 orgtokenlen = AutomatCommon.Swap(BitConverter.ToInt32(valueByte, idx), sysIsBig);
+                    Int32 tokenlen = AutomatCommon.Swap(BitConverter.ToInt32(valueByte, idx), sysIsBig);
                     idx += 4;
-                    Int32 tokenlen = orgtokenlen;
                     byte[] paramPerformByte = new byte[tokenlen];
                     System.Array.Copy(valueByte, idx, paramPerformByte, 0, tokenlen);
                     idx += tokenlen;
@@ -692,9 +684,8 @@ public class AutomatComponent : MonoBehaviour
                 {
                     insop = new InstructionOp();
                     ins.insopMap.Add(idx, insop);
-                    Int32 orgtokenlen = AutomatCommon.Swap(BitConverter.ToInt32(valueByte, idx), sysIsBig);
+                    Int32 tokenlen = AutomatCommon.Swap(BitConverter.ToInt32(valueByte, idx), sysIsBig);
                     idx += 4;
-                    Int32 tokenlen = orgtokenlen;
                     byte[] tokenByte = new byte[tokenlen];
                     System.Array.Copy(valueByte, idx, tokenByte, 0, tokenlen);                    
                     idx += tokenlen;
