@@ -58,12 +58,12 @@ public class EffectEventDelegate
             }
             else
             {
-                PlayerController component = gameObject.GetComponentInParent<PlayerController>();
-                if (CutSceneManager.Instance.IsPlayCutScene() && CutSceneManager.Instance.IsHeroBody() && component != null && component == Hero.MyHero.Controller)
+                PlayerController controller = gameObject.GetComponentInParent<PlayerController>();
+                if (CutSceneManager.Instance.IsPlayCutScene() && CutSceneManager.Instance.IsHeroBody() && controller != null && controller == Hero.MyHero.Controller)
                 {
                     AppGame.Instance.PlayAudio(commands[1], true, new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z));
                 }
-                else if (component && component != Hero.MyHero.Controller)
+                else if (controller && controller != Hero.MyHero.Controller)
                 {
                     return;
                 }
@@ -92,11 +92,11 @@ public class EffectEventDelegate
     {
         if (commands.Length >= 4)
         {
-            float atk_interval = 0f;
-            float.TryParse(commands[3], out atk_interval);
-            float vol2 = 1f;
-            if (!float.TryParse(commands[2], out vol2)) vol2 = 1f;
-            AudioController.PlayMusic(DataManager.GetAudioClipById(uint.Parse(commands[1])), vol2, 0f, atk_interval);
+            float interval = 0f;
+            float.TryParse(commands[3], out interval);
+            float vol = 1f;
+            if (!float.TryParse(commands[2], out vol)) vol = 1f;
+            AudioController.PlayMusic(DataManager.GetAudioClipById(uint.Parse(commands[1])), vol, 0f, interval);
         }
         else if (commands.Length >= 3)
         {
@@ -253,9 +253,9 @@ public class EffectEventDelegate
     /// </summary>
     public static void PraseSfx(GameObject gameObject, string[] param)
     {
-        PlayerController component = gameObject.GetComponentInParent<PlayerController>();
-        if ((GameSetting.Instance.m_PlayerSetting.m_bHideVFX && (component != null)) &&
-            (component.MyGuid != Hero.MyHero.Guid))
+        PlayerController controller = gameObject.GetComponentInParent<PlayerController>();
+        if ((GameSetting.Instance.m_PlayerSetting.m_bHideVFX && (controller != null)) &&
+            (controller.MyGuid != Hero.MyHero.Guid))
         {
             return;
         }
@@ -320,19 +320,19 @@ public class EffectEventDelegate
             {
                 return;
             }
-            PlayerController component = go.transform.parent.parent.gameObject.GetComponent<PlayerController>();
-            if (component != null)
+            PlayerController controller = go.transform.parent.parent.gameObject.GetComponent<PlayerController>();
+            if (controller != null)
             {
-                GameObject obj2 = null;
-                if (component.IsInWater)
+                GameObject waterDummy = null;
+                if (controller.IsInWater)
                 {
-                    obj2 = UnityHelper.Find(go, strWaterDummy);
+                    waterDummy = UnityHelper.Find(go, strWaterDummy);
                 }
-                if (component.IsInWater && (obj2 != null))
+                if (controller.IsInWater && (waterDummy != null))
                 {
-                    Vector3 position = obj2.transform.position;
-                    position.y = component.GetWaterHeight();
-                    EffectManager.Instance.PlayEffect("sfx_youyong_caishui", null, false, position, obj2.transform.rotation, Vector3.one, false, null, null);
+                    Vector3 position = waterDummy.transform.position;
+                    position.y = controller.GetWaterHeight();
+                    EffectManager.Instance.PlayEffect("sfx_youyong_caishui", null, false, position, waterDummy.transform.rotation, Vector3.one, false, null, null);
                 }
             }
         }
@@ -344,8 +344,8 @@ public class EffectEventDelegate
     /// </summary>
     public static void ParseAnimComponent(GameObject go, string[] param)
     {
-        PlayerController component = go.transform.parent.parent.gameObject.GetComponent<PlayerController>();
-        if (component != null)
+        PlayerController controller = go.transform.parent.parent.gameObject.GetComponent<PlayerController>();
+        if (controller != null)
         {
             if (Hero.MyHero.Controller.gameObject != go.transform.parent.parent.gameObject)
             {
@@ -357,8 +357,8 @@ public class EffectEventDelegate
 
     public static void ParseStill(GameObject go, string[] param)
     {
-        PlayerController component = go.transform.parent.parent.gameObject.GetComponent<PlayerController>();
-        if (component != null)
+        PlayerController controller = go.transform.parent.parent.gameObject.GetComponent<PlayerController>();
+        if (controller != null)
         {
             if (Hero.MyHero.Controller.gameObject != go.transform.parent.parent.gameObject)
             {
