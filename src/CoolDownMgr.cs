@@ -323,7 +323,7 @@ public class CoolDownMgr : MonoBehaviour
     {
         if (theMap.ContainsKey(nKey))
         {
-            CoolDown pCool = (CoolDown)theMap[nKey];
+            CoolDown pCool = theMap[nKey];
             if ((pCool.GetRemainTime() < pCoolDown.m_nTime))
             {
                 theMap[nKey] = pCoolDown;
