@@ -363,9 +363,9 @@ public class CoolDownMgr : MonoBehaviour
         {
             // Keys are removed after the loop because changing a Dictionary while iterating it
             // throws.
-            foreach (var item1 in m_TmpKeys)
+            foreach (var key in m_TmpKeys)
             {
-                theMap.Remove(item1);
+                theMap.Remove(key);
             }
             m_TmpKeys.Clear();
         }
