@@ -56,8 +56,7 @@ public class Automat
             ClientScriptsDef _Template;
             if (ClientScriptsDef.mTemplateList.TryGetValue(m_nScriptID, out _Template))
             {
-                string strFileName = _Template.m_strScriptFileName;
-                _fileName = ResourcePath.GraphmlDir + "Bin/" + strFileName;
+                _fileName = ResourcePath.GraphmlDir + "Bin/" + _Template.m_strScriptFileName;
                 string bundlePath = ResourcePath.GraphmlDir + "graphml";
                 LoadAutoMatFinishedProcessor processor = new LoadAutoMatFinishedProcessor();
                 processor._callBack = new LoadFinishedProcessor.LoadFinishedCallback(Real_Load);
@@ -120,8 +119,7 @@ public class Automat
             TextAsset text = textObject as TextAsset;
             if (text)
             {
-                MemoryStream memorystream = new MemoryStream(text.bytes);
-                m_pData.Load(memorystream, m_nScriptID);
+                m_pData.Load(new MemoryStream(text.bytes), m_nScriptID);
                 m_FileAutomatData.Add(m_nScriptID, m_pData);
                 m_bFinishedLoad = true;
                 m_pNextState = m_pData.GetEntryState();

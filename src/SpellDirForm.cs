@@ -210,9 +210,7 @@ public class SpellDirForm : UIDragDropItem
             Vector3 cameraForward = rotation * Vector3.forward;
             Vector3 cameraRight = rotation * Vector3.right;
             
-            Vector3 delta3 = moveNormal;
-
-            Vector3 dir = delta3.x * cameraRight + delta3.y * cameraForward;
+            Vector3 dir = moveNormal.x * cameraRight + moveNormal.y * cameraForward;
             
             Hero.MyHero.Controller.SetSpellHint(dir, factor);
 

@@ -377,7 +377,6 @@ public class UnitIcon2DManager : Form {
         if(vc.z < 0.1f) {
             vc.z = -10000;
         }
-        Vector3 vcToWorld = FormManager.Instance.GetUiCamera().ViewportToWorldPoint(vc);
-        icon.transform.position = vcToWorld;
+        icon.transform.position = FormManager.Instance.GetUiCamera().ViewportToWorldPoint(vc);
     }
 }
