@@ -255,11 +255,11 @@ public class UnitIcon2DManager : Form {
         icon.gameObject.transform.localScale = Vector3.zero;
         List<UnitIcon2D> listIcons = null;
         // The pool is keyed by the unit's type, so an icon is only reused for the same type.
-        m_ListUnitIconsFree.TryGetValue((ObjectDef.OBJECT_TYPE)(int)locatableController.MyGuid.TID, out listIcons);
+        m_ListUnitIconsFree.TryGetValue((ObjectDef.OBJECT_TYPE)locatableController.MyGuid.TID, out listIcons);
 
         if (listIcons == null) {
             listIcons = new List<UnitIcon2D>();
-            m_ListUnitIconsFree.Add((ObjectDef.OBJECT_TYPE)(int)locatableController.MyGuid.TID, listIcons);
+            m_ListUnitIconsFree.Add((ObjectDef.OBJECT_TYPE)locatableController.MyGuid.TID, listIcons);
         }
 
         listIcons.Add(icon);
