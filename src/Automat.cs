@@ -53,10 +53,10 @@ public class Automat
         m_nScriptID = fileid;
         if (!m_FileAutomatData.ContainsKey(fileid))
         {
-            ClientScriptsDef _Template;
-            if (ClientScriptsDef.mTemplateList.TryGetValue(m_nScriptID, out _Template))
+            ClientScriptsDef template;
+            if (ClientScriptsDef.mTemplateList.TryGetValue(m_nScriptID, out template))
             {
-                _fileName = ResourcePath.GraphmlDir + "Bin/" + _Template.m_strScriptFileName;
+                _fileName = ResourcePath.GraphmlDir + "Bin/" + template.m_strScriptFileName;
                 string bundlePath = ResourcePath.GraphmlDir + "graphml";
                 LoadAutoMatFinishedProcessor processor = new LoadAutoMatFinishedProcessor();
                 processor._callBack = new LoadFinishedProcessor.LoadFinishedCallback(Real_Load);

@@ -200,7 +200,7 @@ public class AutomatCommon
     public static int RandomInt(int minValue, int maxValue)
     {
         // Random.Next excludes maxValue. For example, (0, 3) yields 0, 1 or 2.
-        return ra.Next(minValue, maxValue);
+        return random.Next(minValue, maxValue);
     }
 
     /// <summary>Swap the endian-ness of the provided value</summary>
@@ -257,7 +257,7 @@ public class AutomatCommon
         memorystream.Read(value, 0, size);
     }
 
-    static Random ra = new Random();
+    static Random random = new Random();
     public enum EInstr
     {
         OP_FIRST_OP = 0,

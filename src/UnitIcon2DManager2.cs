@@ -103,9 +103,9 @@ public class UnitIcon2DManager2 : Form
                 //生物未死亡则显示血量
                     //生物死亡则不显示血量条
                 
-                float val = locatableController._locatable.GetI64Value((int)PropertyDefine.CREATURE_PROP_ID.CHARPROP_MHP) == 0 ? 0.0f :
+                float hpRatio = locatableController._locatable.GetI64Value((int)PropertyDefine.CREATURE_PROP_ID.CHARPROP_MHP) == 0 ? 0.0f :
                 (locatableController._locatable.GetI64Value((int)PropertyDefine.CREATURE_PROP_ID.CHARPROP_HP) * 1.0f / locatableController._locatable.GetI64Value((int)PropertyDefine.CREATURE_PROP_ID.CHARPROP_MHP));
-                if (val > 0)
+                if (hpRatio > 0)
                 {
                     builder.SetElementActive(builder.gameObject, true);
                     builder.ShowHpValue();
