@@ -115,12 +115,11 @@ public class AutomatComponent : MonoBehaviour
     // 更新AI的timer
     public void UpdateTimer(int deltaMs)
     {
-        int orgms = deltaMs;
         for (int i = 0; i < m_timer.Length; ++i)
         {
             if (m_timer[i].m_timer >= 0)
             {
-                m_timer[i].m_timer -= orgms;
+                m_timer[i].m_timer -= deltaMs;
                 if (m_timer[i].m_timer <= 0)
                 {
                     m_timer[i].m_bArrived = true;
@@ -328,67 +327,67 @@ public class AutomatComponent : MonoBehaviour
     }
 
     /// <summary>
-    /// a is the top of the stack and c the value beneath it, so MINUS gives top minus below and
+    /// top is the stack's top and below the value beneath it, so MINUS gives top minus below and
     /// DIVIDE gives top over below.
     /// </summary>
     public void HandleOp(int op)
     {
-        float a = PopNumber();
-        float b = 0;
+        float top = PopNumber();
+        float result = 0;
 
         // Ops 11 (copy), 12 (negate) and 5 (logical not) take one operand; all others take two. An
         // unknown binary op still consumes two values and pushes 0.
-        if (op == 11)
-            b = a;
-        else if (op == 12)
-            b = -a;
-        else if (op == 5)
-            b = (Convert.ToInt32(a) == 0) ? 1 : 0;
+        if (op == (int)AutomatCommon.EInstr.OP_UADD)
+            result = top;
+        else if (op == (int)AutomatCommon.EInstr.OP_USUB)
+            result = -top;
+        else if (op == (int)AutomatCommon.EInstr.OP_NOT)
+            result = (Convert.ToInt32(top) == 0) ? 1 : 0;
         else
         {
-            float c = PopNumber();
+            float below = PopNumber();
             switch (op)
             {
-                case 0 /*OPERAND_PLUS*/:
-                    b = a + c;
+                case (int)AutomatCommon.EInstr.OP_ADD:
+                    result = top + below;
                     break;
-                case 1 /*OPERAND_MINUS*/:
-                    b = a - c;
+                case (int)AutomatCommon.EInstr.OP_SUB:
+                    result = top - below;
                     break;
-                case 2 /*OPERAND_MULTIPLY*/:
-                    b = a * c;
+                case (int)AutomatCommon.EInstr.OP_MUL:
+                    result = top * below;
                     break;
-                case 3 /*OPERAND_DIVIDE*/:
+                case (int)AutomatCommon.EInstr.OP_DIV:
                     // Division by zero follows float rules and gives infinity or NaN.
-                    b = a / c;
+                    result = top / below;
                     break;
-                case 4 /*OPERAND_MODULAR*/:
+                case (int)AutomatCommon.EInstr.OP_MOD:
                     // Both sides are rounded to int first. A divisor that rounds to 0 throws
                     // DivideByZeroException.
-                    b = Convert.ToInt32(a) % Convert.ToInt32(c);
+                    result = Convert.ToInt32(top) % Convert.ToInt32(below);
                     break;
-                case 6 /*OPERAND_AND*/:
+                case (int)AutomatCommon.EInstr.OP_AND:
                     // Any nonzero value counts as true.
-                    b = (Convert.ToBoolean(a) && Convert.ToBoolean(c)) ? 1 : 0;
+                    result = (Convert.ToBoolean(top) && Convert.ToBoolean(below)) ? 1 : 0;
                     break;
-                case 7 /*OPERAND_OR*/:
-                    b = (Convert.ToBoolean(a) || Convert.ToBoolean(c)) ? 1 : 0;
+                case (int)AutomatCommon.EInstr.OP_OR:
+                    result = (Convert.ToBoolean(top) || Convert.ToBoolean(below)) ? 1 : 0;
                     break;
-                case 8 /*OPERAND_ANDI*/:
-                    b = Convert.ToInt32(a) & Convert.ToInt32(c);
+                case (int)AutomatCommon.EInstr.OP_BITAND:
+                    result = Convert.ToInt32(top) & Convert.ToInt32(below);
                     break;
-                case 9 /*OPERAND_ORI*/:
-                    b = Convert.ToInt32(a) | Convert.ToInt32(c);
+                case (int)AutomatCommon.EInstr.OP_BITOR:
+                    result = Convert.ToInt32(top) | Convert.ToInt32(below);
                     break;
-                case 10 /*OPERAND_XOR*/:
-                    b = Convert.ToInt32(a) ^ Convert.ToInt32(c);
+                case (int)AutomatCommon.EInstr.OP_BITXOR:
+                    result = Convert.ToInt32(top) ^ Convert.ToInt32(below);
                     break;
                 default:
                     break;
             }
         }
 
-        PushNumber(b);
+        PushNumber(result);
     }
 
     /// <summary>
@@ -430,7 +429,7 @@ public class AutomatComponent : MonoBehaviour
     {
         AutomatToken tok1 = PopToken();
         AutomatToken tok2 = PopToken();
-        float a = 0;
+        float result = 0;
 
         if (tok1.type == AutomatToken.Token.NUMBER && tok2.type == AutomatToken.Token.NUMBER)
         {
@@ -439,23 +438,23 @@ public class AutomatComponent : MonoBehaviour
 
             switch (cmp)
             {
-                case 20/*OPERAND_CMP_EQ*/:
-                    a = num1 == num2 ? 1 : 0;
+                case (int)AutomatCommon.EInstr.CMP_EQ:
+                    result = num1 == num2 ? 1 : 0;
                     break;
-                case 21/*OPERAND_CMP_NOTEQ*/:
-                    a = num1 != num2 ? 1 : 0;
+                case (int)AutomatCommon.EInstr.CMP_NEQ:
+                    result = num1 != num2 ? 1 : 0;
                     break;
-                case 22/*OPERAND_CMP_LESSTHAN*/:
-                    a = num1 < num2 ? 1 : 0;
+                case (int)AutomatCommon.EInstr.CMP_LT:
+                    result = num1 < num2 ? 1 : 0;
                     break;
-                case 24/*OPERAND_CMP_LESSTHANEQ*/:
-                    a = num1 <= num2 ? 1 : 0;
+                case (int)AutomatCommon.EInstr.CMP_LTE:
+                    result = num1 <= num2 ? 1 : 0;
                     break;
-                case 23/*OPERAND_CMP_GREATERTHAN*/:
-                    a = num1 > num2 ? 1 : 0;
+                case (int)AutomatCommon.EInstr.CMP_GT:
+                    result = num1 > num2 ? 1 : 0;
                     break;
-                case 25/*OPERAND_CMP_GREATERTHANEQ*/:
-                    a = num1 >= num2 ? 1 : 0;
+                case (int)AutomatCommon.EInstr.CMP_GTE:
+                    result = num1 >= num2 ? 1 : 0;
                     break;
                 default:
                     break;
@@ -463,37 +462,34 @@ public class AutomatComponent : MonoBehaviour
         }
         else if (tok1.type == AutomatToken.Token.STRING && tok2.type == AutomatToken.Token.STRING)
         {
-            string str1 = tok1.str;
-            string str2 = tok2.str;
-
             // Culture-sensitive and case-sensitive.
-            int compare = String.Compare(str1, str2);
+            int compare = String.Compare(tok1.str, tok2.str);
             switch (cmp)
             {
-                case 20/*OPERAND_CMP_EQ*/:
-                    a = compare == 0 ? 1 : 0;
+                case (int)AutomatCommon.EInstr.CMP_EQ:
+                    result = compare == 0 ? 1 : 0;
                     break;
-                case 21/*OPERAND_CMP_NOTEQ*/:
-                    a = compare != 0 ? 1 : 0;
+                case (int)AutomatCommon.EInstr.CMP_NEQ:
+                    result = compare != 0 ? 1 : 0;
                     break;
-                case 22/*OPERAND_CMP_LESSTHAN*/:
-                    a = compare < 0 ? 1 : 0;
+                case (int)AutomatCommon.EInstr.CMP_LT:
+                    result = compare < 0 ? 1 : 0;
                     break;
-                case 24/*OPERAND_CMP_LESSTHANEQ*/:
-                    a = compare <= 0 ? 1 : 0;
+                case (int)AutomatCommon.EInstr.CMP_LTE:
+                    result = compare <= 0 ? 1 : 0;
                     break;
-                case 23/*OPERAND_CMP_GREATERTHAN*/:
-                    a = compare > 0 ? 1 : 0;
+                case (int)AutomatCommon.EInstr.CMP_GT:
+                    result = compare > 0 ? 1 : 0;
                     break;
-                case 25/*OPERAND_CMP_GREATERTHANEQ*/:
-                    a = compare >= 0 ? 1 : 0;
+                case (int)AutomatCommon.EInstr.CMP_GTE:
+                    result = compare >= 0 ? 1 : 0;
                     break;
                 default:
                     break;
             }
         }
 
-        PushNumber(a);
+        PushNumber(result);
     }
 
     public float PopNumber()
@@ -564,23 +560,22 @@ public class AutomatComponent : MonoBehaviour
         int idx = 0;
         while (idx < valueByte.Length)
         {
-            int orgtok = BitConverter.ToInt32(valueByte, idx);
-            int tok = AutomatCommon.Swap(orgtok, sysIsBig);
+            int tok = AutomatCommon.Swap(BitConverter.ToInt32(valueByte, idx), sysIsBig);
             idx += 4;
             InstructionOp insop = null;
             // idx now points just past the op code, and this offset is the cache key.
             ins.insopMap.TryGetValue(idx, out insop);
 
             // Any other code advances past its 4 bytes and pushes nothing.
-            if (tok >= 0 && tok <= 12)               // Operators
+            if (tok >= (int)AutomatCommon.EInstr.OP_FIRST_OP && tok <= (int)AutomatCommon.EInstr.OP_LAST_OP) // Operators
             {
                 HandleOp(tok);
             }
-            else if (tok >= 20 && tok <= 25)         // Comparisons
+            else if (tok >= (int)AutomatCommon.EInstr.CMP_FIRST_CMP && tok <= (int)AutomatCommon.EInstr.CMP_LAST_CMP) // Comparisons
             {
                 HandleCmp(tok);
             }
-            else if (tok == 30)                      // Function call (string)
+            else if (tok == (int)AutomatCommon.EInstr.FUNC) // Function call (string)
             {
                 if (insop == null)
                 {
@@ -590,9 +585,8 @@ public class AutomatComponent : MonoBehaviour
                     idx += 4;
                     insop.m_argcNum = AutomatCommon.Swap(BitConverter.ToInt32(valueByte, idx), sysIsBig);
                     idx += 4;
-                    int orgtokenlen = AutomatCommon.Swap(BitConverter.ToInt32(valueByte, idx), sysIsBig);
+                    Int32 tokenlen = AutomatCommon.Swap(BitConverter.ToInt32(valueByte, idx), sysIsBig);
                     idx += 4;
-                    Int32 tokenlen = orgtokenlen;
                     // A leading '_' is dropped from the name, and the stride still covers that
                     // byte.
                     if (tokenlen > 0 && valueByte[idx] == '_')
@@ -615,7 +609,7 @@ public class AutomatComponent : MonoBehaviour
                 }
                 HandleFunc(insop.m_funcName, insop.m_argcNum, -1);
             }
-            else if (tok == 31)                      // Function call (a call index that can be cached)
+            else if (tok == (int)AutomatCommon.EInstr.FAST_FUNC) // Function call (a call index that can be cached)
             {
                 if (insop == null)
                 {
@@ -625,9 +619,8 @@ public class AutomatComponent : MonoBehaviour
                     idx += 4;
                     insop.m_argcNum = AutomatCommon.Swap(BitConverter.ToInt32(valueByte, idx), sysIsBig);
                     idx += 4;
-                    int orgtokenlen = AutomatCommon.Swap(BitConverter.ToInt32(valueByte, idx), sysIsBig);
+                    Int32 tokenlen = AutomatCommon.Swap(BitConverter.ToInt32(valueByte, idx), sysIsBig);
                     idx += 4;
-                    Int32 tokenlen = orgtokenlen;
                     if (tokenlen > 0 && valueByte[idx] == '_')
                     {
                         tokenlen -= 1;
@@ -646,7 +639,7 @@ public class AutomatComponent : MonoBehaviour
                 }
                 HandleFunc(insop.m_funcName, insop.m_argcNum, insop.m_funcId);
             }
-            else if (tok == 40)                      // Value (float)
+            else if (tok == (int)AutomatCommon.EInstr.CONSTANT) // Value (float)
             {
                 if (insop != null)
                 {
@@ -663,7 +656,7 @@ public class AutomatComponent : MonoBehaviour
                 }
                 idx += insop.m_stride;
             }
-            else if (tok == 60)                      // Param (string)
+            else if (tok == (int)AutomatCommon.EInstr.PARAM) // Param (string)
             {
                 if (insop == null)
                 {
@@ -671,9 +664,8 @@ public class AutomatComponent : MonoBehaviour
                     // String operands are a 4-byte length followed by that many bytes, with
                     // trailing NUL bytes trimmed.
                     ins.insopMap.Add(idx, insop);
-                    Int32 orgtokenlen = AutomatCommon.Swap(BitConverter.ToInt32(valueByte, idx), sysIsBig);
+                    Int32 tokenlen = AutomatCommon.Swap(BitConverter.ToInt32(valueByte, idx), sysIsBig);
                     idx += 4;
-                    Int32 tokenlen = orgtokenlen;
                     byte[] paramPerformByte = new byte[tokenlen];
                     System.Array.Copy(valueByte, idx, paramPerformByte, 0, tokenlen);
                     idx += tokenlen;
@@ -686,15 +678,14 @@ public class AutomatComponent : MonoBehaviour
                     idx += insop.m_stride;
                 }
             }
-            else if (tok == 50)                     // Value (string)
+            else if (tok == (int)AutomatCommon.EInstr.STRING) // Value (string)
             {
                 if (insop == null)
                 {
                     insop = new InstructionOp();
                     ins.insopMap.Add(idx, insop);
-                    Int32 orgtokenlen = AutomatCommon.Swap(BitConverter.ToInt32(valueByte, idx), sysIsBig);
+                    Int32 tokenlen = AutomatCommon.Swap(BitConverter.ToInt32(valueByte, idx), sysIsBig);
                     idx += 4;
-                    Int32 tokenlen = orgtokenlen;
                     byte[] tokenByte = new byte[tokenlen];
                     System.Array.Copy(valueByte, idx, tokenByte, 0, tokenlen);                    
                     idx += tokenlen;

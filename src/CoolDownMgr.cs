@@ -323,7 +323,7 @@ public class CoolDownMgr : MonoBehaviour
     {
         if (theMap.ContainsKey(nKey))
         {
-            CoolDown pCool = (CoolDown)theMap[nKey];
+            CoolDown pCool = theMap[nKey];
             if ((pCool.GetRemainTime() < pCoolDown.m_nTime))
             {
                 theMap[nKey] = pCoolDown;
@@ -363,9 +363,9 @@ public class CoolDownMgr : MonoBehaviour
         {
             // Keys are removed after the loop because changing a Dictionary while iterating it
             // throws.
-            foreach (var item1 in m_TmpKeys)
+            foreach (var key in m_TmpKeys)
             {
-                theMap.Remove(item1);
+                theMap.Remove(key);
             }
             m_TmpKeys.Clear();
         }

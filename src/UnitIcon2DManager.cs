@@ -255,11 +255,11 @@ public class UnitIcon2DManager : Form {
         icon.gameObject.transform.localScale = Vector3.zero;
         List<UnitIcon2D> listIcons = null;
         // The pool is keyed by the unit's type, so an icon is only reused for the same type.
-        m_ListUnitIconsFree.TryGetValue((ObjectDef.OBJECT_TYPE)(int)locatableController.MyGuid.TID, out listIcons);
+        m_ListUnitIconsFree.TryGetValue((ObjectDef.OBJECT_TYPE)locatableController.MyGuid.TID, out listIcons);
 
         if (listIcons == null) {
             listIcons = new List<UnitIcon2D>();
-            m_ListUnitIconsFree.Add((ObjectDef.OBJECT_TYPE)(int)locatableController.MyGuid.TID, listIcons);
+            m_ListUnitIconsFree.Add((ObjectDef.OBJECT_TYPE)locatableController.MyGuid.TID, listIcons);
         }
 
         listIcons.Add(icon);
@@ -377,7 +377,6 @@ public class UnitIcon2DManager : Form {
         if(vc.z < 0.1f) {
             vc.z = -10000;
         }
-        Vector3 vcToWorld = FormManager.Instance.GetUiCamera().ViewportToWorldPoint(vc);
-        icon.transform.position = vcToWorld;
+        icon.transform.position = FormManager.Instance.GetUiCamera().ViewportToWorldPoint(vc);
     }
 }
