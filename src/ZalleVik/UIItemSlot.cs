@@ -65,7 +65,7 @@ namespace ZalleVik
         }
         public ScaleSelectSpriteStyle SelectSpriteScaleStyle = ScaleSelectSpriteStyle.PingPong;
         private TweenScale m_tweenScale = null;
-        private UIItemData mItemData;
+        private UIItemData m_itemData;
 
         private bool m_isSelected = false;
 
@@ -94,7 +94,7 @@ namespace ZalleVik
 
         public T GetItemData<T>() where T : UIItemData
         {
-            return mItemData as T;
+            return m_itemData as T;
         }
 
         protected virtual void Awake()
@@ -202,7 +202,7 @@ namespace ZalleVik
 
         public virtual void SetItemData(UIItemData itemData)
         {
-            mItemData = itemData;
+            m_itemData = itemData;
         }
 
         protected virtual void UnSelected()
